@@ -1,0 +1,277 @@
+using System;
+using System.Collections.Generic;
+using System.ServiceModel;
+using System.Threading.Tasks;
+using Galsavel.Milefen.Core.Contracts.Product.Services;
+using ConfigurationManager = System.Configuration.ConfigurationManager;
+using ProductErp = Galsavel.Milefen.Core.Domain.Product.Product<System.Guid>;
+using Galsavel.Standard.Data;
+using System.Xml.Linq;
+
+namespace Galsavel.Milefen.Services.Proxies
+{
+    /// <summary>
+    /// Client for the IProduct service, including XML and bulk loading; each call builds and closes
+    /// its own channel factory.
+    /// </summary>
+    public class ProductProxy
+    {
+        private bool IsNetCore { get; set; }
+        public string EndPointService { get; set; }
+        /// <summary>
+        /// Private, so only the constructor can set it; unlike the other proxies, it cannot be
+        /// changed after construction.
+        /// </summary>
+        private int MaxReceivedMessageSize { get; set; }
+        /// <summary>
+        /// Named endpoint configuration used when IsNetCore is false; a missing
+        /// AppServer:ProductProxy key throws.
+        /// </summary>
+        private string GetNameEndPoint => ConfigurationManager.AppSettings["AppServer:ProductProxy"].ToString();   
+
+        /// <summary>
+        /// The int.MaxValue default removes the reply size cap, so large product pages and XML
+        /// lists are not rejected.
+        /// </summary>
+        public ProductProxy(bool isNetCore = false, int maxReceivedMessageSize = int.MaxValue)
+        {
+            IsNetCore = isNetCore;
+            MaxReceivedMessageSize = maxReceivedMessageSize;                       
+        }
+
+        public async Task<ProductErp> Get(Guid id)
+        {
+            try
+            {
+                // Failures are rethrown as a plain Exception whose InnerException holds the actual
+                // service or configuration error.
+                var channelFactory = GetFactory();
+                var result = await channelFactory.CreateChannel().Get(id);
+                channelFactory.Close();
+                return result;
+            }
+            catch(Exception ex)
+            {
+                throw new Exception("The configuration of en point has problem", ex);
+            }
+        }
+
+        public async Task<IEnumerable<ProductErp>> GetList(int page, int size)
+        {
+            try
+            {
+                var channelFactory = GetFactory();
+                var result = await channelFactory.CreateChannel().GetList(page, size);
+                channelFactory.Close();
+                return result;
+            }
+            catch(Exception ex) 
+            {
+                throw new Exception("The configuration of en point has problem", ex);
+            }
+        }
+
+        /// <summary>
+        /// Returns the page as raw XElement nodes instead of typed products.
+        /// </summary>
+        public async Task<List<XElement>> GetListXML(int page, int size)
+        {
+            try
+            {
+                var channelFactory = GetFactory();
+                var result = await channelFactory.CreateChannel().GetListXML(page, size);
+                channelFactory.Close();
+                return result;
+            }
+            catch(Exception ex) 
+            {
+                throw new Exception("The configuration of en point has problem", ex);
+            }
+        }
+        
+
+        /// <summary>
+        /// DataResult wraps the page; its content beyond the items is defined by the service.
+        /// </summary>
+        public async Task<DataResult<ProductErp>> GetListPaging(int page, int size)
+        {
+            try
+            {
+                var channelFactory = GetFactory();
+                var result = await channelFactory.CreateChannel().GetListPaging(page, size);
+                channelFactory.Close();
+                return result;
+            }
+            catch(Exception ex) 
+            {
+                throw new Exception("The configuration of en point has problem", ex);
+            }
+        }
+
+        public async Task<DataResult<ProductErp>> GetListParent(int page, int size,Guid id)
+        {
+            try
+            {
+                var channelFactory = GetFactory();
+                var result = await channelFactory.CreateChannel().GetListParent(page, size,id);
+                channelFactory.Close();
+                return result;
+            }
+            catch(Exception ex) 
+            {
+                throw new Exception("The configuration of en point has problem", ex);
+            }
+        }
+
+        public async Task<DataResult<ProductErp>> GetListParentOption2(int page, int size,Guid id)
+        {
+            try
+            {
+                var channelFactory = GetFactory();
+                var result = await channelFactory.CreateChannel().GetListParentOption2(page, size,id);
+                channelFactory.Close();
+                return result;
+            }
+            catch(Exception ex) 
+            {
+                throw new Exception("The configuration of en point has problem", ex);
+            }
+        }
+        /// <summary>
+        /// Same name as the three-argument GetListParent, but it calls the remote GetListParent2
+        /// operation.
+        /// </summary>
+        public async Task<DataResult<ProductErp>> GetListParent(int page, int size,Guid id, Guid id3, string id2)
+        {
+            try
+            {
+                var channelFactory = GetFactory();
+                var result = await channelFactory.CreateChannel().GetListParent2(page, size, id, id3, id2);
+                channelFactory.Close();
+                return result;
+            }
+            catch(Exception ex) 
+            {
+                throw new Exception("The configuration of en point has problem ", ex);
+            }
+        }
+        
+
+        public async Task<ProductErp> Add(ProductErp contract)
+        {
+            try
+            {
+                var channelFactory = GetFactory();
+                var result = await channelFactory.CreateChannel().Add(contract);
+                channelFactory.Close();
+                return result;
+            }
+            catch (Exception ex) {
+                throw new Exception("The configuration of en point has problem", ex);
+            }
+        }
+
+        /// <summary>
+        /// Sends the whole list in one message, so the size limits in GetFactory must cover it.
+        /// </summary>
+        public async Task CargueArchivo(List<XElement> xmlElements)
+        {
+            try
+            {
+                var channelFactory = GetFactory();
+                await channelFactory.CreateChannel().CargueArchivo(xmlElements);
+                channelFactory.Close();
+            }
+            catch (Exception ex) {
+                throw new Exception("The configuration of en point has problem", ex);
+            }
+        }
+
+        /// <summary>
+        /// Passes only a token; the data to insert must already be on the server under that token.
+        /// </summary>
+        public async Task InsertXLS(Guid Token,bool OverWrite)
+        {
+            try
+            {
+                var channelFactory = GetFactory();
+                await channelFactory.CreateChannel().InsertXLS(Token,OverWrite);
+                channelFactory.Close();
+            }
+            catch (Exception ex) {
+                throw new Exception("The configuration of en point has problem", ex);
+            }
+        }
+
+        public async Task Update(ProductErp contract)
+        {
+            try 
+            {
+                // The remote Update is neither awaited nor observed, so the returned task
+                // completes before the update finishes and its faults are lost. Only factory
+                // creation errors reach the catch.
+                await Task.Run(() =>
+                {
+                    // The factory is closed right after the call is issued, while the update may
+                    // still be running.
+                    var channelFactory = GetFactory();
+                    channelFactory.CreateChannel().Update(contract);
+                    channelFactory.Close();
+                });                
+            }
+            catch (Exception ex) {
+                throw new Exception("The configuration of en point has problem", ex);
+            }
+        }
+        
+        public async Task Delete(ProductErp contract)
+        { 
+            try
+            {
+                // As in Update, the remote Delete is not awaited; only errors thrown synchronously
+                // inside this lambda are wrapped.
+                await Task.Run(() =>
+                {
+                    var channelFactory = GetFactory();
+                    channelFactory.CreateChannel().Delete(contract);
+                    channelFactory.Close();
+                });                
+            }
+            catch (Exception ex) {
+                throw new Exception("The configuration of en point has problem", ex);
+            }
+        }
+
+        private ChannelFactory<IProduct> GetFactory() 
+        {
+            try
+            {
+                if (IsNetCore) 
+                {
+                    // The large buffer settings and the 30-minute send timeout allow bulk loads
+                    // and big XML lists on the .NET Core path. The named configuration path relies
+                    // on its own settings instead.
+                    var binding = new BasicHttpBinding(BasicHttpSecurityMode.None)
+                    {
+                        MaxReceivedMessageSize = MaxReceivedMessageSize,
+                        SendTimeout = TimeSpan.Parse("00:30:00"),
+                        MaxBufferPoolSize = int.MaxValue,
+                        MaxBufferSize = int.MaxValue
+                    };
+                    var factory = new ChannelFactory<IProduct>(binding, new EndpointAddress(EndPointService));
+                    return factory;
+                }
+
+                // None of the size or timeout settings above apply here; they come from the named
+                // configuration.
+                return new ChannelFactory<IProduct>(GetNameEndPoint);
+            }
+            catch (Exception ex)
+            {
+                throw new Exception("The configuration of en point has problem ", ex);
+            }
+        }
+
+    }
+
+}

@@ -1,0 +1,317 @@
+using Galsavel.Milefen.Core.Contracts.Supplier.Services;
+using Galsavel.Milefen.Core.Domain.Supplier;
+using Galsavel.Standard.Data;
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.ServiceModel;
+using System.Threading.Tasks;
+namespace Galsavel.Milefen.Services.Proxies
+{
+    /// <summary>
+    /// Calls the supplier service through a new WCF channel factory per operation. The address
+    /// comes from EndPointService when isNetCore is true, otherwise from the configured endpoint
+    /// name.
+    /// </summary>
+    public class SupplierProxy
+    {
+        /// <summary>
+        /// maxReceivedMessageSize applies only when isNetCore is true. The default 1000000 bytes
+        /// limits each reply to about 1 MB.
+        /// </summary>
+        public SupplierProxy(bool isNetCore = false, int maxReceivedMessageSize = 1000000)
+        {
+            this.IsNetCore = isNetCore;
+            this.MaxReceivedMessageSize = maxReceivedMessageSize;
+        }
+        #region Implementation methods to IService<T,Id>
+        /// <summary>
+        /// Get a Entity by Id
+        /// </summary>
+        public async Task<Core.Domain.Supplier.Supplier<Guid>> Get(Guid id)
+        {
+            try
+            {
+                var factory = GetFactory();
+                var channel = factory.CreateChannel();
+                var result = await channel.Get(id);
+                factory.Close();
+                return result;
+            }
+            catch (Exception ex)
+            {
+                // All failures, including service faults, become one generic Exception. The real
+                // cause is only in InnerException.
+                throw new Exception(@"The configuration of en point has problem", ex);
+            }
+        }
+
+        /// <summary>
+        /// aprobado is passed through unchanged as the approval filter for the paged supplier list.
+        /// </summary>
+        public async Task<DataResult<Core.Domain.Supplier.Supplier<Guid>>> GetListSupplier(int page, int size, bool aprobado)
+        {
+            try
+            {
+                var factory = GetFactory();
+                var channel = factory.CreateChannel();
+                var result = await channel.GetListSupplier(page, size, aprobado);
+                factory.Close();
+                return result;
+            }
+            catch (Exception ex)
+            {
+                throw new Exception(@"The configuration of en point has problem", ex);
+            }
+        }
+
+        public async Task<Core.Domain.Supplier.Supplier<Guid>> GetByTIN(string TIN)
+        {
+            try
+            {
+                var factory = GetFactory();
+                var channel = factory.CreateChannel();
+                var result = await channel.GetByTIN(TIN);
+                factory.Close();
+                return result;
+            }
+            catch (Exception ex)
+            {
+                throw new Exception(@"The configuration of en point has problem", ex);
+            }
+        }
+        public async Task<IEnumerable<Core.Domain.Supplier.Supplier<Guid>>> GetList(int page, int size)
+        {
+            try
+            {
+                var factory = GetFactory();
+                var channel = factory.CreateChannel();
+                var resulset = await channel.GetList(page, size);
+                factory.Close();
+                return resulset;
+
+
+            }
+            catch (Exception ex)
+            {
+                throw new Exception(@"The configuration of en point has problem", ex);
+            }
+        }
+
+        /// <summary>
+        /// This method has no try/catch, so unlike its siblings it lets channel and service
+        /// exceptions reach the caller unwrapped.
+        /// </summary>
+        public async Task<Core.Domain.Supplier.Supplier<Guid>> Add(Core.Domain.Supplier.Supplier<Guid> contract)
+        {
+
+            var factory = GetFactory();
+            var model = factory.CreateChannel();
+            var result = await model.Add(contract);
+            // Reached only when Add succeeds. If the call fails, this factory is not closed.
+            factory.Close();
+            return result;
+
+        }
+
+        public async Task SupplierApprove(Core.Domain.Supplier.Supplier<Guid> element)
+        {
+            try
+            {
+                var factory = GetFactory();
+                var model = factory.CreateChannel();
+                await model.SupplierApprove(element);
+                factory.Close();
+
+
+            }
+            catch (Exception ex)
+            {
+                throw new Exception(@"The configuration of en point has problem", ex);
+            }
+
+        }
+        public async Task Update(Core.Domain.Supplier.Supplier<Guid> contract)
+        {
+            try
+            {
+                var factory = GetFactory();
+                var model = factory.CreateChannel();
+                await model.Update(contract);
+                factory.Close();
+
+
+            }
+            catch (Exception ex)
+            {
+                throw new Exception(@"The configuration of en point has problem", ex);
+            }
+
+        }
+
+
+        public async Task Delete(Core.Domain.Supplier.Supplier<Guid> contract)
+        {
+            try
+            {
+                var factory = GetFactory();
+                var model = factory.CreateChannel();
+                await model.Delete(contract);
+                factory.Close();
+
+
+            }
+            catch (Exception ex)
+            {
+                throw new Exception(@"The configuration of en point has problem", ex);
+            }
+
+        }
+        #endregion
+
+
+        private bool IsNetCore { get; set; }
+        public string EndPointService { get; set; }
+        public int MaxReceivedMessageSize { get; set; }
+        #region [Private Methods]
+
+        private ChannelFactory<ISupplier> GetFactory()
+        {
+            try
+            {
+                if (this.IsNetCore)
+                {
+                    var myBinding = new BasicHttpBinding()
+                    {
+                        MaxReceivedMessageSize = this.MaxReceivedMessageSize
+                    };
+                    // Requires EndPointService to hold an absolute URI when isNetCore is true.
+                    // Null or malformed values fail here and are rewrapped.
+                    var myEndpoint = new EndpointAddress(this.EndPointService);
+                    var myChannelFactory = new ChannelFactory<ISupplier>(myBinding, myEndpoint);
+                    return myChannelFactory;
+                }
+                else
+                    return new ChannelFactory<global::Galsavel.Milefen.Core.Contracts.Supplier.Services.ISupplier>(GetNameEndPoint);
+            }
+            catch (Exception ex)
+            {
+                throw new Exception(@"The configuration of en point has problem ", ex);
+            }
+        }
+        #endregion
+
+        /// <summary>
+        /// Returns the page of suppliers that belong to the given parent identifier.
+        /// </summary>
+        public async Task<DataResult<Core.Domain.Supplier.Supplier<Guid>>> GetListParent(int page, int size, Guid identifier)
+        {
+            try
+            {
+                var factory = GetFactory();
+                var channel = factory.CreateChannel();
+                var resulset = await channel.GetListParent(page, size, identifier);
+                factory.Close();
+                return resulset;
+
+
+            }
+            catch (Exception ex)
+            {
+                throw new Exception(@"The configuration of en point has problem", ex);
+            }
+        }
+
+        /// <summary>
+        /// Passes identifier, identifier3 and identifier2 in that order, which differs from the
+        /// parameter names' numbering. Keep the order when changing the contract.
+        /// </summary>
+        public async Task<DataResult<Core.Domain.Supplier.Supplier<Guid>>> GetListParent3(int page, int size, Guid identifier, Guid identifier3, string identifier2)
+        {
+            try
+            {
+                var factory = GetFactory();
+                var channel = factory.CreateChannel();
+                var resulset = await channel.GetListParent3(page, size, identifier, identifier3, identifier2);
+                factory.Close();
+                return resulset;
+
+
+            }
+            catch (Exception ex)
+            {
+                throw new Exception(@"The configuration of en point has problem", ex);
+            }
+        }
+
+        private string GetNameEndPoint
+        {
+            // A missing "AppServer:SupplierProxy" key yields null, and ToString then throws before
+            // any factory is created.
+            get { return ConfigurationManager.AppSettings["AppServer:SupplierProxy"].ToString(); }
+        }
+
+        /// <summary>
+        /// The score is computed remotely and returned as a decimal. Nothing is calculated on the
+        /// client.
+        /// </summary>
+        public async Task<decimal> Evaluation(Core.Domain.Supplier.Supplier<Guid> supplier)
+        {
+            try
+            {
+                var factory = GetFactory();
+                var channel = factory.CreateChannel();
+                var result = await channel.Evaluation(supplier);
+                factory.Close();
+                return result;
+
+
+            }
+            catch (Exception ex)
+            {
+                throw new Exception(@"The configuration of en point has problem", ex);
+            }
+        }
+
+        public async Task<Core.Domain.Supplier.Formula> GetFormula()
+        {
+            try
+            {
+                var factory = GetFactory();
+                var model = factory.CreateChannel();
+                var result = await model.GetFormula();
+                factory.Close();
+                return result;
+            }
+            catch (Exception ex)
+            {
+                throw new Exception(@"The configuration of en point has problem", ex);
+            }
+
+        }
+
+
+        /// <summary>
+        /// The formula text is sent as is. No validation happens on the client side.
+        /// </summary>
+        public async Task SaveFormula(string formula)
+        {
+
+            try
+            {
+                var factory = GetFactory();
+                var model = factory.CreateChannel();
+                await model.SaveFormula(formula);
+                factory.Close();
+
+
+            }
+            catch (Exception ex)
+            {
+                throw new Exception(@"The configuration of en point has problem", ex);
+            }
+
+        }
+
+    }
+}

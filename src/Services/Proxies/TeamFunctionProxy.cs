@@ -1,0 +1,169 @@
+using Galsavel.Milefen.Core.Contracts.IFF.Services;
+using System;
+using System.Collections.Generic;
+using System.ServiceModel;
+using System.Configuration;
+using System.Threading.Tasks;
+using Galsavel.Milefen.Core.Domain.IFF;
+
+namespace Galsavel.Milefen.Services.Proxies
+{
+    /// <summary>
+    /// Calls the team function service through a new WCF channel factory per operation, using
+    /// either an explicit HTTP address or a configured endpoint name.
+    /// </summary>
+    public class TeamFunctionProxy
+    {
+        
+        /// <summary>
+        /// maxReceivedMessageSize is used only by the isNetCore binding. The default is 1000000
+        /// bytes.
+        /// </summary>
+        public TeamFunctionProxy(bool isNetCore = false, int maxReceivedMessageSize = 1000000)
+        {
+            this.IsNetCore = isNetCore;
+            MaxReceivedMessageSize = maxReceivedMessageSize;
+        }
+        #region Implementation methods to IService<T,Id>
+        /// <summary>
+        /// Get a Entity by Id
+        /// </summary>
+        public async Task<TeamFunction<Guid>> Get(Guid id)
+        {
+            try
+            {
+                var factory = GetFactory();
+                var channel = factory.CreateChannel();
+                var result = await channel.Get(id);
+                factory.Close();
+                return result;
+            }
+            catch (Exception ex)
+            {
+                // Wraps every failure, service faults included, as a generic Exception. Inspect
+                // InnerException for the cause.
+                throw new Exception(@"The configuration of en point has problem", ex);
+            }
+        }
+
+
+        public async Task<IEnumerable<TeamFunction<Guid>>> GetList(int page, int size)
+        {
+            try
+            {
+                var factory = GetFactory();
+                var channel = factory.CreateChannel();
+                var resulset = await channel.GetList(page, size);
+                factory.Close();
+                return resulset;
+
+
+            }
+            catch (Exception ex)
+            {
+                throw new Exception(@"The configuration of en point has problem", ex);
+            }
+        }
+
+        public async Task<TeamFunction<Guid>> Add(TeamFunction<Guid> contract)
+        {
+            try
+            {
+                var factory = GetFactory();
+                var model = factory.CreateChannel();
+                var result = await model.Add(contract);
+                factory.Close();
+                return result;
+
+
+
+            }
+            catch (Exception ex)
+            {
+                throw new Exception(@"The configuration of en point has problem", ex);
+            }
+
+        }
+
+
+        public async Task Update(TeamFunction<Guid> contract)
+        {
+            try
+            {
+                var factory = GetFactory();
+                var model = factory.CreateChannel();
+                await model.Update(contract);
+                factory.Close();
+
+
+            }
+            catch (Exception ex)
+            {
+                throw new Exception(@"The configuration of en point has problem", ex);
+            }
+
+        }
+
+
+        /// <summary>
+        /// Delete has no try/catch, so its exceptions reach callers unwrapped. The factory stays
+        /// open if the call throws.
+        /// </summary>
+        public async Task Delete(TeamFunction<Guid> contract)
+        {
+            var factory = GetFactory();
+            var model = factory.CreateChannel();
+            await model.Delete(contract);
+            factory.Close();
+
+
+        }
+        #endregion
+
+
+        #region [Private Methods]
+
+        private ChannelFactory<ITeamFunction> GetFactory()
+        {
+            try
+            {
+                if (this.IsNetCore)
+                {
+                    var myBinding = new BasicHttpBinding()
+                    {
+                        MaxReceivedMessageSize = this.MaxReceivedMessageSize
+                    };
+                    // EndPointService must be set to a valid absolute URI before the first call on
+                    // the isNetCore path.
+                    var myEndpoint = new EndpointAddress(this.EndPointService);
+                    var myChannelFactory = new ChannelFactory<ITeamFunction>(myBinding, myEndpoint);
+                    return myChannelFactory;
+                }
+                else
+                    return new ChannelFactory<global::Galsavel.Milefen.Core.Contracts.IFF.Services.ITeamFunction>(GetNameEndPoint);
+            }
+            catch (Exception ex)
+            {
+                throw new Exception(@"The configuration of en point has problem ", ex);
+            }
+        }
+
+
+
+        #endregion
+
+        private bool IsNetCore { get; set; }
+        public int MaxReceivedMessageSize { get; set; }
+        public string EndPointService { get; set; }
+
+
+        private string GetNameEndPoint
+        {
+            // Fails with NullReferenceException if the "AppServer:TeamFunctionProxy" key is
+            // absent. That exception is wrapped by GetFactory.
+            get { return ConfigurationManager.AppSettings["AppServer:TeamFunctionProxy"].ToString(); }
+        }
+
+
+    }
+}

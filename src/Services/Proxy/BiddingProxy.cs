@@ -1,0 +1,209 @@
+using Galsavel.Milefen.Core.Contracts.Bidding.Services;
+using Galsavel.Milefen.Core.Domain.Bidding;
+using Galsavel.Standard.Data;
+using System;
+using System.Collections.Generic;
+using System.ServiceModel;
+using System.Configuration;
+
+namespace Galsavel.Milefen.Services.Proxy
+{
+    /// <summary>
+    /// Client for the IBidding service. Its default receive cap is 100000000 bytes, a hundred times
+    /// the other proxies' 1000000, so large tender payloads fit.
+    /// </summary>
+    public class BiddingProxy
+    {
+        /// <summary>
+        /// Pass a smaller maxReceivedMessageSize to restore a tighter limit. It only applies on the
+        /// net-core path, because the named endpoint takes its limit from config.
+        /// </summary>
+        public BiddingProxy(bool isNetCore = false, int maxReceivedMessageSize = 100000000)
+        {
+            IsNetCore = isNetCore;
+            MaxReceivedMessageSize = maxReceivedMessageSize;            
+        }
+        #region Query methods
+        public async System.Threading.Tasks.Task<Bidding<Guid>> Get(Guid id)
+        {
+            try
+            {
+                // A new factory is made per call, so property changes apply to the next request.
+                var customerFactory = GetFactory();
+                var channel = customerFactory.CreateChannel();
+                var result = await channel.Get(id);
+                customerFactory.Close();
+                return result;
+            }
+            catch (Exception ex)
+            {
+                throw new Exception("The configuration of en point has problem ", ex);
+            }
+        }
+        public async System.Threading.Tasks.Task<IEnumerable<Bidding<Guid>>> GetList(int page, int size)
+        {
+            try
+            {
+                var customerFactory = GetFactory();
+                var channel = customerFactory.CreateChannel();
+                // ConfigureAwait(true) keeps the captured context, like a plain await.
+                var result = await channel.GetList(page, size).ConfigureAwait(true);
+                customerFactory.Close();
+                return result;
+            }
+            catch (Exception ex)
+            {
+                throw new Exception("The configuration of en point has problem ", ex);
+            }
+        }
+
+        public async System.Threading.Tasks.Task<DataResult<Bidding<Guid>>> GetListParent(int page, int size, Guid identifer)
+        {
+            try
+            {
+                var customerFactory = GetFactory();
+                var channel = customerFactory.CreateChannel();
+                var result = await channel.GetListParent(page, size, identifer);
+                customerFactory.Close();
+                return result;
+            }
+            catch (Exception ex)
+            {
+                throw new Exception("The configuration of en point has problem ", ex);
+            }
+        }
+
+        /// <summary>
+        /// This returns a DataResult wrapper rather than the bare sequence that GetList returns,
+        /// for callers that need paging metadata.
+        /// </summary>
+        public async System.Threading.Tasks.Task<DataResult<Bidding<Guid>>> GetListPaging(int page, int size)
+        {
+            try
+            {
+                var customerFactory = GetFactory();
+                var channel = customerFactory.CreateChannel();
+                var result = await channel.GetListPaging(page, size);
+                customerFactory.Close();
+                return result;
+            }
+            catch (Exception ex)
+            {
+                throw new Exception("The configuration of en point has problem ", ex);
+            }
+        }
+
+        public async System.Threading.Tasks.Task<DataResult<Bidding<Guid>>> GetListParent(int page, int size, Guid id, Guid id3, string id2)
+        {
+            try
+            {
+                var customerFactory = GetFactory();
+                var channel = customerFactory.CreateChannel();
+                // This overload calls the GetListParent2 operation on the service.
+                var result = await channel.GetListParent2(page, size, id, id3, id2);
+                customerFactory.Close();
+                return result;
+            }
+            catch (Exception ex)
+            {
+                throw new Exception("The configuration of en point has problem ", ex);
+            }
+        }
+        public async System.Threading.Tasks.Task<DataResult<Bidding<Guid>>> GetListParentOption2(int page, int size, Guid id)
+        {
+            try
+            {
+                var customerFactory = GetFactory();
+                var channel = customerFactory.CreateChannel();
+                var result = await channel.GetListParentOption2(page, size, id);
+                customerFactory.Close();
+                return result;
+            }
+            catch (Exception ex)
+            {
+                throw new Exception("The configuration of en point has problem ", ex);
+            }
+        }
+        #endregion
+
+        #region Command methods
+        /// <summary>
+        /// Add and Update have no try/catch, so their exceptions reach the caller as raised. Only
+        /// Delete and the queries wrap them.
+        /// </summary>
+        public async System.Threading.Tasks.Task<Bidding<Guid>> Add(Bidding<Guid> contract)
+        {
+            var customerFactory = GetFactory();
+            var channel = customerFactory.CreateChannel();
+            var result = await channel.Add(contract);
+            customerFactory.Close();
+            return result;
+        }
+
+        public async System.Threading.Tasks.Task Update(Bidding<Guid> contract)
+        {
+            // If the call fails, Close is skipped and the factory is not closed.
+            var customerFactory = GetFactory();
+            var channel = customerFactory.CreateChannel();
+            await channel.Update(contract);
+            customerFactory.Close();
+        }
+
+
+        public async System.Threading.Tasks.Task Delete(Bidding<Guid> contract)
+        {
+            try
+            {
+                var customerFactory = GetFactory();
+                var channel = customerFactory.CreateChannel();
+                await channel.Delete(contract);
+                customerFactory.Close();
+            }
+            catch (Exception ex)
+            {
+                throw new Exception("The configuration of en point has problem", ex);
+            }
+        }
+
+
+        #endregion
+
+        #region Utils
+        private ChannelFactory<IBidding> GetFactory()
+        {
+            try
+            {
+                // The net-core path uses an unsecured BasicHttpBinding built in code. The other
+                // path relies wholly on the named config endpoint.
+                if (IsNetCore)
+                {
+                    var bind = new BasicHttpBinding(BasicHttpSecurityMode.None);
+                    bind.MaxReceivedMessageSize = MaxReceivedMessageSize;
+                    return new ChannelFactory<IBidding>(bind, new EndpointAddress(EndPointService));
+                }
+                else
+                {
+                    return new ChannelFactory<IBidding>(GetNameEndPoint);
+                }
+            }
+            catch (Exception ex)
+            {
+                throw new Exception("The configuration of en point has problem ", ex);
+            }
+        }
+
+
+
+        #region httposts
+        private bool IsNetCore { get; set; }
+        public string EndPointService { get; set; }
+        public int MaxReceivedMessageSize { get; set; }
+        /// <summary>
+        /// A missing setting causes a NullReferenceException inside GetFactory, which comes back as
+        /// the generic configuration exception.
+        /// </summary>
+        private string GetNameEndPoint => ConfigurationManager.AppSettings["AppServer:BiddingProxy"].ToString();
+        #endregion
+        #endregion
+    }
+}
