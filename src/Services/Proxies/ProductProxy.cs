@@ -207,15 +207,12 @@ namespace Galsavel.Milefen.Services.Proxies
         {
             try 
             {
-                // The remote Update is neither awaited nor observed, so the returned task
-                // completes before the update finishes and its faults are lost. Only factory
-                // creation errors reach the catch.
-                await Task.Run(() =>
+                // The remote Update is awaited, so its faults reach the catch and the factory is
+                // closed once the update has finished.
+                await Task.Run(async () =>
                 {
-                    // The factory is closed right after the call is issued, while the update may
-                    // still be running.
                     var channelFactory = GetFactory();
-                    channelFactory.CreateChannel().Update(contract);
+                    await channelFactory.CreateChannel().Update(contract);
                     channelFactory.Close();
                 });                
             }
@@ -228,12 +225,11 @@ namespace Galsavel.Milefen.Services.Proxies
         { 
             try
             {
-                // As in Update, the remote Delete is not awaited; only errors thrown synchronously
-                // inside this lambda are wrapped.
-                await Task.Run(() =>
+                // As in Update, the remote Delete is awaited and its errors are wrapped.
+                await Task.Run(async () =>
                 {
                     var channelFactory = GetFactory();
-                    channelFactory.CreateChannel().Delete(contract);
+                    await channelFactory.CreateChannel().Delete(contract);
                     channelFactory.Close();
                 });                
             }

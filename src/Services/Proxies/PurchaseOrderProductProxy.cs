@@ -1,5 +1,4 @@
 using System;
-using Galsavel.Milefen.Core.Entities.IFF;
 using System.Configuration;
 using System.Threading.Tasks;
 using System.ServiceModel;
@@ -10,8 +9,6 @@ using Galsavel.Milefen.Core.Contracts.PurchaseOrder.Services;
 using Galsavel.Milefen.Core.Domain.PurchaseOrder;
 using Galsavel.Standard.Data;
 using System.Xml.Linq;
-using Galsavel.Milefen.Core.Contracts.SoportServices;
-using Galsavel.Milefen.Core.Domain.SoportServices;
 
 namespace Galsavel.Milefen.Services.Proxies
 {

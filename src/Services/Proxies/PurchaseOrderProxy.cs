@@ -1,5 +1,4 @@
 using System;
-using Galsavel.Milefen.Core.Entities.IFF;
 using System.Configuration;
 using System.Threading.Tasks;
 using System.ServiceModel;
