@@ -21,8 +21,8 @@ public static class Holdings
 }
 
 /// <summary>
-/// The records of one entity type. A record's parent is the first Guid property named *Id other than Id;
-/// all such properties are the records it refers to.
+/// The records of one entity type. A record's references are its Guid properties named *Id other than Id,
+/// in the order they are declared; the first is its parent.
 /// </summary>
 public class Records<T> : IDisposable where T : class
 {
@@ -73,10 +73,11 @@ public class Records<T> : IDisposable where T : class
     public Task<DataResult<T>> GetListPaginadoById(int page, int size, Guid identifier) => GetListParent(page, size, identifier);
 
     /// <summary>
-    /// The records that refer to identifer and to identifer3 (Guid.Empty matches any) and whose Name contains identifer2.
+    /// The records whose first reference is identifer and whose second is identifer3 (Guid.Empty matches any),
+    /// and whose Name contains identifer2.
     /// </summary>
     public Task<DataResult<T>> GetListParent2(int page, int size, Guid identifer, Guid identifer3, string identifer2) =>
-        Task.FromResult(Page(item => RefersTo(item, identifer) && RefersTo(item, identifer3) && Contains(item, identifer2), page, size));
+        Task.FromResult(Page(item => RefersTo(item, 0, identifer) && RefersTo(item, 1, identifer3) && Contains(item, identifer2), page, size));
 
     public Task CargueArchivo(List<XElement> xmlElements)
     {
@@ -163,7 +164,8 @@ public class Records<T> : IDisposable where T : class
 
     static bool IsUnder(T item, Guid parent) => References.Length > 0 && (Guid)References[0].GetValue(item) == parent;
 
-    static bool RefersTo(T item, Guid id) => id == Guid.Empty || References.Any(property => (Guid)property.GetValue(item) == id);
+    static bool RefersTo(T item, int reference, Guid id) =>
+        id == Guid.Empty || (reference < References.Length && (Guid)References[reference].GetValue(item) == id);
 
     static bool Contains(T item, string text) =>
         string.IsNullOrEmpty(text) || ((string)NameProperty.GetValue(item) ?? "").Contains(text, StringComparison.OrdinalIgnoreCase);

@@ -11,14 +11,15 @@ namespace Galsavel.Milefen.Tests;
 [Collection("AppServer")]
 public class ProxyJobTests(AppServerFixture server)
 {
-    public static TheoryData<string> ProxiesThatStore() =>
-        new(typeof(CountryProxy).Assembly.GetTypes().Where(type => type.IsPublic && type.GetMethod("Add") != null).Select(type => type.FullName).Order());
+    static readonly Type[] Proxies = typeof(CountryProxy).Assembly.GetTypes().Where(type => type.IsPublic && type.GetMethod("Add") != null).ToArray();
+
+    public static TheoryData<string> ProxiesThatStore() => new(Proxies.Select(type => type.Name).Order());
 
     [Theory]
     [MemberData(nameof(ProxiesThatStore))]
     public async Task The_proxy_stores_reads_lists_updates_and_deletes_its_records(string proxyName)
     {
-        var proxy = server.Proxy(typeof(CountryProxy).Assembly.GetType(proxyName));
+        var proxy = server.Proxy(Proxies.Single(type => type.Name == proxyName));
         var type = proxy.GetType().GetMethod("Get").ReturnType.GetGenericArguments()[0];
         Guid parent = Guid.NewGuid(), other = Guid.NewGuid();
 
