@@ -33,8 +33,9 @@ public class Records<T> : IDisposable where T : class
         .Where(property => property.Name != "Id" && property.Name.EndsWith("Id") && property.PropertyType == typeof(Guid))
         .ToArray();
     static readonly DataContractSerializer Serializer = new(typeof(T));
+    static readonly string Kind = typeof(T).Name.Split('`')[0];
 
-    static Records() => Holdings.Counts[typeof(T).Name.Split('`')[0]] = () => { lock (Items) return Items.Count; };
+    static Records() => Holdings.Counts[Kind] = () => { lock (Items) return Items.Count; };
 
     public Task<T> Add(T element)
     {
@@ -127,7 +128,7 @@ public class Records<T> : IDisposable where T : class
     protected static int IndexOf(Guid id)
     {
         var index = Items.FindIndex(item => IdOf(item) == id);
-        return index >= 0 ? index : throw new FaultException($"There is no {typeof(T).Name.Split('`')[0]} with the Id {id}.");
+        return index >= 0 ? index : throw new FaultException($"There is no {Kind} with the Id {id}.");
     }
 
     protected static DataResult<T> Page(Func<T, bool> match, int page, int size)
