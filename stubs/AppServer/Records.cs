@@ -148,7 +148,7 @@ public class Records<T> : IDisposable where T : class
         return document.Root;
     }
 
-    static T Read(XElement element)
+    protected static T Read(XElement element)
     {
         using var reader = element.CreateReader();
         return (T)Serializer.ReadObject(reader);

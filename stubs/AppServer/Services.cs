@@ -37,7 +37,6 @@ public class CompanyAddressService : Records<CompanyAddress<Guid>>, ICompanyAddr
 public class CompanyContactService : Records<CompanyContact<Guid>>, ICompanyContact { }
 public class CompanyTypeService : Records<CompanyType<Guid>>, ICompanyType { }
 public class CompanyTypeLicenseService : Records<CompanyTypeLicense<Guid>>, ICompanyTypeLicense { }
-public class ConfigurationTableService : Records<ConfigurationTable<Guid>>, IConfigurationTable { }
 public class ContactTypeService : Records<ContactType<Guid>>, IContactType { }
 public class ContractService : Records<Contract<Guid>>, IContract { }
 public class ContractCategoryService : Records<ContractCategory<Guid>>, IContractCategory { }

@@ -3,11 +3,13 @@ using System.Data;
 using System.Xml.Linq;
 using Galsavel.Milefen.Core.Contracts.Bidding.Services;
 using Galsavel.Milefen.Core.Contracts.Dashboard.Services;
+using Galsavel.Milefen.Core.Contracts.IFF.Services;
 using Galsavel.Milefen.Core.Contracts.Product.Services;
 using Galsavel.Milefen.Core.Contracts.Supplier.Services;
 using Galsavel.Milefen.Core.Data;
 using Galsavel.Milefen.Core.Domain.Bidding;
 using Galsavel.Milefen.Core.Domain.Dashboard;
+using Galsavel.Milefen.Core.Domain.IFF;
 using Galsavel.Milefen.Core.Domain.Product;
 using Galsavel.Milefen.Core.Domain.Supplier;
 using Galsavel.Standard.Data;
@@ -92,6 +94,26 @@ public class BiddingProductService : Records<BiddingProduct<Guid>>, IBiddingProd
             foreach (var product in Items.Where(stored => stored.ProductId == Product && stored.BiddingId == Contract))
                 product.Cancelled = true;
         return Task.CompletedTask;
+    }
+}
+
+public class ConfigurationTableService : Records<ConfigurationTable<Guid>>, IConfigurationTable
+{
+    /// <summary>
+    /// Configuration tables are the server's own data: the list reads them anew from ConfigurationTable.xml in the
+    /// uploads folder, whose root holds them in the form CargueArchivo takes (no file, none), and filters them as
+    /// Records&lt;T&gt; does.
+    /// </summary>
+    public new Task<DataResult<ConfigurationTable<Guid>>> GetListParent2(int page, int size, Guid identifer, Guid identifer3, string identifer2)
+    {
+        var file = Path.Combine(Holdings.Uploads, "ConfigurationTable.xml");
+        lock (Items)
+        {
+            Items.Clear();
+            if (File.Exists(file))
+                Items.AddRange(XDocument.Load(file).Root.Elements().Select(Read));
+            return base.GetListParent2(page, size, identifer, identifer3, identifer2);
+        }
     }
 }
 

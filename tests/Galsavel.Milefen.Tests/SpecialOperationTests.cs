@@ -52,7 +52,8 @@ public class SpecialOperationTests(AppServerFixture server)
         await products.InsertXLS(token, false);
         Assert.Equal("Tornillo", (await products.Get(product.Id)).Name);
         await products.InsertXLS(token, true);
-        Assert.Equal("Tornillo M8", (await products.Get(product.Id)).Name);
+        var sized = new ProductProxy(isNetCore: true, maxReceivedMessageSize: 5000000) { EndPointService = products.EndPointService };
+        Assert.Equal("Tornillo M8", (await sized.Get(product.Id)).Name);
     }
 
     [Fact]
@@ -88,9 +89,19 @@ public class SpecialOperationTests(AppServerFixture server)
     [Fact]
     public async Task The_configuration_table_answers_its_only_list()
     {
-        var page = await server.Proxy<ConfigurationTableProxy>().GetListParent(1, 10, Guid.NewGuid(), Guid.Empty, "");
+        var (company, type) = (Guid.NewGuid(), Guid.NewGuid());
+        var taxes = new ConfigurationTable<Guid> { Id = Guid.NewGuid(), Name = "Impuestos", CompanyId = company, CompanyTypeId = type };
+        var otherType = new ConfigurationTable<Guid> { Id = Guid.NewGuid(), Name = "Impuestos", CompanyId = company, CompanyTypeId = Guid.NewGuid() };
+        ConfigurationTable<Guid>[] tables =
+        [
+            taxes, otherType,
+            new() { Id = Guid.NewGuid(), Name = "Monedas", CompanyId = company, CompanyTypeId = type },
+            new() { Id = Guid.NewGuid(), Name = "Impuestos", CompanyId = Guid.NewGuid(), CompanyTypeId = type },
+        ];
+        new XElement("ConfigurationTables", tables.Select(Records.Xml)).Save(Path.Combine(server.Uploads, "ConfigurationTable.xml"));
+        var configurationTables = server.Proxy<ConfigurationTableProxy>();
 
-        Assert.Empty(page.Items);
-        Assert.Equal(0, page.Total);
+        Assert.Equal([taxes.Id], Records.Ids(await configurationTables.GetListParent(1, 10, company, type, "impuestos")));
+        Assert.Equal([taxes.Id, otherType.Id], Records.Ids(await configurationTables.GetListParent(1, 10, company, Guid.Empty, "Impuestos")));
     }
 }

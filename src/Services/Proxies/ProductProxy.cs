@@ -244,15 +244,15 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 if (IsNetCore) 
                 {
-                    // The large buffer settings and the 30-minute send timeout allow bulk loads
-                    // and big XML lists on the .NET Core path. The named configuration path relies
-                    // on its own settings instead.
+                    // The buffer follows MaxReceivedMessageSize, as buffered transfer requires, and
+                    // the 30-minute send timeout allows bulk loads and big XML lists on the .NET Core
+                    // path. The named configuration path relies on its own settings instead.
                     var binding = new BasicHttpBinding(BasicHttpSecurityMode.None)
                     {
                         MaxReceivedMessageSize = MaxReceivedMessageSize,
                         SendTimeout = TimeSpan.Parse("00:30:00"),
                         MaxBufferPoolSize = int.MaxValue,
-                        MaxBufferSize = int.MaxValue
+                        MaxBufferSize = MaxReceivedMessageSize
                     };
                     var factory = new ChannelFactory<IProduct>(binding, new EndpointAddress(EndPointService));
                     return factory;
