@@ -103,11 +103,9 @@ public class Records<T> : IDisposable where T : class
     /// </summary>
     public Task InsertXLS(Guid Token, bool OverWrite)
     {
-        var upload = Path.Combine(Holdings.Uploads, Token + ".xml");
-        if (!File.Exists(upload))
-            throw new FaultException($"There is no upload {Token}.");
+        var upload = Uploaded(Token.ToString()) ?? throw new FaultException($"There is no upload {Token}.");
         lock (Items)
-            foreach (var item in XDocument.Load(upload).Root.Elements().Select(Read))
+            foreach (var item in upload)
             {
                 var index = Items.FindIndex(stored => IdOf(stored) == IdOf(item));
                 if (index < 0)
@@ -140,6 +138,16 @@ public class Records<T> : IDisposable where T : class
         }
     }
 
+    /// <summary>
+    /// The records of &lt;name&gt;.xml in the uploads folder, whose root holds them in the form CargueArchivo
+    /// takes; null where there is no such file.
+    /// </summary>
+    protected static List<T> Uploaded(string name)
+    {
+        var file = Path.Combine(Holdings.Uploads, name + ".xml");
+        return File.Exists(file) ? XDocument.Load(file).Root.Elements().Select(Read).ToList() : null;
+    }
+
     protected static XElement Write(T item)
     {
         var document = new XDocument();
@@ -148,7 +156,7 @@ public class Records<T> : IDisposable where T : class
         return document.Root;
     }
 
-    protected static T Read(XElement element)
+    static T Read(XElement element)
     {
         using var reader = element.CreateReader();
         return (T)Serializer.ReadObject(reader);

@@ -101,17 +101,15 @@ public class ConfigurationTableService : Records<ConfigurationTable<Guid>>, ICon
 {
     /// <summary>
     /// Configuration tables are the server's own data: the list reads them anew from ConfigurationTable.xml in the
-    /// uploads folder, whose root holds them in the form CargueArchivo takes (no file, none), and filters them as
-    /// Records&lt;T&gt; does.
+    /// uploads folder (no file, none), and filters them as Records&lt;T&gt; does.
     /// </summary>
     public new Task<DataResult<ConfigurationTable<Guid>>> GetListParent2(int page, int size, Guid identifer, Guid identifer3, string identifer2)
     {
-        var file = Path.Combine(Holdings.Uploads, "ConfigurationTable.xml");
+        var tables = Uploaded("ConfigurationTable") ?? new();
         lock (Items)
         {
             Items.Clear();
-            if (File.Exists(file))
-                Items.AddRange(XDocument.Load(file).Root.Elements().Select(Read));
+            Items.AddRange(tables);
             return base.GetListParent2(page, size, identifer, identifer3, identifer2);
         }
     }

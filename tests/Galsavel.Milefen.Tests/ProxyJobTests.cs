@@ -58,7 +58,7 @@ public class ProxyJobTests(AppServerFixture server)
             var token = Guid.NewGuid();
             var uploaded = New(type, "uploaded record");
             type.GetProperty("Id").SetValue(uploaded, Guid.NewGuid());
-            WriteUpload(server.Uploads, token, uploaded);
+            WriteUpload(server.Uploads, token.ToString(), uploaded);
             await Call(proxy, "InsertXLS", token, false);
             Assert.Equal("uploaded record", Name(await Call(proxy, "Get", Id(uploaded))));
         }

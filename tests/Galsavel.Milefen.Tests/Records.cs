@@ -45,8 +45,8 @@ static class Records
         return document.Root;
     }
 
-    public static void WriteUpload(string uploads, Guid token, params object[] records) =>
-        new XElement("Upload", records.Select(Xml)).Save(Path.Combine(uploads, token + ".xml"));
+    public static void WriteUpload(string uploads, string name, params object[] records) =>
+        new XElement("Upload", records.Select(Xml)).Save(Path.Combine(uploads, name + ".xml"));
 
     public static bool Has(object proxy, string method, int arguments) =>
         proxy.GetType().GetMethods().Any(candidate => candidate.Name == method && candidate.GetParameters().Length == arguments);

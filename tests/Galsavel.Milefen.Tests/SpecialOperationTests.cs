@@ -48,7 +48,7 @@ public class SpecialOperationTests(AppServerFixture server)
         Assert.Equal("Tornillo", (await products.Get(product.Id)).Name);
 
         var token = Guid.NewGuid();
-        Records.WriteUpload(server.Uploads, token, new Product<Guid> { Id = product.Id, Name = "Tornillo M8" });
+        Records.WriteUpload(server.Uploads, token.ToString(), new Product<Guid> { Id = product.Id, Name = "Tornillo M8" });
         await products.InsertXLS(token, false);
         Assert.Equal("Tornillo", (await products.Get(product.Id)).Name);
         await products.InsertXLS(token, true);
@@ -98,7 +98,7 @@ public class SpecialOperationTests(AppServerFixture server)
             new() { Id = Guid.NewGuid(), Name = "Monedas", CompanyId = company, CompanyTypeId = type },
             new() { Id = Guid.NewGuid(), Name = "Impuestos", CompanyId = Guid.NewGuid(), CompanyTypeId = type },
         ];
-        new XElement("ConfigurationTables", tables.Select(Records.Xml)).Save(Path.Combine(server.Uploads, "ConfigurationTable.xml"));
+        Records.WriteUpload(server.Uploads, "ConfigurationTable", tables);
         var configurationTables = server.Proxy<ConfigurationTableProxy>();
 
         Assert.Equal([taxes.Id], Records.Ids(await configurationTables.GetListParent(1, 10, company, type, "impuestos")));
