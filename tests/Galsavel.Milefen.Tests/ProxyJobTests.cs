@@ -1,3 +1,4 @@
+using System.Net.NetworkInformation;
 using System.Xml.Linq;
 using Galsavel.Milefen.Core.Infrastructure;
 using Galsavel.Milefen.Services.Proxies;
@@ -43,6 +44,9 @@ public class ProxyJobTests(AppServerFixture server)
         Assert.Equal("renamed record", Name(await Call(proxy, "Get", Id(first))));
         await Call(proxy, "Delete", second);
         Assert.Null(await Call(proxy, "Get", Id(second)));
+        // A call that the service faults releases its factory: no connection to the service stays open.
+        await Assert.ThrowsAnyAsync<Exception>(() => Call(proxy, "Update", second));
+        Assert.DoesNotContain(IPGlobalProperties.GetIPGlobalProperties().GetActiveTcpConnections(), connection => connection.RemoteEndPoint.Port == new Uri(server.Url).Port && connection.State == TcpState.Established);
 
         var loaded = New(type, "loaded record", parent);
         type.GetProperty("Id").SetValue(loaded, Guid.NewGuid());

@@ -25,14 +25,15 @@ namespace Galsavel.Milefen.Services.Proxies
         }
         public async Task<AwardedOption<Guid>> Get(Guid id)
         {
+            ChannelFactory<IAwardedOption> client = null;
             try
             {
                 // A factory is created per call, so EndPointService and MaxReceivedMessageSize
                 // changes take effect on the next call.
-                var client = GetFactory();
+                client = GetFactory();
                 var result = await client.CreateChannel().Get(id);
-                // Close is reached only on success; when the remote call throws, the factory is
-                // left unclosed.
+                // Close is reached only on success; when the remote call throws, the finally block
+                // aborts the factory.
                 client.Close();
                 return result;
             }
@@ -42,12 +43,17 @@ namespace Galsavel.Milefen.Services.Proxies
                 // this message; the real cause is in InnerException.
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                client?.Abort();
+            }
         }
         public async Task<IEnumerable<AwardedOption<Guid>>> GetList(int page, int size)
         {
+            ChannelFactory<IAwardedOption> client = null;
             try
             {
-                var client = GetFactory();
+                client = GetFactory();
                 var result = await client.CreateChannel().GetList(page, size);
                 client.Close();
                 return result;
@@ -56,12 +62,17 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                client?.Abort();
+            }
         }
         public async Task<AwardedOption<Guid>> Add(AwardedOption<Guid> contract)
         {
+            ChannelFactory<IAwardedOption> client = null;
             try
             {
-                var client = GetFactory();
+                client = GetFactory();
                 var result = await client.CreateChannel().Add(contract);
                 client.Close();
                 return result;
@@ -70,12 +81,17 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                client?.Abort();
+            }
         }
         public async Task Update(AwardedOption<Guid> contract)
         {
+            ChannelFactory<IAwardedOption> client = null;
             try
             {
-                var client = GetFactory();
+                client = GetFactory();
                 await client.CreateChannel().Update(contract);
                 client.Close();
             }
@@ -84,12 +100,17 @@ namespace Galsavel.Milefen.Services.Proxies
 
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                client?.Abort();
+            }
         }
         public async Task Delete(AwardedOption<Guid> contract)
         {
+            ChannelFactory<IAwardedOption> client = null;
             try
             {
-                var client = GetFactory();
+                client = GetFactory();
                 await client.CreateChannel().Delete(contract);
                 client.Close();
             }
@@ -97,6 +118,10 @@ namespace Galsavel.Milefen.Services.Proxies
             {
 
                 throw new Exception("The configuration of en point has problem", ex);
+            }
+            finally
+            {
+                client?.Abort();
             }
         }
         private ChannelFactory<IAwardedOption> GetFactory()

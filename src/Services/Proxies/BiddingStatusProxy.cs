@@ -25,11 +25,12 @@ namespace Galsavel.Milefen.Services.Proxies
         }
         public async Task<BiddingStatus<Guid>> Get(Guid id)
         {
+            ChannelFactory<IBiddingStatus> client = null;
             try
             {
                 // A factory is created per call, so EndPointService and MaxReceivedMessageSize
                 // changes take effect on the next call.
-                var client = GetFactory();
+                client = GetFactory();
                 var result = await client.CreateChannel().Get(id);
                 client.Close();
                 return result;
@@ -40,12 +41,17 @@ namespace Galsavel.Milefen.Services.Proxies
                 // this message; the real cause is in InnerException.
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                client?.Abort();
+            }
         }
         public async Task<IEnumerable<BiddingStatus<Guid>>> GetList(int page, int size)
         {
+            ChannelFactory<IBiddingStatus> client = null;
             try
             {
-                var client = GetFactory();
+                client = GetFactory();
                 var result = await client.CreateChannel().GetList(page, size);
                 client.Close();
                 return result;
@@ -54,12 +60,17 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                client?.Abort();
+            }
         }
         public async Task<BiddingStatus<Guid>> Add(BiddingStatus<Guid> contract)
         {
+            ChannelFactory<IBiddingStatus> client = null;
             try
             {
-                var client = GetFactory();
+                client = GetFactory();
                 var result = await client.CreateChannel().Add(contract);
                 client.Close();
                 return result;
@@ -68,13 +79,17 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                client?.Abort();
+            }
         }
         public async Task Update(BiddingStatus<Guid> contract)
         {
             try
             {
-                // The using block disposes the factory even when the call throws, unlike Get,
-                // GetList and Add here.
+                // The using block disposes the factory even when the call throws, as the finally
+                // blocks of Get, GetList and Add do.
                 using (var client = GetFactory())
                 {
                     await client.CreateChannel().Update(contract);

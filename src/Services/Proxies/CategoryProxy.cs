@@ -25,11 +25,12 @@ namespace Galsavel.Milefen.Services.Proxies
         }
         public async Task<Category<Guid>> Get(Guid id)
         {
+            ChannelFactory<ICategory> client = null;
             try
             {
                 // A factory is created per call, so EndPointService and MaxReceivedMessageSize
                 // changes take effect on the next call.
-                var client = GetFactory();
+                client = GetFactory();
                 var result = await client.CreateChannel().Get(id);
                 client.Close();
                 return result;
@@ -40,12 +41,17 @@ namespace Galsavel.Milefen.Services.Proxies
                 // this message; the real cause is in InnerException.
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                client?.Abort();
+            }
         }
         public async Task<IEnumerable<Category<Guid>>> GetList(int page, int size)
         {
+            ChannelFactory<ICategory> client = null;
             try
             {
-                var client = GetFactory();
+                client = GetFactory();
                 var result = await client.CreateChannel().GetList(page, size);
                 client.Close();
                 return result;
@@ -54,12 +60,17 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                client?.Abort();
+            }
         }
         public async Task<Category<Guid>> Add(Category<Guid> contract)
         {
+            ChannelFactory<ICategory> client = null;
             try
             {
-                var client = GetFactory();
+                client = GetFactory();
                 var result = await client.CreateChannel().Add(contract);
                 client.Close();
                 return result;
@@ -68,12 +79,17 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                client?.Abort();
+            }
         }
         public async Task Update(Category<Guid> contract)
         {
+            ChannelFactory<ICategory> client = null;
             try
             {
-                var client = GetFactory();
+                client = GetFactory();
                 await client.CreateChannel().Update(contract);
                 client.Close();
             }
@@ -82,14 +98,25 @@ namespace Galsavel.Milefen.Services.Proxies
 
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                client?.Abort();
+            }
         }
         public async Task Delete(Category<Guid> contract)
         {
             // Unlike the other calls, errors from the service propagate unwrapped; factory errors
             // still arrive wrapped by GetFactory.
             var client = GetFactory();
-            await client.CreateChannel().Delete(contract);
-            client.Close();
+            try
+            {
+                await client.CreateChannel().Delete(contract);
+                client.Close();
+            }
+            finally
+            {
+                client.Abort();
+            }
         }
         private ChannelFactory<ICategory> GetFactory()
         {

@@ -26,11 +26,12 @@ namespace Galsavel.Milefen.Services.Proxies
         }
         public async Task<City<Guid>> Get(Guid id)
         {
+            ChannelFactory<ICity> client = null;
             try
             {
                 // A factory is created per call, so EndPointService and MaxReceivedMessageSize
                 // changes take effect on the next call.
-                var client = GetFactory();
+                client = GetFactory();
                 var result = await client.CreateChannel().Get(id);
                 client.Close();
                 return result;
@@ -41,13 +42,18 @@ namespace Galsavel.Milefen.Services.Proxies
                 // this message; the real cause is in InnerException.
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                client?.Abort();
+            }
 
         }
         public async Task<IEnumerable<City<Guid>>> GetList(int page, int size)
         {
+            ChannelFactory<ICity> client = null;
             try
             {
-                var client = GetFactory();
+                client = GetFactory();
                 var result = await client.CreateChannel().GetList(page, size);
                 client.Close();
                 return result;
@@ -57,6 +63,10 @@ namespace Galsavel.Milefen.Services.Proxies
 
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                client?.Abort();
+            }
         }
 
         /// <summary>
@@ -65,9 +75,10 @@ namespace Galsavel.Milefen.Services.Proxies
         /// </summary>
         public async Task<DataResult<City<Guid>>> GetListParent(int page, int size, Guid id)
         {
+            ChannelFactory<ICity> client = null;
             try
             {
-                var client = GetFactory();
+                client = GetFactory();
                 var result = await client.CreateChannel().GetListParent(page, size, id);
                 client.Close();
                 return result;
@@ -76,13 +87,18 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                client?.Abort();
+            }
         }
 
         public async Task<City<Guid>> Add(City<Guid> contract)
         {
+            ChannelFactory<ICity> client = null;
             try
             {
-                var client = GetFactory();
+                client = GetFactory();
                 var result = await client.CreateChannel().Add(contract);
                 client.Close();
                 return result;
@@ -91,12 +107,17 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                client?.Abort();
+            }
         }
         public async Task Update(City<Guid> contract)
         {
+            ChannelFactory<ICity> client = null;
             try
             {
-                var client = GetFactory();
+                client = GetFactory();
                 await client.CreateChannel().Update(contract);
                 client.Close();
             }
@@ -105,14 +126,25 @@ namespace Galsavel.Milefen.Services.Proxies
 
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                client?.Abort();
+            }
         }
         public async Task Delete(City<Guid> contract)
         {
             // Unlike the other calls, errors from the service propagate unwrapped; factory errors
             // still arrive wrapped by GetFactory.
             var client = GetFactory();
-            await client.CreateChannel().Delete(contract);
-            client.Close();
+            try
+            {
+                await client.CreateChannel().Delete(contract);
+                client.Close();
+            }
+            finally
+            {
+                client.Abort();
+            }
         }
         private ChannelFactory<ICity> GetFactory()
         {

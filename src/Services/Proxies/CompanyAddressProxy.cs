@@ -27,14 +27,15 @@ namespace Galsavel.Milefen.Services.Proxies
         }
         public async Task<CompanyAddress<Guid>> Get(Guid id)
         {
+            ChannelFactory<ICompanyAddress> client = null;
             try
             {
                 // A factory is created per call, so EndPointService and MaxReceivedMessageSize
                 // changes take effect on the next call.
-                var client = GetFactory();
+                client = GetFactory();
                 var result = await client.CreateChannel().Get(id);
-                // Close is reached only on success; when the remote call throws, the factory is
-                // left unclosed.
+                // Close is reached only on success; when the remote call throws, the finally block
+                // aborts the factory.
                 client.Close();
                 return result;
             }
@@ -44,12 +45,17 @@ namespace Galsavel.Milefen.Services.Proxies
                 // this message; the real cause is in InnerException.
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                client?.Abort();
+            }
         }
         public async Task<IEnumerable<CompanyAddress<Guid>>> GetList(int page, int size)
         {
+            ChannelFactory<ICompanyAddress> client = null;
             try
             {
-                var client = GetFactory();
+                client = GetFactory();
                 var result = await client.CreateChannel().GetList(page, size);
                 client.Close();
                 return result;
@@ -57,6 +63,10 @@ namespace Galsavel.Milefen.Services.Proxies
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem", ex);
+            }
+            finally
+            {
+                client?.Abort();
             }
         }
 
@@ -66,9 +76,10 @@ namespace Galsavel.Milefen.Services.Proxies
         /// </summary>
         public async Task<DataResult<CompanyAddress<Guid>>> GetListParent(int page, int size, Guid id)
         {
+            ChannelFactory<ICompanyAddress> client = null;
             try
             {
-                var client = GetFactory();
+                client = GetFactory();
                 var result = await client.CreateChannel().GetListParent(page, size, id);
                 client.Close();
                 return result;
@@ -77,6 +88,10 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                client?.Abort();
+            }
         }
         /// <summary>
         /// Passes the query definition through to the service's GetListPagingAsync; page and size
@@ -84,9 +99,10 @@ namespace Galsavel.Milefen.Services.Proxies
         /// </summary>
         public async Task<DataResult<CompanyAddress<Guid>>> GetListPaging(int page, int size, QueryDefinition definition)
         {
+            ChannelFactory<ICompanyAddress> client = null;
             try
             {
-                var client = GetFactory();
+                client = GetFactory();
                 var result = await client.CreateChannel().GetListPagingAsync(page, size, definition);
                 client.Close();
                 return result;
@@ -95,12 +111,17 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                client?.Abort();
+            }
         }
         public async Task<CompanyAddress<Guid>> Add(CompanyAddress<Guid> contract)
         {
+            ChannelFactory<ICompanyAddress> client = null;
             try
             {
-                var client = GetFactory();
+                client = GetFactory();
                 var result = await client.CreateChannel().Add(contract);
                 client.Close();
                 return result;
@@ -109,12 +130,17 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                client?.Abort();
+            }
         }
         public async Task Update(CompanyAddress<Guid> contract)
         {
+            ChannelFactory<ICompanyAddress> client = null;
             try
             {
-                var client = GetFactory();
+                client = GetFactory();
                 await client.CreateChannel().Update(contract);
                 client.Close();
             }
@@ -123,12 +149,17 @@ namespace Galsavel.Milefen.Services.Proxies
 
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                client?.Abort();
+            }
         }
         public async Task Delete(CompanyAddress<Guid> contract)
         {
+            ChannelFactory<ICompanyAddress> client = null;
             try
             {
-                var client = GetFactory();
+                client = GetFactory();
                 await client.CreateChannel().Delete(contract);
                 client.Close();
             }
@@ -136,6 +167,10 @@ namespace Galsavel.Milefen.Services.Proxies
             {
 
                 throw new Exception("The configuration of en point has problem", ex);
+            }
+            finally
+            {
+                client?.Abort();
             }
         }
         private ChannelFactory<ICompanyAddress> GetFactory()

@@ -29,14 +29,15 @@ namespace Galsavel.Milefen.Services.Proxies
 
         public async Task<CompanyContact<Guid>> Get(Guid id)
         {
+            ChannelFactory<ICompanyContact> factory = null;
             try
             {
                 // Any failure here, including a fault or timeout from the remote operation, is
                 // rethrown as the same general Exception with the original as InnerException.
-                var factory = GetFactory();
+                factory = GetFactory();
                 var contract = await factory.CreateChannel().Get(id);
-                // Close runs only after a successful call; when the call throws, the factory is
-                // left open and never closed.
+                // Close runs only after a successful call; when the call throws, the finally block
+                // aborts the factory.
                 factory.Close();
                 return contract;
             }
@@ -45,13 +46,18 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                factory?.Abort();
+            }
         }
 
         public async Task<IEnumerable<CompanyContact<Guid>>> GetList(int page, int size)
         {
+            ChannelFactory<ICompanyContact> factory = null;
             try
             {
-                var factory = GetFactory();
+                factory = GetFactory();
                 var contract = await factory.CreateChannel().GetList(page, size);
                 factory.Close();
                 return contract;
@@ -61,6 +67,10 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                factory?.Abort();
+            }
         }
 
         /// <summary>
@@ -68,9 +78,10 @@ namespace Galsavel.Milefen.Services.Proxies
         /// </summary>
         public async Task<DataResult<CompanyContact<Guid>>> GetListParent(int page, int size,Guid id)
         {
+            ChannelFactory<ICompanyContact> factory = null;
             try
             {
-                var factory = GetFactory();
+                factory = GetFactory();
                 var contract = await factory.CreateChannel().GetListParent(page,size,id);
                 factory.Close();
                 return contract;
@@ -79,6 +90,10 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                factory?.Abort();
+            }
         }
 
         /// <summary>
@@ -86,9 +101,10 @@ namespace Galsavel.Milefen.Services.Proxies
         /// </summary>
         public async Task<DataResult<CompanyContact<Guid>>> GetListPaging(int page, int size,QueryDefinition definition)
         {
+            ChannelFactory<ICompanyContact> factory = null;
             try
             {
-                var factory = GetFactory();
+                factory = GetFactory();
                 var contract = await factory.CreateChannel().GetListPagingAsync(page, size,definition);
                 factory.Close();
                 return contract;
@@ -97,14 +113,19 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                factory?.Abort();
+            }
         }
 
 
         public async Task<CompanyContact<Guid>> Add(CompanyContact<Guid> contract)
         {
+            ChannelFactory<ICompanyContact> factory = null;
             try
             {
-                var factory = GetFactory();
+                factory = GetFactory();
                 var contractService = await factory.CreateChannel().Add(contract);
                 factory.Close();
                 return contractService;
@@ -114,13 +135,18 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                factory?.Abort();
+            }
         }
 
         public async Task Update(CompanyContact<Guid> contract)
         {
+            ChannelFactory<ICompanyContact> factory = null;
             try
             {
-                var factory = GetFactory();
+                factory = GetFactory();
                 await factory.CreateChannel().Update(contract);
                 factory.Close();
             }
@@ -128,19 +154,28 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                factory?.Abort();
+            }
         }
 
         public async Task Delete(CompanyContact<Guid> contract)
         {
+            ChannelFactory<ICompanyContact> factory = null;
             try
             {
-                var factory = GetFactory();
+                factory = GetFactory();
                 await factory.CreateChannel().Delete(contract);
                 factory.Close();
             }
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem", ex);
+            }
+            finally
+            {
+                factory?.Abort();
             }
         }
 

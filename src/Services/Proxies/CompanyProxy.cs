@@ -28,9 +28,10 @@ namespace Galsavel.Milefen.Services.Proxies
 
         public async Task<Company<Guid>> Get(Guid id)
         {
+            ChannelFactory<ICompany> factory = null;
             try
             {
-                var factory = GetFactory();
+                factory = GetFactory();
                 // Service faults, timeouts and configuration errors all reach the caller as one
                 // general Exception, with the cause in InnerException.
                 var contract = await factory.CreateChannel().Get(id);
@@ -42,13 +43,18 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                factory?.Abort();
+            }
         }
 
         public async Task<IEnumerable<Company<Guid>>> GetList(int page, int size)
         {
+            ChannelFactory<ICompany> factory = null;
             try
             {
-                var factory = GetFactory();
+                factory = GetFactory();
                 var contract = await factory.CreateChannel().GetList(page,size);
                 factory.Close();
                 return contract;
@@ -58,13 +64,18 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                factory?.Abort();
+            }
         }
 
         public async Task<Company<Guid>> Add(Company<Guid> contract)
         {
+            ChannelFactory<ICompany> factory = null;
             try
             {
-                var factory = GetFactory();
+                factory = GetFactory();
                 var contractService = await factory.CreateChannel().Add(contract);
                 factory.Close();
                 return contractService;
@@ -74,13 +85,18 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                factory?.Abort();
+            }
         }
 
         public async Task Update(Company<Guid> contract)
         {
+            ChannelFactory<ICompany> factory = null;
             try
             {
-                var factory = GetFactory();
+                factory = GetFactory();
                 await factory.CreateChannel().Update(contract);
                 factory.Close();
             }
@@ -88,14 +104,18 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                factory?.Abort();
+            }
         }
 
         public async Task Delete(Company<Guid> contract)
         {
             try
             {
-                // The using block disposes the factory even when Delete throws, unlike the other
-                // methods in this class.
+                // The using block disposes the factory even when Delete throws, as the finally
+                // blocks of the other methods in this class do.
                 using (var factory = GetFactory())
                 {
                     await factory.CreateChannel().Delete(contract);

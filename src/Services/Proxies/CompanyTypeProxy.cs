@@ -26,11 +26,12 @@ namespace Galsavel.Milefen.Services.Proxies
 
         public async Task<CompanyType<Guid>> Get(Guid id)
         {
+            ChannelFactory<ICompanyType> factory = null;
             try
             {
                 // Errors from setup or from the remote call are rethrown as a general Exception
                 // wrapping the original.
-                var factory = GetFactory();
+                factory = GetFactory();
                 var contract =  await factory.CreateChannel().Get(id);
                 factory.Close();
                 return contract;
@@ -40,13 +41,18 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                factory?.Abort();
+            }
         }
 
         public async Task<IEnumerable<CompanyType<Guid>>> GetList(int page, int size)
         {
+            ChannelFactory<ICompanyType> factory = null;
             try
             {
-                var factory = GetFactory();
+                factory = GetFactory();
                 var contract = await factory.CreateChannel().GetList(page,size);
                 factory.Close();
                 return contract;
@@ -56,13 +62,18 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                factory?.Abort();
+            }
         }
 
         public async Task<CompanyType<Guid>> Add(CompanyType<Guid> contract)
         {
+            ChannelFactory<ICompanyType> factory = null;
             try
             {
-                var factory = GetFactory();
+                factory = GetFactory();
                 var contractService = await factory.CreateChannel().Add(contract);
                 factory.Close();
                 return contractService;
@@ -72,19 +83,28 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                factory?.Abort();
+            }
         }
 
         public async Task Update(CompanyType<Guid> contract)
         {
+            ChannelFactory<ICompanyType> factory = null;
             try
             {
-                var factory = GetFactory();
+                factory = GetFactory();
                 await factory.CreateChannel().Update(contract);
                 factory.Close();
             }
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem", ex);
+            }
+            finally
+            {
+                factory?.Abort();
             }
         }
 
@@ -93,8 +113,15 @@ namespace Galsavel.Milefen.Services.Proxies
             // Unlike the other methods, Delete has no wrapper, so service exceptions reach the
             // caller unchanged.
             var factory = GetFactory();
-            await factory.CreateChannel().Delete(contract);
-            factory.Close();
+            try
+            {
+                await factory.CreateChannel().Delete(contract);
+                factory.Close();
+            }
+            finally
+            {
+                factory.Abort();
+            }
         }
 
         /// <summary>

@@ -26,11 +26,12 @@ namespace Galsavel.Milefen.Services.Proxies
 
         public async Task<ContactType<Guid>> Get(Guid id)
         {
+            ChannelFactory<IContactType> factory = null;
             try
             {
                 // Any failure, including a remote fault, is wrapped in a general Exception with
                 // the cause as InnerException.
-                var factory = GetFactory();
+                factory = GetFactory();
                 var contract = await factory.CreateChannel().Get(id);
                 factory.Close(); return contract;
             }
@@ -39,13 +40,18 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                factory?.Abort();
+            }
         }
 
         public async Task<IEnumerable<ContactType<Guid>>> GetList(int page, int size)
         {
+            ChannelFactory<IContactType> factory = null;
             try
             {
-                var factory = GetFactory();
+                factory = GetFactory();
                 var contract = await factory.CreateChannel().GetList(page,size);
                 factory.Close();
                 return contract;
@@ -55,13 +61,18 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                factory?.Abort();
+            }
         }
 
         public async Task<ContactType<Guid>> Add(ContactType<Guid> contract)
         {
+            ChannelFactory<IContactType> factory = null;
             try
             {
-                var factory = GetFactory();
+                factory = GetFactory();
                 var contractService = await factory.CreateChannel().Add(contract);
                 factory.Close();
                 return contractService;
@@ -71,19 +82,28 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                factory?.Abort();
+            }
         }
 
         public async Task Update(ContactType<Guid> contract)
         {
+            ChannelFactory<IContactType> factory = null;
             try
             {
-                var factory = GetFactory();
+                factory = GetFactory();
                 await factory.CreateChannel().Update(contract);
                 factory.Close();
             }
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem", ex);
+            }
+            finally
+            {
+                factory?.Abort();
             }
         }
 
@@ -92,8 +112,15 @@ namespace Galsavel.Milefen.Services.Proxies
             // Without a try block, exceptions from Delete are not wrapped and reach the caller as
             // thrown.
             var factory = GetFactory();
-            await factory.CreateChannel().Delete(contract);
-            factory.Close();
+            try
+            {
+                await factory.CreateChannel().Delete(contract);
+                factory.Close();
+            }
+            finally
+            {
+                factory.Abort();
+            }
         }
 
         /// <summary>

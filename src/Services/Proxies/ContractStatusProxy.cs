@@ -26,13 +26,15 @@ namespace Galsavel.Milefen.Services.Proxies
 
         public async Task<ContractStatus<Guid>> Get(Guid id)
         {
+            ChannelFactory<IContractStatus> factory = null;
             try
             {
                 // Remote faults and configuration errors alike surface as a general Exception
                 // wrapping the cause.
-                var factory = GetFactory();
+                factory = GetFactory();
                 var contract = await factory.CreateChannel().Get(id);
-                // The factory stays open if the awaited call throws, since Close is skipped.
+                // If the awaited call throws, Close is skipped and the finally block aborts the
+                // factory.
                 factory.Close();
                 return contract;
             }
@@ -40,13 +42,18 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                factory?.Abort();
+            }
         }
 
         public async Task<IEnumerable<ContractStatus<Guid>>> GetList(int page, int size)
         {
+            ChannelFactory<IContractStatus> factory = null;
             try
             {
-                var factory = GetFactory();
+                factory = GetFactory();
                 var contract = await factory.CreateChannel().GetList(page,size);
                 factory.Close();
                 return contract;
@@ -56,13 +63,18 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                factory?.Abort();
+            }
         }
 
         public async Task<ContractStatus<Guid>> Add(ContractStatus<Guid> contract)
         {
+            ChannelFactory<IContractStatus> factory = null;
             try
             {
-                var factory = GetFactory();
+                factory = GetFactory();
                 var contractService = await factory.CreateChannel().Add(contract);
                 factory.Close();
                 return contractService;
@@ -71,6 +83,10 @@ namespace Galsavel.Milefen.Services.Proxies
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem ", ex);
+            }
+            finally
+            {
+                factory?.Abort();
             }
         }
 

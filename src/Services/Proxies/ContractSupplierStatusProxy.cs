@@ -28,13 +28,14 @@ namespace Galsavel.Milefen.Services.Proxies
 
         public async Task<ContractSupplierStatus<Guid>> Get(Guid id)
         {
+            ChannelFactory<IContractSupplierStatus> factory = null;
             try
             {
                 // All failures, including service faults, are rethrown as a general Exception with
                 // the original as InnerException.
-                var factory = GetFactory();
+                factory = GetFactory();
                 var contract = await factory.CreateChannel().Get(id);
-                // If the call throws, Close is skipped and the factory is left open.
+                // If the call throws, Close is skipped and the finally block aborts the factory.
                 factory.Close();
                 return contract;
             }
@@ -42,13 +43,18 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                factory?.Abort();
+            }
         }
 
         public async Task<IEnumerable<ContractSupplierStatus<Guid>>> GetList(int page, int size)
         {
+            ChannelFactory<IContractSupplierStatus> factory = null;
             try
             {
-                var factory = GetFactory();
+                factory = GetFactory();
                 var contract = await factory.CreateChannel().GetList(page,size);
                 factory.Close();
                 return contract;
@@ -58,13 +64,18 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                factory?.Abort();
+            }
         }
 
         public async Task<ContractSupplierStatus<Guid>> Add(ContractSupplierStatus<Guid> contract)
         {
+            ChannelFactory<IContractSupplierStatus> factory = null;
             try
             {
-                var factory = GetFactory();
+                factory = GetFactory();
                 var contractService = await factory.CreateChannel().Add(contract);
                 factory.Close();
                 return contractService;
@@ -73,6 +84,10 @@ namespace Galsavel.Milefen.Services.Proxies
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem ", ex);
+            }
+            finally
+            {
+                factory?.Abort();
             }
         }
 

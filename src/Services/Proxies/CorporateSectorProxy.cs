@@ -22,12 +22,13 @@ namespace Galsavel.Milefen.Services.Proxies
 
         public async Task<CorporateSector<Guid>> Get(Guid id)
         {
+            ChannelFactory<ICorporateSector> sector = null;
             try
             {
-                var sector = GetFactory();
+                sector = GetFactory();
                 var request = await sector.CreateChannel().Get(id);
-                // Close runs only after a successful call; if the call throws, the factory is left
-                // open and the error is wrapped.
+                // Close runs only after a successful call; if the call throws, the factory is
+                // aborted and the error is wrapped.
                 sector.Close(); 
                 return request;
             }
@@ -37,13 +38,18 @@ namespace Galsavel.Milefen.Services.Proxies
                 // the inner exception holds the real cause.
                 throw new Exception("The configuration of en point has problem", exception);
             }
+            finally
+            {
+                sector?.Abort();
+            }
         }
 
         public async Task<IEnumerable<CorporateSector<Guid>>> GetList(int page, int size)
         {
+            ChannelFactory<ICorporateSector> sector = null;
             try
             {
-                var sector = GetFactory();
+                sector = GetFactory();
                 var request = await sector.CreateChannel().GetList(page, size);
                 sector.Close();
                 return request;
@@ -52,13 +58,18 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", exception);
             }
+            finally
+            {
+                sector?.Abort();
+            }
         }
 
         public async Task<CorporateSector<Guid>> Add(CorporateSector<Guid> contract)
         {
+            ChannelFactory<ICorporateSector> sector = null;
             try
             {
-                var sector = GetFactory();
+                sector = GetFactory();
                 var request = await sector.CreateChannel().Add(contract);
                 sector.Close();
                 return request;
@@ -67,13 +78,18 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", exception);
             }
+            finally
+            {
+                sector?.Abort();
+            }
         }
 
         public async Task Update(CorporateSector<Guid> contract)
         {
+            ChannelFactory<ICorporateSector> sector = null;
             try
             {
-                var sector = GetFactory();
+                sector = GetFactory();
                 await sector.CreateChannel().Update(contract);
                 sector.Close();
             }
@@ -81,14 +97,25 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", exception);
             }
+            finally
+            {
+                sector?.Abort();
+            }
         }
 
         public async Task Delete(CorporateSector<Guid> contract)
         {
             // Unlike the other calls, Delete lets exceptions through unwrapped.
             var sector = GetFactory();
-            await sector.CreateChannel().Delete(contract);
-            sector.Close();
+            try
+            {
+                await sector.CreateChannel().Delete(contract);
+                sector.Close();
+            }
+            finally
+            {
+                sector.Abort();
+            }
         }
 
         private bool IsNetCore { get; set; }

@@ -22,9 +22,10 @@ namespace Galsavel.Milefen.Services.Proxies
 
         public async Task<Country<Guid>> Get(Guid id)
         {
+            ChannelFactory<ICountry> country = null;
             try
             {
-                var country = GetFactory();
+                country = GetFactory();
                 var request = await country.CreateChannel().Get(id);
                 country.Close(); 
                 return request;
@@ -35,13 +36,18 @@ namespace Galsavel.Milefen.Services.Proxies
                 // same for every cause.
                 throw new Exception("The configuration of en point has problem", exception);
             }
+            finally
+            {
+                country?.Abort();
+            }
         }
 
         public async Task<IEnumerable<Country<Guid>>> GetList(int page, int size)
         {
+            ChannelFactory<ICountry> country = null;
             try
             {
-                var country = GetFactory();
+                country = GetFactory();
                 var request = await country.CreateChannel().GetList(page, size);
                 country.Close(); 
                 return request;
@@ -50,13 +56,18 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", exception);
             }
+            finally
+            {
+                country?.Abort();
+            }
         }
 
         public async Task<Country<Guid>> Add(Country<Guid> contract)
         {
+            ChannelFactory<ICountry> country = null;
             try
             {
-                var country = GetFactory();
+                country = GetFactory();
                 var request = await country.CreateChannel().Add(contract);
                 country.Close(); 
                 return request;
@@ -65,13 +76,18 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", exception);
             }
+            finally
+            {
+                country?.Abort();
+            }
         }
 
         public async Task Update(Country<Guid> contract)
         {
+            ChannelFactory<ICountry> country = null;
             try
             {
-                var country = GetFactory();
+                country = GetFactory();
                 await country.CreateChannel().Update(contract);
                 country.Close(); 
             }
@@ -79,14 +95,25 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", exception);
             }
+            finally
+            {
+                country?.Abort();
+            }
         }
 
         public async Task Delete(Country<Guid> contract)
         {
             // Delete does not wrap exceptions, so callers see raw service faults here.
             var country = GetFactory();
-            await country.CreateChannel().Delete(contract);
-            country.Close(); 
+            try
+            {
+                await country.CreateChannel().Delete(contract);
+                country.Close(); 
+            }
+            finally
+            {
+                country.Abort();
+            }
         }
 
 

@@ -9,8 +9,8 @@ using Galsavel.Milefen.Core.Domain.IFF;
 namespace Galsavel.Milefen.Services.Proxies
 {
     /// <summary>
-    /// Client for the currency service, with one channel factory per call that is closed only on
-    /// success.
+    /// Client for the currency service, with one channel factory per call that is closed on success
+    /// and aborted on failure.
     /// </summary>
     public class CurrencyProxy
     {
@@ -23,9 +23,10 @@ namespace Galsavel.Milefen.Services.Proxies
 
         public async Task<Currency<Guid>> Get(Guid id)
         {
+            ChannelFactory<ICurrency> Currency = null;
             try
             {
-                var Currency = GetFactory();
+                Currency = GetFactory();
                 var request = await Currency.CreateChannel().Get(id);
                 Currency.Close(); 
                 return request;
@@ -36,13 +37,18 @@ namespace Galsavel.Milefen.Services.Proxies
                 // tell faults apart.
                 throw new Exception("The configuration of en point has problem", exception);
             }
+            finally
+            {
+                Currency?.Abort();
+            }
         }
 
         public async Task<IEnumerable<Currency<Guid>>> GetList(int page, int size)
         {
+            ChannelFactory<ICurrency> Currency = null;
             try
             {
-                var Currency = GetFactory();
+                Currency = GetFactory();
                 var request = await Currency.CreateChannel().GetList(page, size);
                 Currency.Close(); 
                 return request;
@@ -51,13 +57,18 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", exception);
             }
+            finally
+            {
+                Currency?.Abort();
+            }
         }
 
         public async Task<Currency<Guid>> Add(Currency<Guid> contract)
         {
+            ChannelFactory<ICurrency> Currency = null;
             try
             {
-                var Currency = GetFactory();
+                Currency = GetFactory();
                 var request = await Currency.CreateChannel().Add(contract);
                 Currency.Close(); 
                 return request;
@@ -66,13 +77,18 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", exception);
             }
+            finally
+            {
+                Currency?.Abort();
+            }
         }
 
         public async Task Update(Currency<Guid> contract)
         {
+            ChannelFactory<ICurrency> Currency = null;
             try
             {
-                var Currency = GetFactory();
+                Currency = GetFactory();
                 await Currency.CreateChannel().Update(contract);
                 Currency.Close(); 
             }
@@ -80,14 +96,25 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", exception);
             }
+            finally
+            {
+                Currency?.Abort();
+            }
         }
 
         public async Task Delete(Currency<Guid> contract)
         {
             // Delete skips the wrapping that the other calls use.
             var Currency = GetFactory();
-            await Currency.CreateChannel().Delete(contract);
-            Currency.Close(); 
+            try
+            {
+                await Currency.CreateChannel().Delete(contract);
+                Currency.Close(); 
+            }
+            finally
+            {
+                Currency.Abort();
+            }
         }
 
         private bool IsNetCore { get; set; }

@@ -24,9 +24,10 @@ namespace Galsavel.Milefen.Services.Proxies
 
         public async Task<Customer<Guid>> Get(Guid id)
         {
+            ChannelFactory<ICustomer> customer = null;
             try
             {
-                var customer = GetFactory();
+                customer = GetFactory();
                 var request = await customer.CreateChannel().Get(id);
                 customer.Close(); 
                 return request;
@@ -37,6 +38,10 @@ namespace Galsavel.Milefen.Services.Proxies
                 // exception.
                 throw new Exception("The configuration of en point has problem", exception);
             }
+            finally
+            {
+                customer?.Abort();
+            }
         }
 
         /// <summary>
@@ -45,9 +50,10 @@ namespace Galsavel.Milefen.Services.Proxies
         /// </summary>
         public async Task<IEnumerable<Customer<Guid>>> GetList(int page, int size)
         {
+            ChannelFactory<ICustomer> customer = null;
             try
             {
-                var customer = GetFactory();
+                customer = GetFactory();
                 var request = await customer.CreateChannel().GetList(page, size);
                 customer.Close(); 
                 return request;
@@ -56,13 +62,18 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", exception);
             }
+            finally
+            {
+                customer?.Abort();
+            }
         }
 
         public async Task<Customer<Guid>> Add(Customer<Guid> contract)
         {
+            ChannelFactory<ICustomer> customer = null;
             try
             {
-                var customer = GetFactory();
+                customer = GetFactory();
                 var request = await customer.CreateChannel().Add(contract);
                 customer.Close(); 
                 return request;
@@ -71,13 +82,18 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", exception);
             }
+            finally
+            {
+                customer?.Abort();
+            }
         }
 
         public async Task Update(Customer<Guid> contract)
         {
+            ChannelFactory<ICustomer> customer = null;
             try
             {
-                var customer = GetFactory();
+                customer = GetFactory();
                 await customer.CreateChannel().Update(contract);
                 customer.Close(); 
             }
@@ -85,14 +101,25 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", exception);
             }
+            finally
+            {
+                customer?.Abort();
+            }
         }
 
         public async Task Delete(Customer<Guid> contract)
         {
             // Exceptions from Delete propagate unwrapped.
             var customer = GetFactory();
-            await customer.CreateChannel().Delete(contract);
-            customer.Close(); 
+            try
+            {
+                await customer.CreateChannel().Delete(contract);
+                customer.Close(); 
+            }
+            finally
+            {
+                customer.Abort();
+            }
         }
 
         private bool IsNetCore { get; set; }

@@ -23,18 +23,23 @@ namespace Galsavel.Milefen.Services.Proxies
 
         public async Task<IEnumerable<Dashboard<Guid>>> GetGraphic(GraficaDashboardAdmin grafica)
         {
+            ChannelFactory<IDashboard> dashboard = null;
             try
             {
-                var dashboard = GetFactory();
+                dashboard = GetFactory();
                 var request = await dashboard.CreateChannel().GetGraphic(grafica);
                 dashboard.Close(); 
                 return request;
             }
             catch (Exception exception)
             {
-                // If GetGraphic fails, the factory is not closed and the error is wrapped with the
+                // If GetGraphic fails, the factory is aborted and the error is wrapped with the
                 // cause kept inside.
                 throw new Exception("The configuration of en point has problem ", exception);
+            }
+            finally
+            {
+                dashboard?.Abort();
             }
         }
 

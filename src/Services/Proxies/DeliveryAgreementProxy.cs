@@ -22,9 +22,10 @@ namespace Galsavel.Milefen.Services.Proxies
 
         public async Task<DeliveryAgreement<Guid>> Get(Guid id)
         {
+            ChannelFactory<IDeliveryAgreement> deliveryAgreement = null;
             try
             {
-                var deliveryAgreement = GetFactory();
+                deliveryAgreement = GetFactory();
                 var request = await deliveryAgreement.CreateChannel().Get(id);
                 deliveryAgreement.Close(); 
                 return request;
@@ -35,16 +36,21 @@ namespace Galsavel.Milefen.Services.Proxies
                 // InnerException.
                 throw new Exception("The configuration of en point has problem", exception);
             }
+            finally
+            {
+                deliveryAgreement?.Abort();
+            }
         }
 
         public async Task<IEnumerable<DeliveryAgreement<Guid>>> GetList(int page, int size)
         {
+            ChannelFactory<IDeliveryAgreement> deliveryAgreement = null;
             try
             {
-                var deliveryAgreement = GetFactory();
+                deliveryAgreement = GetFactory();
                 var request = await deliveryAgreement.CreateChannel().GetList(page, size);
-                // Close runs only when the call succeeds; on failure the factory is left for
-                // garbage collection.
+                // Close runs only when the call succeeds; on failure the finally block aborts
+                // the factory.
                 deliveryAgreement.Close();
                 return request;
             }
@@ -52,13 +58,18 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", exception);
             }
+            finally
+            {
+                deliveryAgreement?.Abort();
+            }
         }
 
         public async Task<DeliveryAgreement<Guid>> Add(DeliveryAgreement<Guid> contract)
         {
+            ChannelFactory<IDeliveryAgreement> deliveryAgreement = null;
             try
             {
-                var deliveryAgreement = GetFactory();
+                deliveryAgreement = GetFactory();
                 var request = await deliveryAgreement.CreateChannel().Add(contract);
                 deliveryAgreement.Close();
                 return request;
@@ -67,19 +78,28 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", exception);
             }
+            finally
+            {
+                deliveryAgreement?.Abort();
+            }
         }
 
         public async Task Update(DeliveryAgreement<Guid> contract)
         {
+            ChannelFactory<IDeliveryAgreement> deliveryAgreement = null;
             try
             {
-                var deliveryAgreement = GetFactory();
+                deliveryAgreement = GetFactory();
                 await deliveryAgreement.CreateChannel().Update(contract);
                 deliveryAgreement.Close();
             }
             catch (Exception exception)
             {
                 throw new Exception("The configuration of en point has problem", exception);
+            }
+            finally
+            {
+                deliveryAgreement?.Abort();
             }
         }
 
@@ -88,15 +108,20 @@ namespace Galsavel.Milefen.Services.Proxies
         /// </summary>
         public async Task Delete(DeliveryAgreement<Guid> contract)
         {
+            ChannelFactory<IDeliveryAgreement> deliveryAgreement = null;
             try
             {
-                var deliveryAgreement = GetFactory();
+                deliveryAgreement = GetFactory();
                 await deliveryAgreement.CreateChannel().Delete(contract);
                 deliveryAgreement.Close();
             }
             catch (Exception exception)
             {
                 throw new Exception("The configuration of en point has problem", exception);
+            }
+            finally
+            {
+                deliveryAgreement?.Abort();
             }
         }
 

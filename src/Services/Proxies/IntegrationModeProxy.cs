@@ -22,9 +22,10 @@ namespace Galsavel.Milefen.Services.Proxies
 
         public async Task<IntegrationMode<Guid>> Get(Guid id)
         {
+            ChannelFactory<IIntegrationMode> integration = null;
             try
             {
-                var integration = GetFactory();
+                integration = GetFactory();
                 var request = await integration.CreateChannel().Get(id);
                 integration.Close();
                 return request;
@@ -34,6 +35,10 @@ namespace Galsavel.Milefen.Services.Proxies
                 // The wrapped exception keeps the original as its inner exception.
                 throw new Exception("The configuration of en point has problem", exception);
             }
+            finally
+            {
+                integration?.Abort();
+            }
         }
 
         /// <summary>
@@ -41,9 +46,10 @@ namespace Galsavel.Milefen.Services.Proxies
         /// </summary>
         public async Task<IEnumerable<IntegrationMode<Guid>>> GetList(int page, int size)
         {
+            ChannelFactory<IIntegrationMode> integration = null;
             try
             {
-                var integration = GetFactory();
+                integration = GetFactory();
                 var request = await integration.CreateChannel().GetList(page, size);
                 integration.Close();
                 return request;
@@ -52,13 +58,18 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", exception);
             }
+            finally
+            {
+                integration?.Abort();
+            }
         }
 
         public async Task<IntegrationMode<Guid>> Add(IntegrationMode<Guid> contract)
         {
+            ChannelFactory<IIntegrationMode> integration = null;
             try
             {
-                var integration = GetFactory();
+                integration = GetFactory();
                 var request = await integration.CreateChannel().Add(contract);
                 integration.Close();
                 return request;
@@ -67,19 +78,28 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", exception);
             }
+            finally
+            {
+                integration?.Abort();
+            }
         }
 
         public async Task Update(IntegrationMode<Guid> contract)
         {
+            ChannelFactory<IIntegrationMode> integration = null;
             try
             {
-                var integration = GetFactory();
+                integration = GetFactory();
                 await integration.CreateChannel().Update(contract);
                 integration.Close();
             }
             catch (Exception exception)
             {
                 throw new Exception("The configuration of en point has problem", exception);
+            }
+            finally
+            {
+                integration?.Abort();
             }
         }
 
@@ -88,15 +108,20 @@ namespace Galsavel.Milefen.Services.Proxies
         /// </summary>
         public async Task Delete(IntegrationMode<Guid> contract)
         {
+            ChannelFactory<IIntegrationMode> integration = null;
             try
             {
-                var integration = GetFactory();
+                integration = GetFactory();
                 await integration.CreateChannel().Delete(contract);
                 integration.Close();
             }
             catch (Exception exception)
             {
                 throw new Exception("The configuration of en point has problem", exception);
+            }
+            finally
+            {
+                integration?.Abort();
             }
         }
 

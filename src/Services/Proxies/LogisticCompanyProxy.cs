@@ -34,14 +34,15 @@ namespace Galsavel.Milefen.Services.Proxies
         }
         public async Task<LogisticCompany<Guid>> Get(Guid id)
         {
+            ChannelFactory<ILogisticCompany> channelFactory = null;
             try
             {
                 // A failure here or in the remote call surfaces as a plain Exception with the real
                 // cause in InnerException.
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 var result = await channelFactory.CreateChannel().Get(id);
-                // Close runs only after a successful call; if the call throws, the factory is left
-                // unclosed.
+                // Close runs only after a successful call; if the call throws, the finally block
+                // aborts the factory.
                 channelFactory.Close();
                 return result;
             }
@@ -49,13 +50,18 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
 
         public async Task<IEnumerable<LogisticCompany<Guid>>> GetList(int page, int size)
         {
+            ChannelFactory<ILogisticCompany> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 var result = await channelFactory.CreateChannel().GetList(page, size);
                 channelFactory.Close();
                 return result;
@@ -64,12 +70,17 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
         public async Task<LogisticCompany<Guid>> Add(LogisticCompany<Guid> contract)
         {
+            ChannelFactory<ILogisticCompany> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 var result = await channelFactory.CreateChannel().Add(contract);
                 channelFactory.Close();
                 return result;
@@ -77,17 +88,26 @@ namespace Galsavel.Milefen.Services.Proxies
             catch (Exception ex) {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
         public async Task Update(LogisticCompany<Guid> contract)
         {
+            ChannelFactory<ILogisticCompany> channelFactory = null;
             try 
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 await channelFactory.CreateChannel().Update(contract);
                 channelFactory.Close();
             }
             catch (Exception ex) {
                 throw new Exception("The configuration of en point has problem", ex);
+            }
+            finally
+            {
+                channelFactory?.Abort();
             }
         }
         /// <summary>
@@ -96,8 +116,15 @@ namespace Galsavel.Milefen.Services.Proxies
         public async Task Delete(LogisticCompany<Guid> contract)
         { 
                 var channelFactory = GetFactory();
-                await channelFactory.CreateChannel().Delete(contract);
-                channelFactory.Close();
+                try
+                {
+                    await channelFactory.CreateChannel().Delete(contract);
+                    channelFactory.Close();
+                }
+                finally
+                {
+                    channelFactory.Abort();
+                }
          }
 
         private ChannelFactory<ILogisticCompany> GetFactory() 

@@ -33,13 +33,14 @@ namespace Galsavel.Milefen.Services.Proxies
         }
         public async Task<PackageUnit<Guid>> Get(Guid id)
         {
+            ChannelFactory<IPackageUnit> channelFactory = null;
             try
             {
                 // Every failure becomes a plain Exception; inspect InnerException for the real
                 // cause.
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 var result = await channelFactory.CreateChannel().Get(id);
-                // Skipped when the call throws, leaving that factory unclosed.
+                // Skipped when the call throws; the finally block then aborts that factory.
                 channelFactory.Close();
                 return result;
             }
@@ -47,13 +48,18 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
 
         public async Task<IEnumerable<PackageUnit<Guid>>> GetList(int page, int size)
         {
+            ChannelFactory<IPackageUnit> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 var result = await channelFactory.CreateChannel().GetList(page, size);
                 channelFactory.Close();
                 return result;
@@ -62,12 +68,17 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
         public async Task<PackageUnit<Guid>> Add(PackageUnit<Guid> contract)
         {
+            ChannelFactory<IPackageUnit> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 var result = await channelFactory.CreateChannel().Add(contract);
                 channelFactory.Close();
                 return result;
@@ -75,17 +86,26 @@ namespace Galsavel.Milefen.Services.Proxies
             catch (Exception ex) {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
         public async Task Update(PackageUnit<Guid> contract)
         {
+            ChannelFactory<IPackageUnit> channelFactory = null;
             try 
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 await channelFactory.CreateChannel().Update(contract);
                 channelFactory.Close();
             }
             catch (Exception ex) {
                 throw new Exception("The configuration of en point has problem", ex);
+            }
+            finally
+            {
+                channelFactory?.Abort();
             }
         }
         /// <summary>
@@ -94,8 +114,15 @@ namespace Galsavel.Milefen.Services.Proxies
         public async Task Delete(PackageUnit<Guid> contract)
         { 
                 var channelFactory = GetFactory();
-                await channelFactory.CreateChannel().Delete(contract);
-                channelFactory.Close();
+                try
+                {
+                    await channelFactory.CreateChannel().Delete(contract);
+                    channelFactory.Close();
+                }
+                finally
+                {
+                    channelFactory.Abort();
+                }
          }
 
         private ChannelFactory<IPackageUnit> GetFactory() 

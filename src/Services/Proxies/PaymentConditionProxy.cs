@@ -33,13 +33,14 @@ namespace Galsavel.Milefen.Services.Proxies
         }
         public async Task<PaymentCondition<Guid>> Get(Guid id)
         {
+            ChannelFactory<IPaymentCondition> channelFactory = null;
             try
             {
                 // Remote and configuration failures alike are rethrown as a plain Exception that
                 // wraps the cause.
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 var result = await channelFactory.CreateChannel().Get(id);
-                // Runs only on success; a faulted call leaves the factory open.
+                // Runs only on success; the finally block aborts a faulted call's factory.
                 channelFactory.Close();
                 return result;
             }
@@ -47,13 +48,18 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
 
         public async Task<IEnumerable<PaymentCondition<Guid>>> GetList(int page, int size)
         {
+            ChannelFactory<IPaymentCondition> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 var result = await channelFactory.CreateChannel().GetList(page, size);
                 channelFactory.Close();
                 return result;
@@ -62,12 +68,17 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
         public async Task<PaymentCondition<Guid>> Add(PaymentCondition<Guid> contract)
         {
+            ChannelFactory<IPaymentCondition> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 var result = await channelFactory.CreateChannel().Add(contract);
                 channelFactory.Close();
                 return result;
@@ -75,17 +86,26 @@ namespace Galsavel.Milefen.Services.Proxies
             catch (Exception ex) {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
         public async Task Update(PaymentCondition<Guid> contract)
         {
+            ChannelFactory<IPaymentCondition> channelFactory = null;
             try 
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 await channelFactory.CreateChannel().Update(contract);
                 channelFactory.Close();
             }
             catch (Exception ex) {
                 throw new Exception("The configuration of en point has problem", ex);
+            }
+            finally
+            {
+                channelFactory?.Abort();
             }
         }
         /// <summary>
@@ -94,8 +114,15 @@ namespace Galsavel.Milefen.Services.Proxies
         public async Task Delete(PaymentCondition<Guid> contract)
         { 
                 var channelFactory = GetFactory();
-                await channelFactory.CreateChannel().Delete(contract);
-                channelFactory.Close();
+                try
+                {
+                    await channelFactory.CreateChannel().Delete(contract);
+                    channelFactory.Close();
+                }
+                finally
+                {
+                    channelFactory.Abort();
+                }
          }
 
         private ChannelFactory<IPaymentCondition> GetFactory() 

@@ -41,11 +41,12 @@ namespace Galsavel.Milefen.Services.Proxies
 
         public async Task<ProductErp> Get(Guid id)
         {
+            ChannelFactory<IProduct> channelFactory = null;
             try
             {
                 // Failures are rethrown as a plain Exception whose InnerException holds the actual
                 // service or configuration error.
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 var result = await channelFactory.CreateChannel().Get(id);
                 channelFactory.Close();
                 return result;
@@ -54,13 +55,18 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
 
         public async Task<IEnumerable<ProductErp>> GetList(int page, int size)
         {
+            ChannelFactory<IProduct> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 var result = await channelFactory.CreateChannel().GetList(page, size);
                 channelFactory.Close();
                 return result;
@@ -69,6 +75,10 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
 
         /// <summary>
@@ -76,9 +86,10 @@ namespace Galsavel.Milefen.Services.Proxies
         /// </summary>
         public async Task<List<XElement>> GetListXML(int page, int size)
         {
+            ChannelFactory<IProduct> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 var result = await channelFactory.CreateChannel().GetListXML(page, size);
                 channelFactory.Close();
                 return result;
@@ -86,6 +97,10 @@ namespace Galsavel.Milefen.Services.Proxies
             catch(Exception ex) 
             {
                 throw new Exception("The configuration of en point has problem", ex);
+            }
+            finally
+            {
+                channelFactory?.Abort();
             }
         }
         
@@ -95,9 +110,10 @@ namespace Galsavel.Milefen.Services.Proxies
         /// </summary>
         public async Task<DataResult<ProductErp>> GetListPaging(int page, int size)
         {
+            ChannelFactory<IProduct> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 var result = await channelFactory.CreateChannel().GetListPaging(page, size);
                 channelFactory.Close();
                 return result;
@@ -106,13 +122,18 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
 
         public async Task<DataResult<ProductErp>> GetListParent(int page, int size,Guid id)
         {
+            ChannelFactory<IProduct> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 var result = await channelFactory.CreateChannel().GetListParent(page, size,id);
                 channelFactory.Close();
                 return result;
@@ -121,13 +142,18 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
 
         public async Task<DataResult<ProductErp>> GetListParentOption2(int page, int size,Guid id)
         {
+            ChannelFactory<IProduct> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 var result = await channelFactory.CreateChannel().GetListParentOption2(page, size,id);
                 channelFactory.Close();
                 return result;
@@ -136,6 +162,10 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
         /// <summary>
         /// Same name as the three-argument GetListParent, but it calls the remote GetListParent2
@@ -143,9 +173,10 @@ namespace Galsavel.Milefen.Services.Proxies
         /// </summary>
         public async Task<DataResult<ProductErp>> GetListParent(int page, int size,Guid id, Guid id3, string id2)
         {
+            ChannelFactory<IProduct> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 var result = await channelFactory.CreateChannel().GetListParent2(page, size, id, id3, id2);
                 channelFactory.Close();
                 return result;
@@ -154,20 +185,29 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
         
 
         public async Task<ProductErp> Add(ProductErp contract)
         {
+            ChannelFactory<IProduct> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 var result = await channelFactory.CreateChannel().Add(contract);
                 channelFactory.Close();
                 return result;
             }
             catch (Exception ex) {
                 throw new Exception("The configuration of en point has problem", ex);
+            }
+            finally
+            {
+                channelFactory?.Abort();
             }
         }
 
@@ -176,14 +216,19 @@ namespace Galsavel.Milefen.Services.Proxies
         /// </summary>
         public async Task CargueArchivo(List<XElement> xmlElements)
         {
+            ChannelFactory<IProduct> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 await channelFactory.CreateChannel().CargueArchivo(xmlElements);
                 channelFactory.Close();
             }
             catch (Exception ex) {
                 throw new Exception("The configuration of en point has problem", ex);
+            }
+            finally
+            {
+                channelFactory?.Abort();
             }
         }
 
@@ -192,14 +237,19 @@ namespace Galsavel.Milefen.Services.Proxies
         /// </summary>
         public async Task InsertXLS(Guid Token,bool OverWrite)
         {
+            ChannelFactory<IProduct> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 await channelFactory.CreateChannel().InsertXLS(Token,OverWrite);
                 channelFactory.Close();
             }
             catch (Exception ex) {
                 throw new Exception("The configuration of en point has problem", ex);
+            }
+            finally
+            {
+                channelFactory?.Abort();
             }
         }
 
@@ -212,8 +262,15 @@ namespace Galsavel.Milefen.Services.Proxies
                 await Task.Run(async () =>
                 {
                     var channelFactory = GetFactory();
-                    await channelFactory.CreateChannel().Update(contract);
-                    channelFactory.Close();
+                    try
+                    {
+                        await channelFactory.CreateChannel().Update(contract);
+                        channelFactory.Close();
+                    }
+                    finally
+                    {
+                        channelFactory.Abort();
+                    }
                 });                
             }
             catch (Exception ex) {
@@ -229,8 +286,15 @@ namespace Galsavel.Milefen.Services.Proxies
                 await Task.Run(async () =>
                 {
                     var channelFactory = GetFactory();
-                    await channelFactory.CreateChannel().Delete(contract);
-                    channelFactory.Close();
+                    try
+                    {
+                        await channelFactory.CreateChannel().Delete(contract);
+                        channelFactory.Close();
+                    }
+                    finally
+                    {
+                        channelFactory.Abort();
+                    }
                 });                
             }
             catch (Exception ex) {

@@ -65,12 +65,13 @@ namespace Galsavel.Milefen.Services.Proxies
 
         public async Task<ProductQuality<Guid>> Get(Guid id)
         {
+            ChannelFactory<IProductQuality> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 var result = await channelFactory.CreateChannel().Get(id);
                 // Close only runs after a successful call; when the call throws, the factory is
-                // left open and only the wrapped exception reaches the caller.
+                // aborted and only the wrapped exception reaches the caller.
                 channelFactory.Close();
                 return result;
             }
@@ -80,6 +81,10 @@ namespace Galsavel.Milefen.Services.Proxies
                 // message; the real cause is in InnerException.
                 throw new Exception("The configuration of en point has problem", e);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
 
         }
 
@@ -88,9 +93,10 @@ namespace Galsavel.Milefen.Services.Proxies
         /// </summary>
         public async Task<IEnumerable<ProductQuality<Guid>>> GetList(int page, int size)
         {
+            ChannelFactory<IProductQuality> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 var result = await channelFactory.CreateChannel().GetList(page, size);
                 channelFactory.Close();
                 return result;
@@ -99,13 +105,18 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", e);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
 
         }
         public async Task<ProductQuality<Guid>> Add(ProductQuality<Guid> contract)
         {
+            ChannelFactory<IProductQuality> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 var result = await channelFactory.CreateChannel().Add(contract);
                 channelFactory.Close();
                 return result;
@@ -114,19 +125,28 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", e);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
 
         public async Task Update(ProductQuality<Guid> contract)
         {
+            ChannelFactory<IProductQuality> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 await channelFactory.CreateChannel().Update(contract);
                 channelFactory.Close();
             }
             catch (Exception e)
             {
                 throw new Exception("The configuration of en point has problem", e);
+            }
+            finally
+            {
+                channelFactory?.Abort();
             }
         }
         /// <summary>
@@ -136,8 +156,15 @@ namespace Galsavel.Milefen.Services.Proxies
         public async Task Delete(ProductQuality<Guid> contract)
         {
             var channelFactory = GetFactory();
-            await channelFactory.CreateChannel().Delete(contract);
-            channelFactory.Close();
+            try
+            {
+                await channelFactory.CreateChannel().Delete(contract);
+                channelFactory.Close();
+            }
+            finally
+            {
+                channelFactory.Abort();
+            }
         }
 
         /// <summary>

@@ -63,11 +63,13 @@ namespace Galsavel.Milefen.Services.Proxies
 
         public async Task<ProductType<Guid>> Get(Guid id)
         {
+            ChannelFactory<IProductType> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 var result = await channelFactory.CreateChannel().Get(id);
-                // Close is skipped when the call throws, so the factory is left open on failure.
+                // Close is skipped when the call throws, so the finally block aborts the factory on
+                // failure.
                 channelFactory.Close();
                 return result;
             }
@@ -77,14 +79,19 @@ namespace Galsavel.Milefen.Services.Proxies
                 // InnerException for the cause.
                 throw new Exception("The configuration of en point has problem", e);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
 
         }
 
         public async Task<IEnumerable<ProductType<Guid>>> GetList(int page, int size)
         {
+            ChannelFactory<IProductType> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 var result = await channelFactory.CreateChannel().GetList(page, size);
                 channelFactory.Close();
                 return result;
@@ -93,13 +100,18 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", e);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
 
         }
         public async Task<ProductType<Guid>> Add(ProductType<Guid> contract)
         {
+            ChannelFactory<IProductType> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 var result = await channelFactory.CreateChannel().Add(contract);
                 channelFactory.Close();
                 return result;
@@ -108,19 +120,28 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", e);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
 
         public async Task Update(ProductType<Guid> contract)
         {
+            ChannelFactory<IProductType> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 await channelFactory.CreateChannel().Update(contract);
                 channelFactory.Close();
             }
             catch (Exception e)
             {
                 throw new Exception("The configuration of en point has problem", e);
+            }
+            finally
+            {
+                channelFactory?.Abort();
             }
         }
         /// <summary>
@@ -129,8 +150,15 @@ namespace Galsavel.Milefen.Services.Proxies
         public async Task Delete(ProductType<Guid> contract)
         {
             var channelFactory = GetFactory();
-            await channelFactory.CreateChannel().Delete(contract);
-            channelFactory.Close();
+            try
+            {
+                await channelFactory.CreateChannel().Delete(contract);
+                channelFactory.Close();
+            }
+            finally
+            {
+                channelFactory.Abort();
+            }
         }
 
         private ChannelFactory<IProductType> GetFactory()

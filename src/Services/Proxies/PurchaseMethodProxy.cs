@@ -61,11 +61,13 @@ namespace Galsavel.Milefen.Services.Proxies
 
         public async Task<PurchaseMethod<Guid>> Get(Guid id)
         {
+            ChannelFactory<IPurchaseMethod> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 var result = await channelFactory.CreateChannel().Get(id);
-                // If the call throws, Close is not reached and the factory stays open.
+                // If the call throws, Close is not reached and the finally block aborts the
+                // factory.
                 channelFactory.Close();
                 return result;
             }
@@ -75,14 +77,19 @@ namespace Galsavel.Milefen.Services.Proxies
                 // in InnerException.
                 throw new Exception("The configuration of en point has problem ", e);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
 
         }
 
         public async Task<IEnumerable<PurchaseMethod<Guid>>> GetList(int page, int size)
         {
+            ChannelFactory<IPurchaseMethod> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 var result = await channelFactory.CreateChannel().GetList(page, size);
                 channelFactory.Close();
                 return result;
@@ -91,13 +98,18 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem ", e);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
 
         public async Task<PurchaseMethod<Guid>> Add(PurchaseMethod<Guid> contract)
         {
+            ChannelFactory<IPurchaseMethod> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 var result = await channelFactory.CreateChannel().Add(contract);
                 channelFactory.Close();
                 return result;
@@ -106,19 +118,28 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem ", e);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
 
         public async Task Update(PurchaseMethod<Guid> contract)
         {
+            ChannelFactory<IPurchaseMethod> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 await channelFactory.CreateChannel().Update(contract);
                 channelFactory.Close();
             }
             catch (Exception e)
             {
                 throw new Exception("The configuration of en point has problem", e);
+            }
+            finally
+            {
+                channelFactory?.Abort();
             }
         }
 
@@ -128,8 +149,15 @@ namespace Galsavel.Milefen.Services.Proxies
         public async Task Delete(PurchaseMethod<Guid> contract)
         {
             var channelFactory = GetFactory();
-            await channelFactory.CreateChannel().Delete(contract);
-            channelFactory.Close();
+            try
+            {
+                await channelFactory.CreateChannel().Delete(contract);
+                channelFactory.Close();
+            }
+            finally
+            {
+                channelFactory.Abort();
+            }
         }
 
         private ChannelFactory<IPurchaseMethod> GetFactory()

@@ -64,11 +64,12 @@ namespace Galsavel.Milefen.Services.Proxies
 
         public async Task<PurchaseOrderProduct<Guid>> Get(Guid id)
         {
+            ChannelFactory<IPurchaseOrderProduct> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 var result = await channelFactory.CreateChannel().Get(id);
-                // Close is skipped when the call throws, leaving the factory open.
+                // Close is skipped when the call throws, and the finally block aborts the factory.
                 channelFactory.Close();
                 return result;
             }
@@ -78,6 +79,10 @@ namespace Galsavel.Milefen.Services.Proxies
                 // InnerException.
                 throw new Exception("The configuration of en point has problem", e);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
 
         }
 
@@ -85,9 +90,10 @@ namespace Galsavel.Milefen.Services.Proxies
 
         public async Task<IEnumerable<PurchaseOrderProduct<Guid>>> GetList(int page, int size)
         {
+            ChannelFactory<IPurchaseOrderProduct> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 var result = await channelFactory.CreateChannel().GetList(page, size);
                 channelFactory.Close();
                 return result;
@@ -95,6 +101,10 @@ namespace Galsavel.Milefen.Services.Proxies
             catch (Exception e)
             {
                 throw new Exception("The configuration of en point has problem", e);
+            }
+            finally
+            {
+                channelFactory?.Abort();
             }
 
         }
@@ -104,9 +114,10 @@ namespace Galsavel.Milefen.Services.Proxies
         /// </summary>
         public async Task<DataResult<PurchaseOrderProduct<Guid>>> GetListParent(int page, int size, Guid identifer)
         {
+            ChannelFactory<IPurchaseOrderProduct> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 var invocation = await channelFactory.CreateChannel().GetListParent(page, size, identifer);
                 channelFactory.Close();
                 return invocation;
@@ -114,6 +125,10 @@ namespace Galsavel.Milefen.Services.Proxies
             catch (Exception e)
             {
                 throw new Exception("The configuration of en point has problem ", e);
+            }
+            finally
+            {
+                channelFactory?.Abort();
             }
         }
         
@@ -123,9 +138,10 @@ namespace Galsavel.Milefen.Services.Proxies
         /// </summary>
         public async Task<DataResult<PurchaseOrderProduct<Guid>>> GetListParentOption2(int page, int size, Guid identifer)
         {
+            ChannelFactory<IPurchaseOrderProduct> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 var invocation = await channelFactory.CreateChannel().GetListParentOption2(page, size,identifer );
                 channelFactory.Close();
                 return invocation;
@@ -133,6 +149,10 @@ namespace Galsavel.Milefen.Services.Proxies
             catch (Exception e)
             {
                 throw new Exception("The configuration of en point has problem ", e);
+            }
+            finally
+            {
+                channelFactory?.Abort();
             }
         }
         #endregion
@@ -144,9 +164,10 @@ namespace Galsavel.Milefen.Services.Proxies
         /// </summary>
         public async Task<DataResult<PurchaseOrderProduct<Guid>>> GetListParent(int page, int size, Guid id, Guid id3, string id2)
         {
+            ChannelFactory<IPurchaseOrderProduct> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 var invocation = await channelFactory.CreateChannel().GetListParent2(page, size, id, id3, id2);
                 channelFactory.Close();
                 return invocation;
@@ -155,14 +176,19 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem ", e);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
         #endregion
 
         public async Task<PurchaseOrderProduct<Guid>> Add(PurchaseOrderProduct<Guid> contract)
         {
+            ChannelFactory<IPurchaseOrderProduct> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 var result = await channelFactory.CreateChannel().Add(contract);
                 channelFactory.Close();
                 return result;
@@ -171,6 +197,10 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", e);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
         /// <summary>
         /// Sends the whole list of XML elements in one request; the request size is limited by the
@@ -178,9 +208,10 @@ namespace Galsavel.Milefen.Services.Proxies
         /// </summary>
         public async Task<DataResult<PurchaseOrderProduct<Guid>>> CargueArchivo(int page, int size, List<XElement> xmlElements, Guid identifier)
         {
+            ChannelFactory<IPurchaseOrderProduct> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 // Page and size are sent along with the upload, so the returned DataResult is one
                 // page of the result.
                 var result = await channelFactory.CreateChannel().CargueArchivo(page, size, xmlElements, identifier);
@@ -191,13 +222,18 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem ", e);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
 
         public async Task Update(PurchaseOrderProduct<Guid> contract)
         {
+            ChannelFactory<IPurchaseOrderProduct> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 await channelFactory.CreateChannel().Update(contract);
                 channelFactory.Close();
             }
@@ -205,18 +241,27 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", e);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
         public async Task Delete(PurchaseOrderProduct<Guid> contract)
         {
+            ChannelFactory<IPurchaseOrderProduct> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 await channelFactory.CreateChannel().Delete(contract);
                 channelFactory.Close();
             }
             catch (Exception e)
             {
                 throw new Exception("The configuration of en point has problem", e);
+            }
+            finally
+            {
+                channelFactory?.Abort();
             }
         }
 

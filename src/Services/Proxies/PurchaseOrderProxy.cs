@@ -63,11 +63,13 @@ namespace Galsavel.Milefen.Services.Proxies
 
         public async Task<PurchaseOrder<Guid>> Get(Guid id)
         {
+            ChannelFactory<IPurchaseOrder> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 var result = await channelFactory.CreateChannel().Get(id);
-                // If the call throws, Close is not reached and the factory remains open.
+                // If the call throws, Close is not reached and the finally block aborts the
+                // factory.
                 channelFactory.Close();
                 return result;
             }
@@ -77,15 +79,20 @@ namespace Galsavel.Milefen.Services.Proxies
                 // InnerException.
                 throw new Exception("The configuration of en point has problem", e);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
 
         }
         #region Server
 
         public async Task<IEnumerable<PurchaseOrder<Guid>>> GetList(int page, int size)
         {
+            ChannelFactory<IPurchaseOrder> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 var result = await channelFactory.CreateChannel().GetList(page, size);
                 channelFactory.Close();
                 return result;
@@ -94,13 +101,18 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", e);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
 
         }
         public async Task<DataResult<PurchaseOrder<Guid>>> GetListParent(int page, int size, Guid identifer)
         {
+            ChannelFactory<IPurchaseOrder> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 var invocation = await channelFactory.CreateChannel().GetListParent(page, size, identifer);
                 channelFactory.Close();
                 return invocation;
@@ -109,14 +121,19 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem ", e);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
 
 
         public async Task<DataResult<PurchaseOrder<Guid>>> GetListParentOption2(int page, int size, Guid identifer)
         {
+            ChannelFactory<IPurchaseOrder> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 var invocation = await channelFactory.CreateChannel().GetListParentOption2(page, size, identifer);
                 channelFactory.Close();
                 return invocation;
@@ -124,6 +141,10 @@ namespace Galsavel.Milefen.Services.Proxies
             catch (Exception e)
             {
                 throw new Exception("The configuration of en point has problem ", e);
+            }
+            finally
+            {
+                channelFactory?.Abort();
             }
         }
         #endregion
@@ -135,9 +156,10 @@ namespace Galsavel.Milefen.Services.Proxies
         /// </summary>
         public async Task<DataResult<PurchaseOrder<Guid>>> GetListParent(int page, int size, Guid id, Guid id3, string id2)
         {
+            ChannelFactory<IPurchaseOrder> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 var invocation = await channelFactory.CreateChannel().GetListParent2(page, size, id, id3, id2);
                 channelFactory.Close();
                 return invocation;
@@ -145,6 +167,10 @@ namespace Galsavel.Milefen.Services.Proxies
             catch (Exception e)
             {
                 throw new Exception("The configuration of en point has problem ", e);
+            }
+            finally
+            {
+                channelFactory?.Abort();
             }
         }
         #endregion
@@ -155,16 +181,24 @@ namespace Galsavel.Milefen.Services.Proxies
         public async Task<PurchaseOrder<Guid>> Add(PurchaseOrder<Guid> contract)
         {
             var channelFactory = GetFactory();
-            var invocation = await channelFactory.CreateChannel().Add(contract);
-            channelFactory.Close();
-            return invocation;
+            try
+            {
+                var invocation = await channelFactory.CreateChannel().Add(contract);
+                channelFactory.Close();
+                return invocation;
+            }
+            finally
+            {
+                channelFactory.Abort();
+            }
         }
 
         public async Task Update(PurchaseOrder<Guid> contract)
         {
+            ChannelFactory<IPurchaseOrder> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 await channelFactory.CreateChannel().Update(contract);
                 channelFactory.Close();
             }
@@ -172,18 +206,27 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", e);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
         public async Task Delete(PurchaseOrder<Guid> contract)
         {
+            ChannelFactory<IPurchaseOrder> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 await channelFactory.CreateChannel().Delete(contract);
                 channelFactory.Close();
             }
             catch (Exception e)
             {
                 throw new Exception("The configuration of en point has problem", e);
+            }
+            finally
+            {
+                channelFactory?.Abort();
             }
         }
 

@@ -25,11 +25,12 @@ namespace Galsavel.Milefen.Services.Proxies
         }
         public async Task<PurchaseOrderStatus<Guid>> Get(Guid id)
         {
+            ChannelFactory<IPurchaseOrderStatus> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
-                // Close runs only when the call succeeds; if the call throws, the factory is left
-                // open and the error comes back wrapped in the generic message.
+                channelFactory = GetFactory();
+                // Close runs only when the call succeeds; if the call throws, the factory is
+                // aborted and the error comes back wrapped in the generic message.
                 var result = await channelFactory.CreateChannel().Get(id);
                 channelFactory.Close();
                 return result;
@@ -40,13 +41,18 @@ namespace Galsavel.Milefen.Services.Proxies
                 // same message; the real cause is in InnerException.
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
 
         public async Task<IEnumerable<PurchaseOrderStatus<Guid>>> GetList(int page, int size)
         {
+            ChannelFactory<IPurchaseOrderStatus> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 var result = await channelFactory.CreateChannel().GetList(page, size);
                 channelFactory.Close();
                 return result;
@@ -55,13 +61,18 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
 
         public async Task<PurchaseOrderStatus<Guid>> Add(PurchaseOrderStatus<Guid> contract)
         {
+            ChannelFactory<IPurchaseOrderStatus> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 var result = await channelFactory.CreateChannel().Add(contract);
                 channelFactory.Close();
                 return result;
@@ -69,6 +80,10 @@ namespace Galsavel.Milefen.Services.Proxies
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem ", ex);
+            }
+            finally
+            {
+                channelFactory?.Abort();
             }
         }
 

@@ -24,10 +24,11 @@ namespace Galsavel.Milefen.Services.Proxies
         }
         public async Task<PurchaseOrderSupplierStatus<Guid>> Get(Guid id)
         {
+            ChannelFactory<IPurchaseOrderSupplierStatus> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
-                // Close runs only on success; when the call throws, the factory is not closed, and
+                channelFactory = GetFactory();
+                // Close runs only on success; when the call throws, the factory is aborted, and
                 // the caller receives the generic wrapper exception.
                 var result = await channelFactory.CreateChannel().Get(id);
                 channelFactory.Close();
@@ -39,13 +40,18 @@ namespace Galsavel.Milefen.Services.Proxies
                 // same message, so check InnerException to tell them apart.
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
 
         public async Task<IEnumerable<PurchaseOrderSupplierStatus<Guid>>> GetList(int page, int size)
         {
+            ChannelFactory<IPurchaseOrderSupplierStatus> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 var result = await channelFactory.CreateChannel().GetList(page, size);
                 channelFactory.Close();
                 return result;
@@ -54,13 +60,18 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
 
         public async Task<PurchaseOrderSupplierStatus<Guid>> Add(PurchaseOrderSupplierStatus<Guid> contract)
         {
+            ChannelFactory<IPurchaseOrderSupplierStatus> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 var result = await channelFactory.CreateChannel().Add(contract);
                 channelFactory.Close();
                 return result;
@@ -69,14 +80,18 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
 
         public async Task Update(PurchaseOrderSupplierStatus<Guid> contract)
         {
             try
             {
-                // The using block disposes the factory even when Update throws, unlike the read
-                // and add paths above.
+                // The using block disposes the factory even when Update throws, as the finally
+                // blocks of the read and add paths above do.
                 using (var channelFactory = GetFactory())
                 {
                     await channelFactory.CreateChannel().Update(contract);

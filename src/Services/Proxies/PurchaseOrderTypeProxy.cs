@@ -24,9 +24,10 @@ namespace Galsavel.Milefen.Services.Proxies
         }
         public async Task<PurchaseOrderType<Guid>> Get(Guid id)
         {
+            ChannelFactory<IPurchaseOrderType> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 // If the call throws, Close is skipped, and the error is rethrown wrapped with a
                 // generic message.
                 var result = await channelFactory.CreateChannel().Get(id);
@@ -37,13 +38,18 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
 
         public async Task<IEnumerable<PurchaseOrderType<Guid>>> GetList(int page, int size)
         {
+            ChannelFactory<IPurchaseOrderType> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 var result = await channelFactory.CreateChannel().GetList(page, size);
                 channelFactory.Close();
                 return result;
@@ -52,13 +58,18 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
 
         public async Task<PurchaseOrderType<Guid>> Add(PurchaseOrderType<Guid> contract)
         {
+            ChannelFactory<IPurchaseOrderType> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 var result = await channelFactory.CreateChannel().Add(contract);
                 channelFactory.Close();
                 return result;
@@ -67,14 +78,19 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
 
         public async Task Update(PurchaseOrderType<Guid> contract)
         {
+            ChannelFactory<IPurchaseOrderType> channelFactory = null;
             try
             {
-                // No using block here, so a failed Update leaves the factory unclosed.
-                var channelFactory = GetFactory();
+                // No using block here; the finally block aborts the factory of a failed Update.
+                channelFactory = GetFactory();
                 await channelFactory.CreateChannel().Update(contract);
                 channelFactory.Close();
             }
@@ -82,14 +98,25 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
         public async Task Delete(PurchaseOrderType<Guid> contract)
         {
             // Delete has no try/catch, so exceptions from the factory or the service reach the
             // caller unwrapped, unlike the other methods.
             var channelFactory = GetFactory();
-            await channelFactory.CreateChannel().Delete(contract);
-            channelFactory.Close();
+            try
+            {
+                await channelFactory.CreateChannel().Delete(contract);
+                channelFactory.Close();
+            }
+            finally
+            {
+                channelFactory.Abort();
+            }
         }
         private ChannelFactory<IPurchaseOrderType> GetFactory()
         {

@@ -23,11 +23,12 @@ namespace Galsavel.Milefen.Services.Proxies
         }
         public async Task<RiskLevel<Guid>> Get(Guid id)
         {
+            ChannelFactory<IRiskLevel> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
-                // Close is reached only on success; a failed call leaves the factory open and
-                // wraps the error.
+                channelFactory = GetFactory();
+                // Close is reached only on success; a failed call's factory is aborted and
+                // the error wrapped.
                 var result = await channelFactory.CreateChannel().Get(id);
                 channelFactory.Close();
                 return result;
@@ -36,13 +37,18 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
 
         public async Task<IEnumerable<RiskLevel<Guid>>> GetList(int page, int size)
         {
+            ChannelFactory<IRiskLevel> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 var result = await channelFactory.CreateChannel().GetList(page, size);
                 channelFactory.Close();
                 return result;
@@ -51,13 +57,18 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
 
         public async Task<RiskLevel<Guid>> Add(RiskLevel<Guid> contract)
         {
+            ChannelFactory<IRiskLevel> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 var result = await channelFactory.CreateChannel().Add(contract);
                 channelFactory.Close();
                 return result;
@@ -66,14 +77,19 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
 
         public async Task Update(RiskLevel<Guid> contract)
         {
+            ChannelFactory<IRiskLevel> channelFactory = null;
             try
             {
-                // There is no using block, so the factory is not closed when Update throws.
-                var channelFactory = GetFactory();
+                // There is no using block; the finally block aborts the factory when Update throws.
+                channelFactory = GetFactory();
                 await channelFactory.CreateChannel().Update(contract);
                 channelFactory.Close();
             }
@@ -81,13 +97,24 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
         public async Task Delete(RiskLevel<Guid> contract)
         {
             // Delete has no try/catch, so its exceptions reach the caller unwrapped.
             var channelFactory = GetFactory();
-            await channelFactory.CreateChannel().Delete(contract);
-            channelFactory.Close();
+            try
+            {
+                await channelFactory.CreateChannel().Delete(contract);
+                channelFactory.Close();
+            }
+            finally
+            {
+                channelFactory.Abort();
+            }
         }
         private ChannelFactory<IRiskLevel> GetFactory()
         {

@@ -25,9 +25,10 @@ namespace Galsavel.Milefen.Services.Proxies
         }
         public async Task<SupplierAddress<Guid>> Get(Guid id)
         {
+            ChannelFactory<ISupplierAddress> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 var result = await channelFactory.CreateChannel().Get(id);
                 channelFactory.Close();
                 return result;
@@ -36,13 +37,18 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
 
         public async Task<IEnumerable<SupplierAddress<Guid>>> GetList(int page, int size)
         {
+            ChannelFactory<ISupplierAddress> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 var result = await channelFactory.CreateChannel().GetList(page, size);
                 channelFactory.Close();
                 return result;
@@ -51,6 +57,10 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
 
         public async Task<SupplierAddress<Guid>> Add(SupplierAddress<Guid> contract)
@@ -58,22 +68,37 @@ namespace Galsavel.Milefen.Services.Proxies
             // Add and Update have no try/catch, so their exceptions reach the caller unwrapped,
             // unlike Get, GetList and Delete.
             var channelFactory = GetFactory();
-            var result = await channelFactory.CreateChannel().Add(contract);
-            channelFactory.Close();
-            return result;
+            try
+            {
+                var result = await channelFactory.CreateChannel().Add(contract);
+                channelFactory.Close();
+                return result;
+            }
+            finally
+            {
+                channelFactory.Abort();
+            }
         }
 
         public async Task Update(SupplierAddress<Guid> contract)
         {
             var channelFactory = GetFactory();
-            await channelFactory.CreateChannel().Update(contract);
-            channelFactory.Close();
+            try
+            {
+                await channelFactory.CreateChannel().Update(contract);
+                channelFactory.Close();
+            }
+            finally
+            {
+                channelFactory.Abort();
+            }
         }
         public async Task Delete(SupplierAddress<Guid> contract)
         {
+            ChannelFactory<ISupplierAddress> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 await channelFactory.CreateChannel().Delete(contract);
                 channelFactory.Close();
             }
@@ -81,13 +106,18 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
 
         public async Task<DataResult<SupplierAddress<Guid>>> GetListPaginadoById(int page, int size, Guid Id)
         {
+            ChannelFactory<ISupplierAddress> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 // The paged lookup returns DataResult rather than a bare list, so any paging
                 // metadata the service sends arrives with the items.
                 var result = await channelFactory.CreateChannel().GetListPaginadoById(page, size, Id);
@@ -97,6 +127,10 @@ namespace Galsavel.Milefen.Services.Proxies
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem", ex);
+            }
+            finally
+            {
+                channelFactory?.Abort();
             }
         }
 

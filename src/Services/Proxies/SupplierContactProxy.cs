@@ -34,13 +34,14 @@ namespace Galsavel.Milefen.Services.Proxies
         /// </summary>
         public async Task<SupplierContact<Guid>> Get(Guid id)
         {
+            ChannelFactory<ISupplierContact> factory = null;
             try
             {
-                var factory = GetFactory();
+                factory = GetFactory();
                 var channel = factory.CreateChannel();
                 var result = await channel.Get(id);
                 // The factory is closed only after a successful call. When the call throws,
-                // control jumps to the catch block and this factory is left open.
+                // control jumps to the catch block and the finally block aborts this factory.
                 factory.Close();
                 return result;
             }
@@ -51,14 +52,19 @@ namespace Galsavel.Milefen.Services.Proxies
                 // tell the causes apart.
                 throw new Exception(@"The configuration of en point has problem", ex);
             }
+            finally
+            {
+                factory?.Abort();
+            }
         }
 
 
         public async Task<IEnumerable<SupplierContact<Guid>>> GetList(int page, int size)
         {
+            ChannelFactory<ISupplierContact> factory = null;
             try
             {
-                var factory = GetFactory();
+                factory = GetFactory();
                 var channel = factory.CreateChannel();
                 var resulset = await channel.GetList(page, size);
                 factory.Close();
@@ -70,6 +76,10 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception(@"The configuration of en point has problem", ex);
             }
+            finally
+            {
+                factory?.Abort();
+            }
         }
 
         /// <summary>
@@ -78,9 +88,10 @@ namespace Galsavel.Milefen.Services.Proxies
         /// </summary>
         public async Task<DataResult<SupplierContact<Guid>>> GetListPaginadoById(int page, int size, Guid Id)
         {
+            ChannelFactory<ISupplierContact> factory = null;
             try
             {
-                var factory = GetFactory();
+                factory = GetFactory();
                 var channel = factory.CreateChannel();
                 var resulset = await channel.GetListPaginadoById(page, size, Id);
                 factory.Close();
@@ -92,13 +103,18 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception(@"The configuration of en point has problem", ex);
             }
+            finally
+            {
+                factory?.Abort();
+            }
         }
 
         public async Task<SupplierContact<Guid>> Add(SupplierContact<Guid> contract)
         {
+            ChannelFactory<ISupplierContact> factory = null;
             try
             {
-                var factory = GetFactory();
+                factory = GetFactory();
                 var model = factory.CreateChannel();
                 var result = await model.Add(contract);
                 factory.Close();
@@ -108,15 +124,20 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception(@"The configuration of en point has problem", ex);
             }
+            finally
+            {
+                factory?.Abort();
+            }
 
         }
 
 
         public async Task Update(SupplierContact<Guid> contract)
         {
+            ChannelFactory<ISupplierContact> factory = null;
             try
             {
-                var factory = GetFactory();
+                factory = GetFactory();
                 var model = factory.CreateChannel();
                 await model.Update(contract);
                 factory.Close();
@@ -127,15 +148,20 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception(@"The configuration of en point has problem", ex);
             }
+            finally
+            {
+                factory?.Abort();
+            }
 
         }
 
 
         public async Task Delete(SupplierContact<Guid> contract)
         {
+            ChannelFactory<ISupplierContact> factory = null;
             try
             {
-                var factory = GetFactory();
+                factory = GetFactory();
                 var model = factory.CreateChannel();
                 await model.Delete(contract);
                 factory.Close();
@@ -143,6 +169,10 @@ namespace Galsavel.Milefen.Services.Proxies
             catch (Exception ex)
             {
                 throw new Exception(@"The configuration of en point has problem", ex);
+            }
+            finally
+            {
+                factory?.Abort();
             }
 
         }

@@ -30,9 +30,10 @@ namespace Galsavel.Milefen.Services.Proxies
         /// </summary>
         public async Task<Core.Domain.Supplier.Supplier<Guid>> Get(Guid id)
         {
+            ChannelFactory<ISupplier> factory = null;
             try
             {
-                var factory = GetFactory();
+                factory = GetFactory();
                 var channel = factory.CreateChannel();
                 var result = await channel.Get(id);
                 factory.Close();
@@ -44,6 +45,10 @@ namespace Galsavel.Milefen.Services.Proxies
                 // cause is only in InnerException.
                 throw new Exception(@"The configuration of en point has problem", ex);
             }
+            finally
+            {
+                factory?.Abort();
+            }
         }
 
         /// <summary>
@@ -51,9 +56,10 @@ namespace Galsavel.Milefen.Services.Proxies
         /// </summary>
         public async Task<DataResult<Core.Domain.Supplier.Supplier<Guid>>> GetListSupplier(int page, int size, bool aprobado)
         {
+            ChannelFactory<ISupplier> factory = null;
             try
             {
-                var factory = GetFactory();
+                factory = GetFactory();
                 var channel = factory.CreateChannel();
                 var result = await channel.GetListSupplier(page, size, aprobado);
                 factory.Close();
@@ -63,13 +69,18 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception(@"The configuration of en point has problem", ex);
             }
+            finally
+            {
+                factory?.Abort();
+            }
         }
 
         public async Task<Core.Domain.Supplier.Supplier<Guid>> GetByTIN(string TIN)
         {
+            ChannelFactory<ISupplier> factory = null;
             try
             {
-                var factory = GetFactory();
+                factory = GetFactory();
                 var channel = factory.CreateChannel();
                 var result = await channel.GetByTIN(TIN);
                 factory.Close();
@@ -79,12 +90,17 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception(@"The configuration of en point has problem", ex);
             }
+            finally
+            {
+                factory?.Abort();
+            }
         }
         public async Task<IEnumerable<Core.Domain.Supplier.Supplier<Guid>>> GetList(int page, int size)
         {
+            ChannelFactory<ISupplier> factory = null;
             try
             {
-                var factory = GetFactory();
+                factory = GetFactory();
                 var channel = factory.CreateChannel();
                 var resulset = await channel.GetList(page, size);
                 factory.Close();
@@ -96,6 +112,10 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception(@"The configuration of en point has problem", ex);
             }
+            finally
+            {
+                factory?.Abort();
+            }
         }
 
         /// <summary>
@@ -106,19 +126,28 @@ namespace Galsavel.Milefen.Services.Proxies
         {
 
             var factory = GetFactory();
-            var model = factory.CreateChannel();
-            var result = await model.Add(contract);
-            // Reached only when Add succeeds. If the call fails, this factory is not closed.
-            factory.Close();
-            return result;
+            try
+            {
+                var model = factory.CreateChannel();
+                var result = await model.Add(contract);
+                // Reached only when Add succeeds. If the call fails, the finally block aborts this
+                // factory.
+                factory.Close();
+                return result;
+            }
+            finally
+            {
+                factory.Abort();
+            }
 
         }
 
         public async Task SupplierApprove(Core.Domain.Supplier.Supplier<Guid> element)
         {
+            ChannelFactory<ISupplier> factory = null;
             try
             {
-                var factory = GetFactory();
+                factory = GetFactory();
                 var model = factory.CreateChannel();
                 await model.SupplierApprove(element);
                 factory.Close();
@@ -129,13 +158,18 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception(@"The configuration of en point has problem", ex);
             }
+            finally
+            {
+                factory?.Abort();
+            }
 
         }
         public async Task Update(Core.Domain.Supplier.Supplier<Guid> contract)
         {
+            ChannelFactory<ISupplier> factory = null;
             try
             {
-                var factory = GetFactory();
+                factory = GetFactory();
                 var model = factory.CreateChannel();
                 await model.Update(contract);
                 factory.Close();
@@ -146,15 +180,20 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception(@"The configuration of en point has problem", ex);
             }
+            finally
+            {
+                factory?.Abort();
+            }
 
         }
 
 
         public async Task Delete(Core.Domain.Supplier.Supplier<Guid> contract)
         {
+            ChannelFactory<ISupplier> factory = null;
             try
             {
-                var factory = GetFactory();
+                factory = GetFactory();
                 var model = factory.CreateChannel();
                 await model.Delete(contract);
                 factory.Close();
@@ -164,6 +203,10 @@ namespace Galsavel.Milefen.Services.Proxies
             catch (Exception ex)
             {
                 throw new Exception(@"The configuration of en point has problem", ex);
+            }
+            finally
+            {
+                factory?.Abort();
             }
 
         }
@@ -206,9 +249,10 @@ namespace Galsavel.Milefen.Services.Proxies
         /// </summary>
         public async Task<DataResult<Core.Domain.Supplier.Supplier<Guid>>> GetListParent(int page, int size, Guid identifier)
         {
+            ChannelFactory<ISupplier> factory = null;
             try
             {
-                var factory = GetFactory();
+                factory = GetFactory();
                 var channel = factory.CreateChannel();
                 var resulset = await channel.GetListParent(page, size, identifier);
                 factory.Close();
@@ -220,6 +264,10 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception(@"The configuration of en point has problem", ex);
             }
+            finally
+            {
+                factory?.Abort();
+            }
         }
 
         /// <summary>
@@ -228,9 +276,10 @@ namespace Galsavel.Milefen.Services.Proxies
         /// </summary>
         public async Task<DataResult<Core.Domain.Supplier.Supplier<Guid>>> GetListParent3(int page, int size, Guid identifier, Guid identifier3, string identifier2)
         {
+            ChannelFactory<ISupplier> factory = null;
             try
             {
-                var factory = GetFactory();
+                factory = GetFactory();
                 var channel = factory.CreateChannel();
                 var resulset = await channel.GetListParent3(page, size, identifier, identifier3, identifier2);
                 factory.Close();
@@ -241,6 +290,10 @@ namespace Galsavel.Milefen.Services.Proxies
             catch (Exception ex)
             {
                 throw new Exception(@"The configuration of en point has problem", ex);
+            }
+            finally
+            {
+                factory?.Abort();
             }
         }
 
@@ -257,9 +310,10 @@ namespace Galsavel.Milefen.Services.Proxies
         /// </summary>
         public async Task<decimal> Evaluation(Core.Domain.Supplier.Supplier<Guid> supplier)
         {
+            ChannelFactory<ISupplier> factory = null;
             try
             {
-                var factory = GetFactory();
+                factory = GetFactory();
                 var channel = factory.CreateChannel();
                 var result = await channel.Evaluation(supplier);
                 factory.Close();
@@ -271,13 +325,18 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception(@"The configuration of en point has problem", ex);
             }
+            finally
+            {
+                factory?.Abort();
+            }
         }
 
         public async Task<Core.Domain.Supplier.Formula> GetFormula()
         {
+            ChannelFactory<ISupplier> factory = null;
             try
             {
-                var factory = GetFactory();
+                factory = GetFactory();
                 var model = factory.CreateChannel();
                 var result = await model.GetFormula();
                 factory.Close();
@@ -286,6 +345,10 @@ namespace Galsavel.Milefen.Services.Proxies
             catch (Exception ex)
             {
                 throw new Exception(@"The configuration of en point has problem", ex);
+            }
+            finally
+            {
+                factory?.Abort();
             }
 
         }
@@ -297,9 +360,10 @@ namespace Galsavel.Milefen.Services.Proxies
         public async Task SaveFormula(string formula)
         {
 
+            ChannelFactory<ISupplier> factory = null;
             try
             {
-                var factory = GetFactory();
+                factory = GetFactory();
                 var model = factory.CreateChannel();
                 await model.SaveFormula(formula);
                 factory.Close();
@@ -309,6 +373,10 @@ namespace Galsavel.Milefen.Services.Proxies
             catch (Exception ex)
             {
                 throw new Exception(@"The configuration of en point has problem", ex);
+            }
+            finally
+            {
+                factory?.Abort();
             }
 
         }

@@ -30,9 +30,10 @@ namespace Galsavel.Milefen.Services.Proxies
         /// </summary>
         public async Task<TeamFunction<Guid>> Get(Guid id)
         {
+            ChannelFactory<ITeamFunction> factory = null;
             try
             {
-                var factory = GetFactory();
+                factory = GetFactory();
                 var channel = factory.CreateChannel();
                 var result = await channel.Get(id);
                 factory.Close();
@@ -44,14 +45,19 @@ namespace Galsavel.Milefen.Services.Proxies
                 // InnerException for the cause.
                 throw new Exception(@"The configuration of en point has problem", ex);
             }
+            finally
+            {
+                factory?.Abort();
+            }
         }
 
 
         public async Task<IEnumerable<TeamFunction<Guid>>> GetList(int page, int size)
         {
+            ChannelFactory<ITeamFunction> factory = null;
             try
             {
-                var factory = GetFactory();
+                factory = GetFactory();
                 var channel = factory.CreateChannel();
                 var resulset = await channel.GetList(page, size);
                 factory.Close();
@@ -63,13 +69,18 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception(@"The configuration of en point has problem", ex);
             }
+            finally
+            {
+                factory?.Abort();
+            }
         }
 
         public async Task<TeamFunction<Guid>> Add(TeamFunction<Guid> contract)
         {
+            ChannelFactory<ITeamFunction> factory = null;
             try
             {
-                var factory = GetFactory();
+                factory = GetFactory();
                 var model = factory.CreateChannel();
                 var result = await model.Add(contract);
                 factory.Close();
@@ -82,15 +93,20 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception(@"The configuration of en point has problem", ex);
             }
+            finally
+            {
+                factory?.Abort();
+            }
 
         }
 
 
         public async Task Update(TeamFunction<Guid> contract)
         {
+            ChannelFactory<ITeamFunction> factory = null;
             try
             {
-                var factory = GetFactory();
+                factory = GetFactory();
                 var model = factory.CreateChannel();
                 await model.Update(contract);
                 factory.Close();
@@ -101,20 +117,31 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception(@"The configuration of en point has problem", ex);
             }
+            finally
+            {
+                factory?.Abort();
+            }
 
         }
 
 
         /// <summary>
-        /// Delete has no try/catch, so its exceptions reach callers unwrapped. The factory stays
-        /// open if the call throws.
+        /// Delete has no try/catch, so its exceptions reach callers unwrapped. The factory is
+        /// aborted if the call throws.
         /// </summary>
         public async Task Delete(TeamFunction<Guid> contract)
         {
             var factory = GetFactory();
-            var model = factory.CreateChannel();
-            await model.Delete(contract);
-            factory.Close();
+            try
+            {
+                var model = factory.CreateChannel();
+                await model.Delete(contract);
+                factory.Close();
+            }
+            finally
+            {
+                factory.Abort();
+            }
 
 
         }

@@ -31,9 +31,10 @@ namespace Galsavel.Milefen.Services.Proxies
         /// </summary>
         public async Task<TeamMember<Guid>> Get(Guid id)
         {
+            ChannelFactory<ITeamMember> factory = null;
             try
             {
-                var factory = GetFactory();
+                factory = GetFactory();
                 var channel = factory.CreateChannel();
                 var result = await channel.Get(id);
                 factory.Close();
@@ -45,6 +46,10 @@ namespace Galsavel.Milefen.Services.Proxies
                 // cause in InnerException.
                 throw new Exception(@"The configuration of en point has problem", ex);
             }
+            finally
+            {
+                factory?.Abort();
+            }
         }
         
         /// <summary>
@@ -53,9 +58,10 @@ namespace Galsavel.Milefen.Services.Proxies
         /// </summary>
         public async Task<DataResult<TeamMember<Guid>>> GetListParent(int page, int size, Guid identifer)
         {
+            ChannelFactory<ITeamMember> factory = null;
             try
             {
-                var factory = GetFactory();
+                factory = GetFactory();
                 var channel = factory.CreateChannel();
                 var resulset = await channel.GetListParent(page, size, identifer);
                 factory.Close();
@@ -67,17 +73,22 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception(@"The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                factory?.Abort();
+            }
         }
 
         public async Task<IEnumerable<TeamMember<Guid>>> GetList(int page, int size)
         {
+            ChannelFactory<ITeamMember> factory = null;
             try
             {
-                var factory = GetFactory();
+                factory = GetFactory();
                 var channel = factory.CreateChannel();
                 var resulset = await channel.GetList(page, size);
                 // The factory is closed only on the success path. An exception skips this line and
-                // leaves the factory open.
+                // the finally block aborts the factory.
                 factory.Close();
 
 
@@ -90,13 +101,18 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception(@"The configuration of en point has problem", ex);
             }
+            finally
+            {
+                factory?.Abort();
+            }
         }
 
         public async Task<TeamMember<Guid>> Add(TeamMember<Guid> contract)
         {
+            ChannelFactory<ITeamMember> factory = null;
             try
             {
-                var factory = GetFactory();
+                factory = GetFactory();
                 var model = factory.CreateChannel();
                 var result = await model.Add(contract);
                 factory.Close();
@@ -109,15 +125,20 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception(@"The configuration of en point has problem", ex);
             }
+            finally
+            {
+                factory?.Abort();
+            }
 
         }
 
 
         public async Task Update(TeamMember<Guid> contract)
         {
+            ChannelFactory<ITeamMember> factory = null;
             try
             {
-                var factory = GetFactory();
+                factory = GetFactory();
                 var model = factory.CreateChannel();
                 await model.Update(contract);
                 factory.Close();
@@ -127,6 +148,10 @@ namespace Galsavel.Milefen.Services.Proxies
             catch (Exception ex)
             {
                 throw new Exception(@"The configuration of en point has problem", ex);
+            }
+            finally
+            {
+                factory?.Abort();
             }
 
         }
@@ -139,9 +164,16 @@ namespace Galsavel.Milefen.Services.Proxies
         public async Task Delete(TeamMember<Guid> contract)
         {
             var factory = GetFactory();
-            var model = factory.CreateChannel();
-            await model.Delete(contract);
-            factory.Close();
+            try
+            {
+                var model = factory.CreateChannel();
+                await model.Delete(contract);
+                factory.Close();
+            }
+            finally
+            {
+                factory.Abort();
+            }
 
 
         }

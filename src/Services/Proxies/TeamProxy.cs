@@ -29,9 +29,10 @@ namespace Galsavel.Milefen.Services.Proxies
         /// </summary>
         public async Task<Team<Guid>> Get(Guid id)
         {
+            ChannelFactory<ITeam> factory = null;
             try
             {
-                var factory = GetFactory();
+                factory = GetFactory();
                 var channel = factory.CreateChannel();
                 var result = await channel.Get(id);
                 factory.Close();
@@ -43,14 +44,19 @@ namespace Galsavel.Milefen.Services.Proxies
                 // InnerException.
                 throw new Exception(@"The configuration of en point has problem", ex);
             }
+            finally
+            {
+                factory?.Abort();
+            }
         }
 
 
         public async Task<IEnumerable<Team<Guid>>> GetList(int page, int size)
         {
+            ChannelFactory<ITeam> factory = null;
             try
             {
-                var factory = GetFactory();
+                factory = GetFactory();
                 var channel = factory.CreateChannel();
                 var resulset = await channel.GetList(page, size);
                 factory.Close();
@@ -65,13 +71,18 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception(@"The configuration of en point has problem", ex);
             }
+            finally
+            {
+                factory?.Abort();
+            }
         }
 
         public async Task<Team<Guid>> Add(Team<Guid> contract)
         {
+            ChannelFactory<ITeam> factory = null;
             try
             {
-                var factory = GetFactory();
+                factory = GetFactory();
                 var model = factory.CreateChannel();
                 var result = await model.Add(contract);
                 factory.Close();
@@ -84,15 +95,20 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception(@"The configuration of en point has problem", ex);
             }
+            finally
+            {
+                factory?.Abort();
+            }
 
         }
 
 
         public async Task Update(Team<Guid> contract)
         {
+            ChannelFactory<ITeam> factory = null;
             try
             {
-                var factory = GetFactory();
+                factory = GetFactory();
                 var model = factory.CreateChannel();
                 await model.Update(contract);
                 factory.Close();
@@ -103,20 +119,31 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception(@"The configuration of en point has problem", ex);
             }
+            finally
+            {
+                factory?.Abort();
+            }
 
         }
 
 
         /// <summary>
-        /// Delete has no try/catch, so its errors propagate unwrapped and the factory stays open
+        /// Delete has no try/catch, so its errors propagate unwrapped and the factory is aborted
         /// when the call throws.
         /// </summary>
         public async Task Delete(Team<Guid> contract)
         {
             var factory = GetFactory();
-            var model = factory.CreateChannel();
-            await model.Delete(contract);
-            factory.Close();
+            try
+            {
+                var model = factory.CreateChannel();
+                await model.Delete(contract);
+                factory.Close();
+            }
+            finally
+            {
+                factory.Abort();
+            }
 
 
         }

@@ -51,12 +51,13 @@ namespace Galsavel.Milefen.Services.Proxies
         /// <returns>Retorna la instancia del registro solicitado.</returns>
         public async Task<TypeSaleTaxCalculate<Guid>> Get(Guid id)
         {
+            ChannelFactory<ITypeSaleTaxCalculate> pointService = null;
             try
             {
                 // A new ChannelFactory is built for every call and closed after it. No channel or
                 // factory is shared between calls, so calls on one instance do not share
                 // connection state.
-                var pointService = this.GetFactory();
+                pointService = this.GetFactory();
                 var item = await pointService.CreateChannel().Get(id);
                 // Close runs only after the awaited reply arrives, so the factory stays open while
                 // the request is in flight.
@@ -70,6 +71,10 @@ namespace Galsavel.Milefen.Services.Proxies
                 // must inspect InnerException to tell the causes apart.
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                pointService?.Abort();
+            }
         }
 
         /// <summary>
@@ -80,9 +85,10 @@ namespace Galsavel.Milefen.Services.Proxies
         /// <returns>Retorna la lista de los registros paginados.</returns>
         public async Task<IEnumerable<TypeSaleTaxCalculate<Guid>>> GetList(int page, int size)
         {
+            ChannelFactory<ITypeSaleTaxCalculate> pointService = null;
             try
             {
-                var pointService = this.GetFactory();
+                pointService = this.GetFactory();
                 // Paging meaning, such as whether the first page is 0 or 1, is decided by the
                 // service. The values are passed through unchanged.
                 var item = await pointService.CreateChannel().GetList(page, size);
@@ -93,6 +99,10 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                pointService?.Abort();
+            }
         }
 
         /// <summary>
@@ -102,9 +112,10 @@ namespace Galsavel.Milefen.Services.Proxies
         /// <returns>Retorna la instancia del registro agregado con su llave.</returns>
         public async Task<TypeSaleTaxCalculate<Guid>> Add(TypeSaleTaxCalculate<Guid> contract)
         {
+            ChannelFactory<ITypeSaleTaxCalculate> pointService = null;
             try
             {
-                var pointService = this.GetFactory();
+                pointService = this.GetFactory();
                 // The returned instance is the service's copy with its assigned key, not the
                 // object that was passed in.
                 var item = await pointService.CreateChannel().Add(contract);
@@ -115,6 +126,10 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                pointService?.Abort();
+            }
         }
 
         /// <summary>
@@ -123,15 +138,20 @@ namespace Galsavel.Milefen.Services.Proxies
         /// <param name="contract">Instancia del registro a modificar.</param>
         public async Task Update(TypeSaleTaxCalculate<Guid> contract)
         {
+            ChannelFactory<ITypeSaleTaxCalculate> pointService = null;
             try
             {
-                var pointService = this.GetFactory();
+                pointService = this.GetFactory();
                 await pointService.CreateChannel().Update(contract);
                 pointService.Close();
             }
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem", ex);
+            }
+            finally
+            {
+                pointService?.Abort();
             }
         }
 
@@ -141,15 +161,20 @@ namespace Galsavel.Milefen.Services.Proxies
         /// <param name="contract">Instancia del registro a borrar</param>
         public async Task Delete(TypeSaleTaxCalculate<Guid> contract)
         {
+            ChannelFactory<ITypeSaleTaxCalculate> pointService = null;
             try
             {
-                var pointService = this.GetFactory();
+                pointService = this.GetFactory();
                 await pointService.CreateChannel().Delete(contract);
                 pointService.Close();
             }
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem", ex);
+            }
+            finally
+            {
+                pointService?.Abort();
             }
         }
 

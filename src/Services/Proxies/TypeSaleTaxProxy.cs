@@ -48,11 +48,12 @@ namespace Galsavel.Milefen.Services.Proxies
         /// <returns>Retorna la instancia del registro solicitado.</returns>
         public async Task<TypeSaleTax<Guid>> Get(Guid id)
         {
+            ChannelFactory<ITypeSaleTax> pointService = null;
             try
             {
                 // Each call creates and then closes its own ChannelFactory, so calls on the same
                 // instance share no connection state.
-                var pointService = this.GetFactory();
+                pointService = this.GetFactory();
                 var item = await pointService.CreateChannel().Get(id);
                 pointService.Close();
                 // The item is returned only after the factory is closed.
@@ -64,6 +65,10 @@ namespace Galsavel.Milefen.Services.Proxies
                 // InnerException, whatever the source.
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                pointService?.Abort();
+            }
         }
 
         /// <summary>
@@ -74,9 +79,10 @@ namespace Galsavel.Milefen.Services.Proxies
         /// <returns>Retorna la lista de los registros paginados.</returns>
         public async Task<IEnumerable<TypeSaleTax<Guid>>> GetList(int page, int size)
         {
+            ChannelFactory<ITypeSaleTax> pointService = null;
             try
             {
-                var pointService = this.GetFactory();
+                pointService = this.GetFactory();
                 // Page and size go to the service unchanged. How an empty or out-of-range page is
                 // treated is up to the service.
                 var item = await pointService.CreateChannel().GetList(page, size);
@@ -87,6 +93,10 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                pointService?.Abort();
+            }
         }
 
         /// <summary>
@@ -96,9 +106,10 @@ namespace Galsavel.Milefen.Services.Proxies
         /// <returns>Retorna la instancia del registro agregado con su llave.</returns>
         public async Task<TypeSaleTax<Guid>> Add(TypeSaleTax<Guid> contract)
         {
+            ChannelFactory<ITypeSaleTax> pointService = null;
             try
             {
-                var pointService = this.GetFactory();
+                pointService = this.GetFactory();
                 // The result is the service-side record with its key, which is separate from the
                 // passed contract.
                 var item = await pointService.CreateChannel().Add(contract);
@@ -109,6 +120,10 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                pointService?.Abort();
+            }
         }
 
         /// <summary>
@@ -117,15 +132,20 @@ namespace Galsavel.Milefen.Services.Proxies
         /// <param name="contract">Instancia del registro a modificar.</param>
         public async Task Update(TypeSaleTax<Guid> contract)
         {
+            ChannelFactory<ITypeSaleTax> pointService = null;
             try
             {
-                var pointService = this.GetFactory();
+                pointService = this.GetFactory();
                 await pointService.CreateChannel().Update(contract);
                 pointService.Close();
             }
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem", ex);
+            }
+            finally
+            {
+                pointService?.Abort();
             }
         }
 
@@ -138,8 +158,15 @@ namespace Galsavel.Milefen.Services.Proxies
             // Here exceptions reach the caller as thrown, without the wrapping used by the other
             // methods.
             var pointService = this.GetFactory();
-            await pointService.CreateChannel().Delete(contract);
-            pointService.Close();
+            try
+            {
+                await pointService.CreateChannel().Delete(contract);
+                pointService.Close();
+            }
+            finally
+            {
+                pointService.Abort();
+            }
         }
 
         /// <summary>

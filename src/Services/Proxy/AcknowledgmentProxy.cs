@@ -48,11 +48,12 @@ namespace Galsavel.Milefen.Services.Proxy
         /// <returns>Retorna la instancia del registro solicitado.</returns>
 		public async System.Threading.Tasks.Task<Acknowledgment<Guid>> Get(Guid id)
         {
+            ChannelFactory<IAcknowledgment> pointService = null;
             try
             {
                 // A fresh factory is created per call, so changes to EndPointService or the size
                 // take effect on the next call.
-                var pointService = this.GetFactory();
+                pointService = this.GetFactory();
                 var item = await pointService.CreateChannel().Get(id);
                 // The factory is closed only after the reply is received.
                 pointService.Close();
@@ -62,6 +63,10 @@ namespace Galsavel.Milefen.Services.Proxy
             {
                 // Wraps any failure in a generic Exception. The real cause is in InnerException.
                 throw new Exception("The configuration of en point has problem ", ex);
+            }
+            finally
+            {
+                pointService?.Abort();
             }
         }
 
@@ -73,9 +78,10 @@ namespace Galsavel.Milefen.Services.Proxy
         /// <returns>Retorna la lista de los registros paginados.</returns>
 		public async System.Threading.Tasks.Task<IEnumerable<Acknowledgment<Guid>>> GetList(int page, int size)
         {
+            ChannelFactory<IAcknowledgment> pointService = null;
             try
             {
-                var pointService = this.GetFactory();
+                pointService = this.GetFactory();
                 // Paging semantics belong to the service. Arguments are forwarded as given.
                 var item = await pointService.CreateChannel().GetList(page, size);
                 pointService.Close();
@@ -84,6 +90,10 @@ namespace Galsavel.Milefen.Services.Proxy
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem ", ex);
+            }
+            finally
+            {
+                pointService?.Abort();
             }
         }
 
@@ -97,10 +107,17 @@ namespace Galsavel.Milefen.Services.Proxy
             // Unlike Get and GetList, Add, Update and Delete let service and configuration
             // exceptions propagate without wrapping.
             var pointService = this.GetFactory();
-            // The returned record is the one the service stored, including its assigned key.
-            var item = await pointService.CreateChannel().Add(contract);
-            pointService.Close();
-            return item;
+            try
+            {
+                // The returned record is the one the service stored, including its assigned key.
+                var item = await pointService.CreateChannel().Add(contract);
+                pointService.Close();
+                return item;
+            }
+            finally
+            {
+                pointService.Abort();
+            }
         }
 
         /// <summary>
@@ -110,8 +127,15 @@ namespace Galsavel.Milefen.Services.Proxy
         public async System.Threading.Tasks.Task Update(Acknowledgment<Guid> contract)
         {
             var pointService = this.GetFactory();
-            await pointService.CreateChannel().Update(contract);
-            pointService.Close();
+            try
+            {
+                await pointService.CreateChannel().Update(contract);
+                pointService.Close();
+            }
+            finally
+            {
+                pointService.Abort();
+            }
         }
 
         /// <summary>
@@ -121,8 +145,15 @@ namespace Galsavel.Milefen.Services.Proxy
         public async System.Threading.Tasks.Task Delete(Acknowledgment<Guid> contract)
         {
             var pointService = this.GetFactory();
-            await pointService.CreateChannel().Delete(contract);
-            pointService.Close();
+            try
+            {
+                await pointService.CreateChannel().Delete(contract);
+                pointService.Close();
+            }
+            finally
+            {
+                pointService.Abort();
+            }
         }
 
         /// <summary>

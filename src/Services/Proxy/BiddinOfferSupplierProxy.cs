@@ -25,9 +25,10 @@ namespace Galsavel.Milefen.Services.Proxy
 
         public async Task<BiddinOfferSupplier<Guid>> Get(Guid id)
         {
+            ChannelFactory<IBiddinOfferSupplier> factory = null;
             try
             {
-                ChannelFactory<IBiddinOfferSupplier> factory = GetFactory();
+                factory = GetFactory();
                 var result = await factory.CreateChannel().Get(id);
                 factory.Close();
                 return result;
@@ -36,13 +37,18 @@ namespace Galsavel.Milefen.Services.Proxy
             {
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                factory?.Abort();
+            }
         }
 
         public async Task<IEnumerable<BiddinOfferSupplier<Guid>>> GetList(int page, int size)
         {
+            ChannelFactory<IBiddinOfferSupplier> factory = null;
             try
             {
-                ChannelFactory<IBiddinOfferSupplier> factory = GetFactory();
+                factory = GetFactory();
                 var result = await factory.CreateChannel().GetList(page, size);
                 factory.Close();
                 return result;
@@ -50,6 +56,10 @@ namespace Galsavel.Milefen.Services.Proxy
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem ", ex);
+            }
+            finally
+            {
+                factory?.Abort();
             }
         }
 
@@ -59,9 +69,10 @@ namespace Galsavel.Milefen.Services.Proxy
         /// </summary>
         public async Task<DataResult<BiddinOfferSupplier<Guid>>> GetListParentOption2(int page, int size, Guid id)
         {
+            ChannelFactory<IBiddinOfferSupplier> factory = null;
             try
             {
-                ChannelFactory<IBiddinOfferSupplier> factory = GetFactory();
+                factory = GetFactory();
                 var result = await factory.CreateChannel().GetListParentOption2(page, size,id);
                 factory.Close();
                 return result;
@@ -70,13 +81,18 @@ namespace Galsavel.Milefen.Services.Proxy
             {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                factory?.Abort();
+            }
         }
 
         public async Task<DataResult<BiddinOfferSupplier<Guid>>> GetListParent(int page, int size, Guid id)
         {
+            ChannelFactory<IBiddinOfferSupplier> factory = null;
             try
             {
-                ChannelFactory<IBiddinOfferSupplier> factory = GetFactory();
+                factory = GetFactory();
                 var result = await factory.CreateChannel().GetListParent(page, size, id);
                 factory.Close();
                 return result;
@@ -85,6 +101,10 @@ namespace Galsavel.Milefen.Services.Proxy
             {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                factory?.Abort();
+            }
         }
 
         /// <summary>
@@ -92,9 +112,10 @@ namespace Galsavel.Milefen.Services.Proxy
         /// </summary>
         public async Task<DataResult<BiddinOfferSupplier<Guid>>> GetListParent(int page, int size, Guid id, Guid id3, string id2)
         {
+            ChannelFactory<IBiddinOfferSupplier> factory = null;
             try
             {
-                ChannelFactory<IBiddinOfferSupplier> factory = GetFactory();
+                factory = GetFactory();
                 var result = await factory.CreateChannel().GetListParent2(page, size, id, id3, id2);
                 factory.Close();
                 return result;
@@ -103,16 +124,21 @@ namespace Galsavel.Milefen.Services.Proxy
             {
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                factory?.Abort();
+            }
         }
 
         public async Task<BiddinOfferSupplier<Guid>> Add(BiddinOfferSupplier<Guid> contract)
         {
+            ChannelFactory<IBiddinOfferSupplier> factory = null;
             try
             {
 
-            ChannelFactory<IBiddinOfferSupplier> factory = GetFactory();
+            factory = GetFactory();
             var result = await factory.CreateChannel().Add(contract);
-            // Close runs only on success; on failure the factory stays open and the exception is
+            // Close runs only on success; on failure the factory is aborted and the exception is
             // wrapped.
             factory.Close();
             return result;
@@ -121,13 +147,18 @@ namespace Galsavel.Milefen.Services.Proxy
             {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                factory?.Abort();
+            }
         }
 
         public async Task Update(BiddinOfferSupplier<Guid> contract)
         {
+            ChannelFactory<IBiddinOfferSupplier> factory = null;
             try
             {
-                ChannelFactory<IBiddinOfferSupplier> factory = GetFactory();
+                factory = GetFactory();
                 await factory.CreateChannel().Update(contract);
                 factory.Close();
             }
@@ -135,19 +166,28 @@ namespace Galsavel.Milefen.Services.Proxy
             {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                factory?.Abort();
+            }
         }
 
         public async Task Delete(BiddinOfferSupplier<Guid> contract)
         {
+            ChannelFactory<IBiddinOfferSupplier> factory = null;
             try
             {
-                ChannelFactory<IBiddinOfferSupplier> factory = GetFactory();
+                factory = GetFactory();
                 await factory.CreateChannel().Delete(contract);
                 factory.Close();
             }
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem", ex);
+            }
+            finally
+            {
+                factory?.Abort();
             }
         }
 
@@ -185,9 +225,10 @@ namespace Galsavel.Milefen.Services.Proxy
         /// </summary>
         public async Task<DataResult<BiddinOfferSupplier<Guid>>> CargueArchivo(int page, int size, List<XElement> xmlElements, Guid identifier)
         {
+            ChannelFactory<IBiddinOfferSupplier> factory = null;
             try
             {
-                ChannelFactory<IBiddinOfferSupplier> factory = GetFactory();
+                factory = GetFactory();
                 var result = await factory.CreateChannel().CargueArchivo(page, size, xmlElements, identifier);
                 factory.Close();
                 return result;
@@ -196,18 +237,27 @@ namespace Galsavel.Milefen.Services.Proxy
             {
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                factory?.Abort();
+            }
         }
         public async Task InsertXLS(Guid Token, bool OverWrite)
         {
+            ChannelFactory<IBiddinOfferSupplier> factory = null;
             try
             {
-                ChannelFactory<IBiddinOfferSupplier> factory = GetFactory();
+                factory = GetFactory();
                 await factory.CreateChannel().InsertXLS(Token, OverWrite);
                 factory.Close();
             }
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem", ex);
+            }
+            finally
+            {
+                factory?.Abort();
             }
         }
 

@@ -53,10 +53,11 @@ namespace Galsavel.Milefen.Services.Proxy
         /// <returns>Retorna la instancia del registro solicitado.</returns>
 		public async System.Threading.Tasks.Task<BiddingCategory<Guid>> Get(Guid id)
         {
+            ChannelFactory<IBiddingCategory> pointService = null;
             try
             {
                 // Each call builds its own ChannelFactory and closes it after the awaited reply.
-                var pointService = this.GetFactory();
+                pointService = this.GetFactory();
                 var item = await pointService.CreateChannel().Get(id);
                 pointService.Close();
                 return item;
@@ -66,6 +67,10 @@ namespace Galsavel.Milefen.Services.Proxy
                 // All failures surface as a generic Exception. The original error is kept as
                 // InnerException.
                 throw new Exception("The configuration of en point has problem ", ex);
+            }
+            finally
+            {
+                pointService?.Abort();
             }
         }
 
@@ -77,9 +82,10 @@ namespace Galsavel.Milefen.Services.Proxy
         /// <returns>Retorna la lista de los registros paginados.</returns>
 		public async System.Threading.Tasks.Task<IEnumerable<BiddingCategory<Guid>>> GetList(int page, int size)
         {
+            ChannelFactory<IBiddingCategory> pointService = null;
             try
             {
-                var pointService = this.GetFactory();
+                pointService = this.GetFactory();
                 var item = await pointService.CreateChannel().GetList(page, size);
                 pointService.Close();
                 return item;
@@ -87,6 +93,10 @@ namespace Galsavel.Milefen.Services.Proxy
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem ", ex);
+            }
+            finally
+            {
+                pointService?.Abort();
             }
         }
 
@@ -98,9 +108,10 @@ namespace Galsavel.Milefen.Services.Proxy
 		/// <returns>Retorna la lista de los registros paginados.</returns>
 		public async System.Threading.Tasks.Task<DataResult<BiddingCategory<Guid>>> GetListPaginadoById(int page, int size, Guid Id)
 		{
+			ChannelFactory<IBiddingCategory> pointService = null;
 			try
 			{
-				var pointService = this.GetFactory();
+				pointService = this.GetFactory();
 				// Returns a DataResult rather than a bare list. What Id filters on and how paging
 				// works are defined by the service.
 				var item = await pointService.CreateChannel().GetListPaginadoById(page, size, Id);
@@ -111,6 +122,10 @@ namespace Galsavel.Milefen.Services.Proxy
 			{
 				throw new Exception("The configuration of en point has problem", ex);
 			}
+			finally
+			{
+				pointService?.Abort();
+			}
 		}
 
 		/// <summary>
@@ -119,9 +134,10 @@ namespace Galsavel.Milefen.Services.Proxy
 		/// </summary>
 		public async System.Threading.Tasks.Task<DataResult<BiddingCategory<Guid>>> GetListParent(int page, int size, Guid identifer)
 		{
+			ChannelFactory<IBiddingCategory> pointService = null;
 			try
 			{
-				var pointService = this.GetFactory();
+				pointService = this.GetFactory();
 				var item = await pointService.CreateChannel().GetListParent(page, size, identifer);
 				pointService.Close();
 				return item;
@@ -129,6 +145,10 @@ namespace Galsavel.Milefen.Services.Proxy
 			catch (Exception ex)
 			{
 				throw new Exception("The configuration of en point has problem ", ex);
+			}
+			finally
+			{
+				pointService?.Abort();
 			}
 		}
 
@@ -138,9 +158,10 @@ namespace Galsavel.Milefen.Services.Proxy
 		/// </summary>
 		public async System.Threading.Tasks.Task<DataResult<BiddingCategory<Guid>>> GetListParentOption2(int page, int size, Guid identifer)
 		{
+			ChannelFactory<IBiddingCategory> pointService = null;
 			try
 			{
-				var pointService = this.GetFactory();
+				pointService = this.GetFactory();
 				var item = await pointService.CreateChannel().GetListParentOption2(page, size, identifer);
 				pointService.Close();
 				return item;
@@ -148,6 +169,10 @@ namespace Galsavel.Milefen.Services.Proxy
 			catch (Exception ex)
 			{
 				throw new Exception("The configuration of en point has problem ", ex);
+			}
+			finally
+			{
+				pointService?.Abort();
 			}
 		}
 
@@ -161,10 +186,17 @@ namespace Galsavel.Milefen.Services.Proxy
             // Add has no try/catch, so callers see the service or configuration exception itself
             // rather than the wrapped one.
             var pointService = this.GetFactory();
-            // The returned record is the service's stored copy with its key.
-            var item = await pointService.CreateChannel().Add(contract);
-            pointService.Close();
-            return item;
+            try
+            {
+                // The returned record is the service's stored copy with its key.
+                var item = await pointService.CreateChannel().Add(contract);
+                pointService.Close();
+                return item;
+            }
+            finally
+            {
+                pointService.Abort();
+            }
         }
 
         /// <summary>
@@ -173,15 +205,20 @@ namespace Galsavel.Milefen.Services.Proxy
         /// <param name="contract">Instancia del registro a modificar.</param>
         public async System.Threading.Tasks.Task Update(BiddingCategory<Guid> contract)
         {
+            ChannelFactory<IBiddingCategory> pointService = null;
             try
             {
-                var pointService = this.GetFactory();
+                pointService = this.GetFactory();
                 await pointService.CreateChannel().Update(contract);
                 pointService.Close();
             }
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem", ex);
+            }
+            finally
+            {
+                pointService?.Abort();
             }
         }
 
@@ -191,15 +228,20 @@ namespace Galsavel.Milefen.Services.Proxy
         /// <param name="contract">Instancia del registro a borrar</param>
         public async System.Threading.Tasks.Task Delete(BiddingCategory<Guid> contract)
         {
+            ChannelFactory<IBiddingCategory> pointService = null;
             try
             {
-                var pointService = this.GetFactory();
+                pointService = this.GetFactory();
                 await pointService.CreateChannel().Delete(contract);
                 pointService.Close();
             }
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem", ex);
+            }
+            finally
+            {
+                pointService?.Abort();
             }
         }
 
@@ -232,9 +274,10 @@ namespace Galsavel.Milefen.Services.Proxy
 		/// </summary>
 		public async System.Threading.Tasks.Task CargueArchivo(List<XElement> xmlElements)
 		{
+			ChannelFactory<IBiddingCategory> pointService = null;
 			try
 			{
-				var pointService = this.GetFactory();
+				pointService = this.GetFactory();
 				// The factory is closed only after the upload call completes.
 				await pointService.CreateChannel().CargueArchivo(xmlElements);
 				pointService.Close();
@@ -242,6 +285,10 @@ namespace Galsavel.Milefen.Services.Proxy
 			catch (Exception ex)
 			{
 				throw new Exception("The configuration of en point has problem", ex);
+			}
+			finally
+			{
+				pointService?.Abort();
 			}
 		}
 
@@ -251,15 +298,20 @@ namespace Galsavel.Milefen.Services.Proxy
 		/// </summary>
 		public async System.Threading.Tasks.Task InsertXLS(Guid Token, bool OverWrite)
 		{
+			ChannelFactory<IBiddingCategory> pointService = null;
 			try
 			{
-				var pointService = this.GetFactory();
+				pointService = this.GetFactory();
 				await pointService.CreateChannel().InsertXLS(Token, OverWrite);
 				pointService.Close();
 			}
 			catch (Exception ex)
 			{
 				throw new Exception("The configuration of en point has problem", ex);
+			}
+			finally
+			{
+				pointService?.Abort();
 			}
 		}
 

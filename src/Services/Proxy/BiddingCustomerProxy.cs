@@ -30,16 +30,17 @@ namespace Galsavel.Milefen.Services.Proxy
         #region Query methods
         public async System.Threading.Tasks.Task<BiddingCustomer<Guid>> Get(Guid id)
         {
+            ChannelFactory<IBiddingCustomer> customerFactory = null;
             try
             {
                 // A fresh factory per call means that changes to EndPointService or
                 // MaxReceivedMessageSize take effect on the next call without rebuilding the
                 // proxy.
-                var customerFactory = GetFactory();
+                customerFactory = GetFactory();
                 var channel = customerFactory.CreateChannel();
                 var result = await channel.Get(id);
                 // Close is reached only when the remote call succeeds. If the call throws, the
-                // factory is left unclosed and the catch wraps the error.
+                // finally block aborts the factory and the catch wraps the error.
                 customerFactory.Close();
                 return result;
             }
@@ -49,12 +50,17 @@ namespace Galsavel.Milefen.Services.Proxy
                 // plain Exception with this message. Read InnerException to find the real cause.
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                customerFactory?.Abort();
+            }
         }
         public async System.Threading.Tasks.Task<IEnumerable<BiddingCustomer<Guid>>> GetList(int page, int size)
         {
+            ChannelFactory<IBiddingCustomer> customerFactory = null;
             try
             {
-                var customerFactory = GetFactory();
+                customerFactory = GetFactory();
                 var channel = customerFactory.CreateChannel();
                 // ConfigureAwait(true) resumes on the captured context, as a plain await does in
                 // the other methods.
@@ -66,13 +72,18 @@ namespace Galsavel.Milefen.Services.Proxy
             {
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                customerFactory?.Abort();
+            }
         }
 
         public async System.Threading.Tasks.Task<DataResult<BiddingCustomer<Guid>>> GetListParent(int page, int size, Guid identifer)
         {
+            ChannelFactory<IBiddingCustomer> customerFactory = null;
             try
             {
-                var customerFactory = GetFactory();
+                customerFactory = GetFactory();
                 var channel = customerFactory.CreateChannel();
                 var result = await channel.GetListParent(page, size, identifer);
                 customerFactory.Close();
@@ -82,12 +93,17 @@ namespace Galsavel.Milefen.Services.Proxy
             {
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                customerFactory?.Abort();
+            }
         }
         public async System.Threading.Tasks.Task<DataResult<BiddingCustomer<Guid>>> GetListParentOption2(int page, int size, Guid identifer)
         {
+            ChannelFactory<IBiddingCustomer> customerFactory = null;
             try
             {
-                var customerFactory = GetFactory();
+                customerFactory = GetFactory();
                 var channel = customerFactory.CreateChannel();
                 var result = await channel.GetListParentOption2(page, size, identifer);
                 customerFactory.Close();
@@ -97,13 +113,18 @@ namespace Galsavel.Milefen.Services.Proxy
             {
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                customerFactory?.Abort();
+            }
         }
 
         public async System.Threading.Tasks.Task<DataResult<BiddingCustomer<Guid>>> GetListParent(int page, int size, Guid id, Guid id3, string id2)
         {
+            ChannelFactory<IBiddingCustomer> customerFactory = null;
             try
             {
-                var customerFactory = GetFactory();
+                customerFactory = GetFactory();
                 var channel = customerFactory.CreateChannel();
                 // The service operation here is GetListParent2. This overload maps onto it by its
                 // extra parameters, not by name.
@@ -114,6 +135,10 @@ namespace Galsavel.Milefen.Services.Proxy
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem ", ex);
+            }
+            finally
+            {
+                customerFactory?.Abort();
             }
         }
         #endregion
@@ -126,17 +151,25 @@ namespace Galsavel.Milefen.Services.Proxy
         public async System.Threading.Tasks.Task<BiddingCustomer<Guid>> Add(BiddingCustomer<Guid> contract)
         {
             var customerFactory = GetFactory();
-            var channel = customerFactory.CreateChannel();
-            var result = await channel.Add(contract);
-            customerFactory.Close();
-            return result;
+            try
+            {
+                var channel = customerFactory.CreateChannel();
+                var result = await channel.Add(contract);
+                customerFactory.Close();
+                return result;
+            }
+            finally
+            {
+                customerFactory.Abort();
+            }
         }
 
         public async System.Threading.Tasks.Task Update(BiddingCustomer<Guid> contract)
         {
+            ChannelFactory<IBiddingCustomer> customerFactory = null;
             try
             {
-                var customerFactory = GetFactory();
+                customerFactory = GetFactory();
                 var channel = customerFactory.CreateChannel();
                 await channel.Update(contract);
                 customerFactory.Close();
@@ -145,14 +178,19 @@ namespace Galsavel.Milefen.Services.Proxy
             {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                customerFactory?.Abort();
+            }
         }
 
 
         public async System.Threading.Tasks.Task Delete(BiddingCustomer<Guid> contract)
         {
+            ChannelFactory<IBiddingCustomer> customerFactory = null;
             try
             {
-                var customerFactory = GetFactory();
+                customerFactory = GetFactory();
                 var channel = customerFactory.CreateChannel();
                 await channel.Delete(contract);
                 customerFactory.Close();
@@ -160,6 +198,10 @@ namespace Galsavel.Milefen.Services.Proxy
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem", ex);
+            }
+            finally
+            {
+                customerFactory?.Abort();
             }
         }
         #endregion
@@ -197,9 +239,10 @@ namespace Galsavel.Milefen.Services.Proxy
 
         public async System.Threading.Tasks.Task CargueArchivo(List<XElement> xmlElements)
         {
+            ChannelFactory<IBiddingCustomer> customerFactory = null;
             try
             {
-                var customerFactory = GetFactory();
+                customerFactory = GetFactory();
 
                 var channel = customerFactory.CreateChannel();
                 await channel.CargueArchivo(xmlElements);
@@ -209,6 +252,10 @@ namespace Galsavel.Milefen.Services.Proxy
             {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                customerFactory?.Abort();
+            }
         }
 
         /// <summary>
@@ -217,9 +264,10 @@ namespace Galsavel.Milefen.Services.Proxy
         /// </summary>
         public async System.Threading.Tasks.Task InsertXLS(Guid Token, bool OverWrite)
         {
+            ChannelFactory<IBiddingCustomer> customerFactory = null;
             try
             {
-                var customerFactory = GetFactory();
+                customerFactory = GetFactory();
 
                 var channel = customerFactory.CreateChannel();
                 await channel.InsertXLS(Token, OverWrite);
@@ -228,6 +276,10 @@ namespace Galsavel.Milefen.Services.Proxy
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem", ex);
+            }
+            finally
+            {
+                customerFactory?.Abort();
             }
         }
 

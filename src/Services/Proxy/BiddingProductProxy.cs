@@ -24,9 +24,10 @@ namespace Galsavel.Milefen.Services.Proxy
         #region Query methods
         public async System.Threading.Tasks.Task<BiddingProduct<Guid>> Get(Guid id)
         {
+            ChannelFactory<IBiddingProduct> BiddingFactory = null;
             try
             {
-                var BiddingFactory = GetFactory();
+                BiddingFactory = GetFactory();
                 var channel = BiddingFactory.CreateChannel();
                 var result = await channel.Get(id);
                 BiddingFactory.Close();
@@ -36,12 +37,17 @@ namespace Galsavel.Milefen.Services.Proxy
             {
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                BiddingFactory?.Abort();
+            }
         }
         public async System.Threading.Tasks.Task<IEnumerable<BiddingProduct<Guid>>> GetList(int page, int size)
         {
+            ChannelFactory<IBiddingProduct> BiddingFactory = null;
             try
             {
-                var BiddingFactory = GetFactory();
+                BiddingFactory = GetFactory();
                 var channel = BiddingFactory.CreateChannel();
                 // ConfigureAwait(true) resumes on the captured context, the same as an unqualified
                 // await.
@@ -53,13 +59,18 @@ namespace Galsavel.Milefen.Services.Proxy
             {
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                BiddingFactory?.Abort();
+            }
         }
 
         public async System.Threading.Tasks.Task<DataResult<BiddingProduct<Guid>>> GetListParent(int page, int size, Guid id)
         {
+            ChannelFactory<IBiddingProduct> BiddingFactory = null;
             try
             {
-                var BiddingFactory = GetFactory();
+                BiddingFactory = GetFactory();
                 var channel = BiddingFactory.CreateChannel();
                 var result = await channel.GetListParent(page, size, id);
                 BiddingFactory.Close();
@@ -69,13 +80,18 @@ namespace Galsavel.Milefen.Services.Proxy
             {
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                BiddingFactory?.Abort();
+            }
         }
 
         public async System.Threading.Tasks.Task<DataResult<BiddingProduct<Guid>>> GetListParent(int page, int size, Guid id, Guid id3, string id2)
         {
+            ChannelFactory<IBiddingProduct> customerFactory = null;
             try
             {
-                var customerFactory = GetFactory();
+                customerFactory = GetFactory();
                 var channel = customerFactory.CreateChannel();
                 var result = await channel.GetListParent2(page, size, id, id3, id2);
                 customerFactory.Close();
@@ -85,6 +101,10 @@ namespace Galsavel.Milefen.Services.Proxy
             {
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                customerFactory?.Abort();
+            }
         }
         #endregion
 
@@ -92,10 +112,17 @@ namespace Galsavel.Milefen.Services.Proxy
         public async System.Threading.Tasks.Task<BiddingProduct<Guid>> Add(BiddingProduct<Guid> contract)
         {
             var BiddingFactory = GetFactory();
-            var channel = BiddingFactory.CreateChannel();
-            var result = await channel.Add(contract);
-            BiddingFactory.Close();
-            return result;
+            try
+            {
+                var channel = BiddingFactory.CreateChannel();
+                var result = await channel.Add(contract);
+                BiddingFactory.Close();
+                return result;
+            }
+            finally
+            {
+                BiddingFactory.Abort();
+            }
         }
 
         /// <summary>
@@ -105,9 +132,16 @@ namespace Galsavel.Milefen.Services.Proxy
         public async System.Threading.Tasks.Task Update(BiddingProduct<Guid> contract)
         {
             var BiddingFactory = GetFactory();
-            var channel = BiddingFactory.CreateChannel();
-            await channel.Update(contract);
-            BiddingFactory.Close();
+            try
+            {
+                var channel = BiddingFactory.CreateChannel();
+                await channel.Update(contract);
+                BiddingFactory.Close();
+            }
+            finally
+            {
+                BiddingFactory.Abort();
+            }
         }
 
 
@@ -165,9 +199,10 @@ namespace Galsavel.Milefen.Services.Proxy
         /// </summary>
         public async System.Threading.Tasks.Task<DataResult<BiddingProduct<Guid>>> CargueArchivo(int page, int size, List<XElement> xmlElements, Guid identifier)
         {
+            ChannelFactory<IBiddingProduct> customerFactory = null;
             try
             {
-                var customerFactory = GetFactory();
+                customerFactory = GetFactory();
 
                 var channel = customerFactory.CreateChannel();
                 var result = await channel.CargueArchivo(page, size, xmlElements, identifier);
@@ -178,13 +213,18 @@ namespace Galsavel.Milefen.Services.Proxy
             {
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                customerFactory?.Abort();
+            }
         }
 
         public async System.Threading.Tasks.Task InsertXLS(Guid Token, bool OverWrite)
         {
+            ChannelFactory<IBiddingProduct> customerFactory = null;
             try
             {
-                var customerFactory = GetFactory();
+                customerFactory = GetFactory();
 
                 var channel = customerFactory.CreateChannel();
                 await channel.InsertXLS(Token, OverWrite);
@@ -193,6 +233,10 @@ namespace Galsavel.Milefen.Services.Proxy
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem", ex);
+            }
+            finally
+            {
+                customerFactory?.Abort();
             }
         }
 

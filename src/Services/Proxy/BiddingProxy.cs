@@ -26,10 +26,11 @@ namespace Galsavel.Milefen.Services.Proxy
         #region Query methods
         public async System.Threading.Tasks.Task<Bidding<Guid>> Get(Guid id)
         {
+            ChannelFactory<IBidding> customerFactory = null;
             try
             {
                 // A new factory is made per call, so property changes apply to the next request.
-                var customerFactory = GetFactory();
+                customerFactory = GetFactory();
                 var channel = customerFactory.CreateChannel();
                 var result = await channel.Get(id);
                 customerFactory.Close();
@@ -39,12 +40,17 @@ namespace Galsavel.Milefen.Services.Proxy
             {
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                customerFactory?.Abort();
+            }
         }
         public async System.Threading.Tasks.Task<IEnumerable<Bidding<Guid>>> GetList(int page, int size)
         {
+            ChannelFactory<IBidding> customerFactory = null;
             try
             {
-                var customerFactory = GetFactory();
+                customerFactory = GetFactory();
                 var channel = customerFactory.CreateChannel();
                 // ConfigureAwait(true) keeps the captured context, like a plain await.
                 var result = await channel.GetList(page, size).ConfigureAwait(true);
@@ -55,13 +61,18 @@ namespace Galsavel.Milefen.Services.Proxy
             {
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                customerFactory?.Abort();
+            }
         }
 
         public async System.Threading.Tasks.Task<DataResult<Bidding<Guid>>> GetListParent(int page, int size, Guid identifer)
         {
+            ChannelFactory<IBidding> customerFactory = null;
             try
             {
-                var customerFactory = GetFactory();
+                customerFactory = GetFactory();
                 var channel = customerFactory.CreateChannel();
                 var result = await channel.GetListParent(page, size, identifer);
                 customerFactory.Close();
@@ -71,6 +82,10 @@ namespace Galsavel.Milefen.Services.Proxy
             {
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                customerFactory?.Abort();
+            }
         }
 
         /// <summary>
@@ -79,9 +94,10 @@ namespace Galsavel.Milefen.Services.Proxy
         /// </summary>
         public async System.Threading.Tasks.Task<DataResult<Bidding<Guid>>> GetListPaging(int page, int size)
         {
+            ChannelFactory<IBidding> customerFactory = null;
             try
             {
-                var customerFactory = GetFactory();
+                customerFactory = GetFactory();
                 var channel = customerFactory.CreateChannel();
                 var result = await channel.GetListPaging(page, size);
                 customerFactory.Close();
@@ -91,13 +107,18 @@ namespace Galsavel.Milefen.Services.Proxy
             {
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                customerFactory?.Abort();
+            }
         }
 
         public async System.Threading.Tasks.Task<DataResult<Bidding<Guid>>> GetListParent(int page, int size, Guid id, Guid id3, string id2)
         {
+            ChannelFactory<IBidding> customerFactory = null;
             try
             {
-                var customerFactory = GetFactory();
+                customerFactory = GetFactory();
                 var channel = customerFactory.CreateChannel();
                 // This overload calls the GetListParent2 operation on the service.
                 var result = await channel.GetListParent2(page, size, id, id3, id2);
@@ -108,12 +129,17 @@ namespace Galsavel.Milefen.Services.Proxy
             {
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                customerFactory?.Abort();
+            }
         }
         public async System.Threading.Tasks.Task<DataResult<Bidding<Guid>>> GetListParentOption2(int page, int size, Guid id)
         {
+            ChannelFactory<IBidding> customerFactory = null;
             try
             {
-                var customerFactory = GetFactory();
+                customerFactory = GetFactory();
                 var channel = customerFactory.CreateChannel();
                 var result = await channel.GetListParentOption2(page, size, id);
                 customerFactory.Close();
@@ -122,6 +148,10 @@ namespace Galsavel.Milefen.Services.Proxy
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem ", ex);
+            }
+            finally
+            {
+                customerFactory?.Abort();
             }
         }
         #endregion
@@ -134,27 +164,42 @@ namespace Galsavel.Milefen.Services.Proxy
         public async System.Threading.Tasks.Task<Bidding<Guid>> Add(Bidding<Guid> contract)
         {
             var customerFactory = GetFactory();
-            var channel = customerFactory.CreateChannel();
-            var result = await channel.Add(contract);
-            customerFactory.Close();
-            return result;
+            try
+            {
+                var channel = customerFactory.CreateChannel();
+                var result = await channel.Add(contract);
+                customerFactory.Close();
+                return result;
+            }
+            finally
+            {
+                customerFactory.Abort();
+            }
         }
 
         public async System.Threading.Tasks.Task Update(Bidding<Guid> contract)
         {
-            // If the call fails, Close is skipped and the factory is not closed.
+            // If the call fails, Close is skipped and the finally block aborts the factory.
             var customerFactory = GetFactory();
-            var channel = customerFactory.CreateChannel();
-            await channel.Update(contract);
-            customerFactory.Close();
+            try
+            {
+                var channel = customerFactory.CreateChannel();
+                await channel.Update(contract);
+                customerFactory.Close();
+            }
+            finally
+            {
+                customerFactory.Abort();
+            }
         }
 
 
         public async System.Threading.Tasks.Task Delete(Bidding<Guid> contract)
         {
+            ChannelFactory<IBidding> customerFactory = null;
             try
             {
-                var customerFactory = GetFactory();
+                customerFactory = GetFactory();
                 var channel = customerFactory.CreateChannel();
                 await channel.Delete(contract);
                 customerFactory.Close();
@@ -162,6 +207,10 @@ namespace Galsavel.Milefen.Services.Proxy
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem", ex);
+            }
+            finally
+            {
+                customerFactory?.Abort();
             }
         }
 

@@ -30,14 +30,15 @@ namespace Galsavel.Milefen.Services.Proxy
 
         public async Task<BiddingSupplier<Guid>> Get(Guid id)
         {
+            ChannelFactory<IBiddingSupplier> factory = null;
             try
             {
                 // A factory is created per call, so a changed EndPointService or
                 // MaxReceivedMessageSize takes effect on the next call.
-                ChannelFactory<IBiddingSupplier> factory = GetFactory();
+                factory = GetFactory();
                 var result = await factory.CreateChannel().Get(id);
                 // Close is reached only after a successful call; if the call throws, the factory
-                // is left open and the error is wrapped below.
+                // is aborted and the error is wrapped below.
                 factory.Close();
                 return result;
             }
@@ -47,13 +48,18 @@ namespace Galsavel.Milefen.Services.Proxy
                 // endpoint message; the real cause is in InnerException.
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                factory?.Abort();
+            }
         }
 
         public async Task<IEnumerable<BiddingSupplier<Guid>>> GetList(int page, int size)
         {
+            ChannelFactory<IBiddingSupplier> factory = null;
             try
             {
-                ChannelFactory<IBiddingSupplier> factory = GetFactory();
+                factory = GetFactory();
                 var result = await factory.CreateChannel().GetList(page, size);
                 factory.Close();
                 return result;
@@ -62,13 +68,18 @@ namespace Galsavel.Milefen.Services.Proxy
             {
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                factory?.Abort();
+            }
         }
 
         public async Task<DataResult<BiddingSupplier<Guid>>> GetListParent(int page, int size, Guid identifer)
         {
+            ChannelFactory<IBiddingSupplier> factory = null;
             try
             {
-                ChannelFactory<IBiddingSupplier> factory = GetFactory();
+                factory = GetFactory();
                 var result = await factory.CreateChannel().GetListParent(page, size, identifer);
                 factory.Close();
                 return result;
@@ -77,12 +88,17 @@ namespace Galsavel.Milefen.Services.Proxy
             {
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                factory?.Abort();
+            }
         }
         public async Task<DataResult<BiddingSupplier<Guid>>> GetListParentOption2(int page, int size, Guid identifer)
         {
+            ChannelFactory<IBiddingSupplier> factory = null;
             try
             {
-                ChannelFactory<IBiddingSupplier> factory = GetFactory();
+                factory = GetFactory();
                 var result = await factory.CreateChannel().GetListParentOption2(page, size, identifer);
                 factory.Close();
                 return result;
@@ -90,6 +106,10 @@ namespace Galsavel.Milefen.Services.Proxy
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem ", ex);
+            }
+            finally
+            {
+                factory?.Abort();
             }
         }
 
@@ -100,9 +120,10 @@ namespace Galsavel.Milefen.Services.Proxy
         /// </summary>
         public async Task<DataResult<BiddingSupplier<Guid>>> GetListParent(int page, int size, Guid id, Guid id3, string id2)
         {
+            ChannelFactory<IBiddingSupplier> factory = null;
             try
             {
-                ChannelFactory<IBiddingSupplier> factory = GetFactory();
+                factory = GetFactory();
                 var result = await factory.CreateChannel().GetListParent2(page, size, id, id3, id2);
                 factory.Close();
                 return result;
@@ -110,6 +131,10 @@ namespace Galsavel.Milefen.Services.Proxy
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem ", ex);
+            }
+            finally
+            {
+                factory?.Abort();
             }
         }
 
@@ -120,16 +145,24 @@ namespace Galsavel.Milefen.Services.Proxy
         public async Task<BiddingSupplier<Guid>> Add(BiddingSupplier<Guid> contract)
         {
             ChannelFactory<IBiddingSupplier> factory = GetFactory();
-            var result = await factory.CreateChannel().Add(contract);
-            factory.Close();
-            return result;
+            try
+            {
+                var result = await factory.CreateChannel().Add(contract);
+                factory.Close();
+                return result;
+            }
+            finally
+            {
+                factory.Abort();
+            }
         }
 
         public async Task Update(BiddingSupplier<Guid> contract)
         {
+            ChannelFactory<IBiddingSupplier> factory = null;
             try
             {
-                ChannelFactory<IBiddingSupplier> factory = GetFactory();
+                factory = GetFactory();
                  await factory.CreateChannel().Update(contract);
                 factory.Close();
             }
@@ -137,19 +170,28 @@ namespace Galsavel.Milefen.Services.Proxy
             {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                factory?.Abort();
+            }
         }
 
         public async Task Delete(BiddingSupplier<Guid> contract)
         {
+            ChannelFactory<IBiddingSupplier> factory = null;
             try
             {
-                ChannelFactory<IBiddingSupplier> factory = GetFactory();
+                factory = GetFactory();
                 await factory.CreateChannel().Delete(contract);
                 factory.Close();
             }
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem", ex);
+            }
+            finally
+            {
+                factory?.Abort();
             }
         }
 
@@ -186,9 +228,10 @@ namespace Galsavel.Milefen.Services.Proxy
 
         public async Task CargueArchivo(List<XElement> xmlElements)
         {
+            ChannelFactory<IBiddingSupplier> factory = null;
             try
             {
-                ChannelFactory<IBiddingSupplier> factory = GetFactory();
+                factory = GetFactory();
                 // xmlElements is sent as one message, so its serialized size counts against
                 // MaxReceivedMessageSize only on the reply side; the request limit is set on the
                 // server.
@@ -199,6 +242,10 @@ namespace Galsavel.Milefen.Services.Proxy
             {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                factory?.Abort();
+            }
         }
 
         /// <summary>
@@ -207,15 +254,20 @@ namespace Galsavel.Milefen.Services.Proxy
         /// </summary>
         public async Task InsertXLS(Guid Token, bool OverWrite)
         {
+            ChannelFactory<IBiddingSupplier> factory = null;
             try
             {
-                ChannelFactory<IBiddingSupplier> factory = GetFactory();
+                factory = GetFactory();
                 await factory.CreateChannel().InsertXLS(Token, OverWrite);
                 factory.Close();
             }
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem", ex);
+            }
+            finally
+            {
+                factory?.Abort();
             }
         }
 

@@ -24,9 +24,10 @@ namespace Galsavel.Milefen.Services.Proxy
 
         public async Task<BiddingWorkData<Guid>> Get(Guid id)
         {
+            ChannelFactory<IBiddingWorkData> factory = null;
             try
             {
-                ChannelFactory<IBiddingWorkData> factory = GetFactory();
+                factory = GetFactory();
                 var result = await factory.CreateChannel().Get(id);
                 factory.Close();
                 return result;
@@ -35,13 +36,18 @@ namespace Galsavel.Milefen.Services.Proxy
             {
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                factory?.Abort();
+            }
         }
 
         public async Task<IEnumerable<BiddingWorkData<Guid>>> GetList(int page, int size)
         {
+            ChannelFactory<IBiddingWorkData> factory = null;
             try
             {
-                ChannelFactory<IBiddingWorkData> factory = GetFactory();
+                factory = GetFactory();
                 var result = await factory.CreateChannel().GetList(page, size);
                 factory.Close();
                 return result;
@@ -50,13 +56,18 @@ namespace Galsavel.Milefen.Services.Proxy
             {
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                factory?.Abort();
+            }
         }
 
         public async Task<DataResult<BiddingWorkData<Guid>>> GetListParent(int page, int size, Guid id)
         {
+            ChannelFactory<IBiddingWorkData> factory = null;
             try
             {
-                ChannelFactory<IBiddingWorkData> factory = GetFactory();
+                factory = GetFactory();
                 var result = await factory.CreateChannel().GetListParent(page, size,id);
                 factory.Close();
                 return result;
@@ -65,6 +76,10 @@ namespace Galsavel.Milefen.Services.Proxy
             {
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                factory?.Abort();
+            }
         }
 
         /// <summary>
@@ -72,9 +87,10 @@ namespace Galsavel.Milefen.Services.Proxy
         /// </summary>
         public async Task<DataResult<BiddingWorkData<Guid>>> GetListParent(int page, int size, Guid id, Guid id3, string id2)
         {
+            ChannelFactory<IBiddingWorkData> factory = null;
             try
             {
-                ChannelFactory<IBiddingWorkData> factory = GetFactory();
+                factory = GetFactory();
                 var result = await factory.CreateChannel().GetListParent2(page, size, id, id3,id2);
                 factory.Close();
                 return result;
@@ -82,6 +98,10 @@ namespace Galsavel.Milefen.Services.Proxy
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem ", ex);
+            }
+            finally
+            {
+                factory?.Abort();
             }
         }
 
@@ -92,29 +112,48 @@ namespace Galsavel.Milefen.Services.Proxy
         public async Task<BiddingWorkData<Guid>> Add(BiddingWorkData<Guid> contract)
         {
             ChannelFactory<IBiddingWorkData> factory = GetFactory();
-            var result = await factory.CreateChannel().Add(contract);
-            factory.Close();
-            return result;
+            try
+            {
+                var result = await factory.CreateChannel().Add(contract);
+                factory.Close();
+                return result;
+            }
+            finally
+            {
+                factory.Abort();
+            }
         }
 
         public async Task Update(BiddingWorkData<Guid> contract)
         {
             ChannelFactory<IBiddingWorkData> factory = GetFactory();
-            await factory.CreateChannel().Update(contract);
-            factory.Close();
+            try
+            {
+                await factory.CreateChannel().Update(contract);
+                factory.Close();
+            }
+            finally
+            {
+                factory.Abort();
+            }
         }
 
         public async Task Delete(BiddingWorkData<Guid> contract)
         {
+            ChannelFactory<IBiddingWorkData> factory = null;
             try
             { 
-        ChannelFactory<IBiddingWorkData> factory = GetFactory();
+        factory = GetFactory();
             await factory.CreateChannel().Delete(contract);
             factory.Close();
             }
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem", ex);
+            }
+            finally
+            {
+                factory?.Abort();
             }
         }
         /// <summary>

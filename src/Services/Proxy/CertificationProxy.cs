@@ -30,9 +30,10 @@ namespace Galsavel.Milefen.Services.Proxy
 
         public async Task<Certification<Guid>> Get(Guid id)
         {
+            ChannelFactory<ICertification> factory = null;
             try
             {
-                ChannelFactory<ICertification> factory = GetFactory();
+                factory = GetFactory();
                 var result = await factory.CreateChannel().Get(id);
                 factory.Close();
                 return result;
@@ -41,13 +42,18 @@ namespace Galsavel.Milefen.Services.Proxy
             {
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                factory?.Abort();
+            }
         }
 
         public async Task<IEnumerable<Certification<Guid>>> GetList(int page, int size)
         {
+            ChannelFactory<ICertification> factory = null;
             try
             {
-                ChannelFactory<ICertification> factory = GetFactory();
+                factory = GetFactory();
                 var result = await factory.CreateChannel().GetList(page, size);
                 factory.Close();
                 return result;
@@ -56,31 +62,56 @@ namespace Galsavel.Milefen.Services.Proxy
             {
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                factory?.Abort();
+            }
         }
 
         public async Task<Certification<Guid>> Add(Certification<Guid> contract)
         {
             ChannelFactory<ICertification> factory = GetFactory();
-            var result = await factory.CreateChannel().Add(contract);
-            factory.Close();
-            return result;
+            try
+            {
+                var result = await factory.CreateChannel().Add(contract);
+                factory.Close();
+                return result;
+            }
+            finally
+            {
+                factory.Abort();
+            }
         }
 
         public async Task Update(Certification<Guid> contract)
         {
             ChannelFactory<ICertification> factory = GetFactory();
-            await factory.CreateChannel().Update(contract);
-            factory.Close();
+            try
+            {
+                await factory.CreateChannel().Update(contract);
+                factory.Close();
+            }
+            finally
+            {
+                factory.Abort();
+            }
         }
 
         /// <summary>
-        /// If Delete throws, Close is skipped and the factory is left open.
+        /// If Delete throws, Close is skipped and the factory is aborted.
         /// </summary>
         public async Task Delete(Certification<Guid> contract)
         {
             ChannelFactory<ICertification> factory = GetFactory();
-            await factory.CreateChannel().Delete(contract);
-            factory.Close();
+            try
+            {
+                await factory.CreateChannel().Delete(contract);
+                factory.Close();
+            }
+            finally
+            {
+                factory.Abort();
+            }
         }
         /// <summary>
         /// The explicit-address branch needs EndPointService set beforehand; the other branch needs

@@ -33,11 +33,12 @@ namespace Galsavel.Milefen.Services.Proxy
         {
             // Any failure in building the factory, opening the channel or the remote call is
             // rethrown as a plain Exception, with the original kept as InnerException.
+            ChannelFactory<ICompanyTypeLicense> client = null;
             try
             {
                 // A new ChannelFactory is built on every call, so changes to EndPointService take
                 // effect on the next request.
-                var client = GetFactory();
+                client = GetFactory();
                 var response = await client.CreateChannel().Get(id);
                 // Close runs only after the awaited call completes.
                 client.Close();
@@ -46,6 +47,10 @@ namespace Galsavel.Milefen.Services.Proxy
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem ", ex);
+            }
+            finally
+            {
+                client?.Abort();
             }
         }
 
@@ -59,9 +64,10 @@ namespace Galsavel.Milefen.Services.Proxy
         public async Task<IEnumerable<CompanyTypeLicense<Guid>>> GetList(int page, int size)
         {
             // Page and size are passed to the service unchanged; their range is not checked here.
+            ChannelFactory<ICompanyTypeLicense> client = null;
             try
             {
-                var client = GetFactory();
+                client = GetFactory();
                 var response = await client.CreateChannel().GetList(page, size);
                 client.Close();
                 return response;
@@ -69,6 +75,10 @@ namespace Galsavel.Milefen.Services.Proxy
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem ", ex);
+            }
+            finally
+            {
+                client?.Abort();
             }
         }
 
@@ -80,9 +90,10 @@ namespace Galsavel.Milefen.Services.Proxy
         public async Task<CompanyTypeLicense<Guid>> Add(CompanyTypeLicense<Guid> contract)
         {
             // The service returns the stored record, which may differ from the one sent.
+            ChannelFactory<ICompanyTypeLicense> client = null;
             try
             {
-                var client = GetFactory();
+                client = GetFactory();
                 var response = await client.CreateChannel().Add(contract);
                 client.Close();
                 return response;
@@ -90,6 +101,10 @@ namespace Galsavel.Milefen.Services.Proxy
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem ", ex);
+            }
+            finally
+            {
+                client?.Abort();
             }
         }
 
@@ -100,15 +115,20 @@ namespace Galsavel.Milefen.Services.Proxy
         /// <param name="contract">CompanyTypeLicense para actualizar.</param>
         public async Task Update(CompanyTypeLicense<Guid> contract)
         {
+            ChannelFactory<ICompanyTypeLicense> client = null;
             try
             {
-                var client = GetFactory();
+                client = GetFactory();
                 await client.CreateChannel().Update(contract);
                 client.Close();
             }
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem", ex);
+            }
+            finally
+            {
+                client?.Abort();
             }
         }
 
@@ -118,15 +138,20 @@ namespace Galsavel.Milefen.Services.Proxy
         /// <param name="contract">CompanyTypeLicense para eliminar.</param>
         public async Task Delete(CompanyTypeLicense<Guid> contract)
         {
+            ChannelFactory<ICompanyTypeLicense> client = null;
             try
             {
-                var client = GetFactory();
+                client = GetFactory();
                 await client.CreateChannel().Delete(contract);
                 client.Close();
             }
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem", ex);
+            }
+            finally
+            {
+                client?.Abort();
             }
         }
 

@@ -33,9 +33,10 @@ namespace Galsavel.Milefen.Services.Proxy
         {
             // Errors from the factory or the remote call come back as a generic Exception, with
             // the cause in InnerException.
+            ChannelFactory<IConfigurationTable> client = null;
             try
             {
-                var client = GetFactory();
+                client = GetFactory();
                 // Arguments are forwarded in the order id, id3, id2, which differs from the
                 // parameter order in this method's signature.
                 var response = await client.CreateChannel().GetListParent2(page, size, id, id3, id2);
@@ -45,6 +46,10 @@ namespace Galsavel.Milefen.Services.Proxy
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem ", ex);
+            }
+            finally
+            {
+                client?.Abort();
             }
         }
 

@@ -34,9 +34,10 @@ namespace Galsavel.Milefen.Services.Proxy
         {
             // Every operation builds its own factory and wraps failures in a generic Exception
             // that keeps the cause as InnerException.
+            ChannelFactory<IContractCategory> client = null;
             try
             {
-                var client = GetFactory();
+                client = GetFactory();
                 // The channel comes from a factory created just for this call.
                 var response = await client.CreateChannel().Get(id);
                 client.Close();
@@ -45,6 +46,10 @@ namespace Galsavel.Milefen.Services.Proxy
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem ", ex);
+            }
+            finally
+            {
+                client?.Abort();
             }
         }
 
@@ -57,9 +62,10 @@ namespace Galsavel.Milefen.Services.Proxy
         /// <returns>ContractCategory lista</returns>
         public async Task<IEnumerable<ContractCategory<Guid>>> GetList(int page, int size)
         {
+            ChannelFactory<IContractCategory> client = null;
             try
             {
-                var client = GetFactory();
+                client = GetFactory();
                 // Page and size reach the service as given; no bounds are applied here.
                 var response = await client.CreateChannel().GetList(page, size);
                 client.Close();
@@ -68,6 +74,10 @@ namespace Galsavel.Milefen.Services.Proxy
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem ", ex);
+            }
+            finally
+            {
+                client?.Abort();
             }
         }
 
@@ -80,9 +90,10 @@ namespace Galsavel.Milefen.Services.Proxy
         /// <param name="Id">Id de la tabla, utilizado para basar la consulta en base a él</param>
         public async Task<DataResult<ContractCategory<Guid>>> GetListPaginadoById(int page, int size, Guid Id)
         {
+            ChannelFactory<IContractCategory> client = null;
             try
             {
-                var client = GetFactory();
+                client = GetFactory();
                 // The result is a DataResult page built on the service side from the given Id.
                 var response = await client.CreateChannel().GetListPaginadoById(page, size, Id);
                 client.Close();
@@ -91,6 +102,10 @@ namespace Galsavel.Milefen.Services.Proxy
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem", ex);
+            }
+            finally
+            {
+                client?.Abort();
             }
         }
 
@@ -103,9 +118,10 @@ namespace Galsavel.Milefen.Services.Proxy
         /// <returns>ContractCategory lista paginada</returns>
         public async Task<DataResult<ContractCategory<Guid>>> GetListParent(int page, int size, Guid identifer)
         {
+            ChannelFactory<IContractCategory> client = null;
             try
             {
-                var client = GetFactory();
+                client = GetFactory();
                 var response = await client.CreateChannel().GetListParent(page, size, identifer);
                 client.Close();
                 return response;
@@ -113,6 +129,10 @@ namespace Galsavel.Milefen.Services.Proxy
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem ", ex);
+            }
+            finally
+            {
+                client?.Abort();
             }
         }
 
@@ -122,9 +142,10 @@ namespace Galsavel.Milefen.Services.Proxy
         /// </summary>
         public async Task<DataResult<ContractCategory<Guid>>> GetListParentOption2(int page, int size, Guid identifer)
         {
+            ChannelFactory<IContractCategory> client = null;
             try
             {
-                var client = GetFactory();
+                client = GetFactory();
                 var response = await client.CreateChannel().GetListParentOption2(page, size, identifer);
                 client.Close();
                 return response;
@@ -132,6 +153,10 @@ namespace Galsavel.Milefen.Services.Proxy
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem ", ex);
+            }
+            finally
+            {
+                client?.Abort();
             }
         }
 
@@ -145,9 +170,16 @@ namespace Galsavel.Milefen.Services.Proxy
             // Unlike the other operations, failures here reach the caller without the generic
             // wrapper.
             var client = GetFactory();
-            var response = await client.CreateChannel().Add(contract);
-            client.Close();
-            return response;
+            try
+            {
+                var response = await client.CreateChannel().Add(contract);
+                client.Close();
+                return response;
+            }
+            finally
+            {
+                client.Abort();
+            }
         }
 
 
@@ -157,9 +189,10 @@ namespace Galsavel.Milefen.Services.Proxy
         /// <param name="contract">ContractCategory para actualizar.</param>
         public async Task Update(ContractCategory<Guid> contract)
         {
+            ChannelFactory<IContractCategory> client = null;
             try
             {
-                var client = GetFactory();
+                client = GetFactory();
                 // Update and Delete return nothing; a failed call is only visible as an exception.
                 await client.CreateChannel().Update(contract);
                 client.Close();
@@ -167,6 +200,10 @@ namespace Galsavel.Milefen.Services.Proxy
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem", ex);
+            }
+            finally
+            {
+                client?.Abort();
             }
         }
 
@@ -177,15 +214,20 @@ namespace Galsavel.Milefen.Services.Proxy
         /// <param name="contract">ContractCategory para eliminar.</param>
         public async Task Delete(ContractCategory<Guid> contract)
         {
+            ChannelFactory<IContractCategory> client = null;
             try
             {
-                var client = GetFactory();
+                client = GetFactory();
                 await client.CreateChannel().Delete(contract);
                 client.Close();
             }
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem", ex);
+            }
+            finally
+            {
+                client?.Abort();
             }
         }
 
@@ -223,15 +265,20 @@ namespace Galsavel.Milefen.Services.Proxy
         /// </summary>
         public async Task CargueArchivo(List<XElement> xmlElements)
         {
+            ChannelFactory<IContractCategory> client = null;
             try
             {
-                var client = GetFactory();
+                client = GetFactory();
                 await client.CreateChannel().CargueArchivo(xmlElements);
                 client.Close();
             }
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem", ex);
+            }
+            finally
+            {
+                client?.Abort();
             }
         }
 
@@ -241,9 +288,10 @@ namespace Galsavel.Milefen.Services.Proxy
         /// </summary>
         public async Task InsertXLS(Guid Token, bool OverWrite)
         {
+            ChannelFactory<IContractCategory> client = null;
             try
             {
-                var client = GetFactory();
+                client = GetFactory();
                 // OverWrite is forwarded unchanged; what it replaces is decided by the service.
                 await client.CreateChannel().InsertXLS(Token, OverWrite);
                 client.Close();
@@ -251,6 +299,10 @@ namespace Galsavel.Milefen.Services.Proxy
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem", ex);
+            }
+            finally
+            {
+                client?.Abort();
             }
         }
 

@@ -34,9 +34,10 @@ namespace Galsavel.Milefen.Services.Proxy
         {
             // Each operation uses a new factory, and failures are rethrown as a generic Exception
             // with the cause as InnerException.
+            ChannelFactory<IContractCustomer> client = null;
             try
             {
-                var client = GetFactory();
+                client = GetFactory();
                 var response = await client.CreateChannel().Get(id);
                 client.Close();
                 return response;
@@ -44,6 +45,10 @@ namespace Galsavel.Milefen.Services.Proxy
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem ", ex);
+            }
+            finally
+            {
+                client?.Abort();
             }
         }
 
@@ -56,9 +61,10 @@ namespace Galsavel.Milefen.Services.Proxy
         /// <returns>ContractCustomer lista</returns>
         public async Task<IEnumerable<ContractCustomer<Guid>>> GetList(int page, int size)
         {
+            ChannelFactory<IContractCustomer> client = null;
             try
             {
-                var client = GetFactory();
+                client = GetFactory();
                 // Page and size are not validated before they are sent.
                 var response = await client.CreateChannel().GetList(page, size);
                 client.Close();
@@ -67,6 +73,10 @@ namespace Galsavel.Milefen.Services.Proxy
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem ", ex);
+            }
+            finally
+            {
+                client?.Abort();
             }
         }
 
@@ -79,9 +89,10 @@ namespace Galsavel.Milefen.Services.Proxy
         /// <returns>ContractCustomer lista paginada</returns>
         public async Task<DataResult<ContractCustomer<Guid>>> GetListParent(int page, int size, Guid identifer)
         {
+            ChannelFactory<IContractCustomer> client = null;
             try
             {
-                var client = GetFactory();
+                client = GetFactory();
                 var response = await client.CreateChannel().GetListParent(page, size, identifer);
                 client.Close();
                 return response;
@@ -89,6 +100,10 @@ namespace Galsavel.Milefen.Services.Proxy
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem ", ex);
+            }
+            finally
+            {
+                client?.Abort();
             }
         }
 
@@ -99,9 +114,10 @@ namespace Galsavel.Milefen.Services.Proxy
         /// </summary>
         public async Task<DataResult<ContractCustomer<Guid>>> GetListParentOption2(int page, int size, Guid identifer)
         {
+            ChannelFactory<IContractCustomer> client = null;
             try
             {
-                var client = GetFactory();
+                client = GetFactory();
                 var response = await client.CreateChannel().GetListParentOption2(page, size, identifer);
                 client.Close();
                 return response;
@@ -109,6 +125,10 @@ namespace Galsavel.Milefen.Services.Proxy
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem ", ex);
+            }
+            finally
+            {
+                client?.Abort();
             }
         }
 
@@ -121,9 +141,10 @@ namespace Galsavel.Milefen.Services.Proxy
         {
             // Overload of GetListParent: the extra id3 and id2 are sent to GetListParent2, in the
             // order id, id3, id2.
+            ChannelFactory<IContractCustomer> client = null;
             try
             {
-                var client = GetFactory();
+                client = GetFactory();
                 var response = await client.CreateChannel().GetListParent2(page, size, id, id3, id2);
                 client.Close();
                 return response;
@@ -131,6 +152,10 @@ namespace Galsavel.Milefen.Services.Proxy
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem ", ex);
+            }
+            finally
+            {
+                client?.Abort();
             }
         }
 
@@ -143,9 +168,16 @@ namespace Galsavel.Milefen.Services.Proxy
         {
             // Exceptions here propagate without the generic wrapper used by the other methods.
             var client = GetFactory();
-            var response = await client.CreateChannel().Add(contract);
-            client.Close();
-            return response;
+            try
+            {
+                var response = await client.CreateChannel().Add(contract);
+                client.Close();
+                return response;
+            }
+            finally
+            {
+                client.Abort();
+            }
         }
 
 
@@ -155,9 +187,10 @@ namespace Galsavel.Milefen.Services.Proxy
         /// <param name="contract">ContractCustomer para actualizar.</param>
         public async Task Update(ContractCustomer<Guid> contract)
         {
+            ChannelFactory<IContractCustomer> client = null;
             try
             {
-                var client = GetFactory();
+                client = GetFactory();
                 // No result comes back; success means only that no exception was raised.
                 await client.CreateChannel().Update(contract);
                 client.Close();
@@ -165,6 +198,10 @@ namespace Galsavel.Milefen.Services.Proxy
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem", ex);
+            }
+            finally
+            {
+                client?.Abort();
             }
         }
 
@@ -175,15 +212,20 @@ namespace Galsavel.Milefen.Services.Proxy
         /// <param name="contract">ContractCustomer para eliminar.</param>
         public async Task Delete(ContractCustomer<Guid> contract)
         {
+            ChannelFactory<IContractCustomer> client = null;
             try
             {
-                var client = GetFactory();
+                client = GetFactory();
                 await client.CreateChannel().Delete(contract);
                 client.Close();
             }
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem", ex);
+            }
+            finally
+            {
+                client?.Abort();
             }
         }
 
@@ -219,15 +261,20 @@ namespace Galsavel.Milefen.Services.Proxy
         /// </summary>
         public async Task CargueArchivo(List<XElement> xmlElements)
         {
+            ChannelFactory<IContractCustomer> client = null;
             try
             {
-                var client = GetFactory();
+                client = GetFactory();
                 await client.CreateChannel().CargueArchivo(xmlElements);
                 client.Close();
             }
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem", ex);
+            }
+            finally
+            {
+                client?.Abort();
             }
         }
 
@@ -237,15 +284,20 @@ namespace Galsavel.Milefen.Services.Proxy
         /// </summary>
         public async Task InsertXLS(Guid Token, bool OverWrite)
         {
+            ChannelFactory<IContractCustomer> client = null;
             try
             {
-                var client = GetFactory();
+                client = GetFactory();
                 await client.CreateChannel().InsertXLS(Token, OverWrite);
                 client.Close();
             }
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem", ex);
+            }
+            finally
+            {
+                client?.Abort();
             }
         }
 

@@ -31,14 +31,15 @@ namespace Galsavel.Milefen.Services.Proxy
         #region Public Methods
         public async Task<ContractProduct<Guid>> Get(Guid id)
         {
+            ChannelFactory<IContractProduct> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 // The factory is created per call and never cached, so a change to EndPointService
                 // takes effect on the next call.
                 ContractProduct<Guid> response = await channelFactory.CreateChannel().Get(id);
                 // Close is reached only when the remote call succeeds. On failure the catch
-                // rethrows without closing the factory.
+                // rethrows and the finally block aborts the factory.
                 channelFactory.Close();
                 return response;
             }
@@ -49,13 +50,18 @@ namespace Galsavel.Milefen.Services.Proxy
                 // exception for the real cause.
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
 
         public async Task<IEnumerable<ContractProduct<Guid>>> GetList(int page, int size)
         {
+            ChannelFactory<IContractProduct> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 IEnumerable<ContractProduct<Guid>> response = await channelFactory.CreateChannel().GetList(page, size);
                 channelFactory.Close();
                 return response;
@@ -64,13 +70,18 @@ namespace Galsavel.Milefen.Services.Proxy
             {
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
 
         public async Task<DataResult<ContractProduct<Guid>>> GetListParent(int page, int size, Guid id)
         {
+            ChannelFactory<IContractProduct> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 DataResult<ContractProduct<Guid>> response = await channelFactory.CreateChannel().GetListParent(page, size, id);
                 channelFactory.Close();
                 return response;
@@ -78,6 +89,10 @@ namespace Galsavel.Milefen.Services.Proxy
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem ", ex);
+            }
+            finally
+            {
+                channelFactory?.Abort();
             }
         }
 
@@ -87,9 +102,10 @@ namespace Galsavel.Milefen.Services.Proxy
         /// </summary>
         public async Task<DataResult<ContractProduct<Guid>>> GetListParent(int page, int size, Guid id, Guid id3, string id2)
         {
+            ChannelFactory<IContractProduct> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 DataResult<ContractProduct<Guid>> response = await channelFactory.CreateChannel().GetListParent2(page, size, id, id3, id2);
                 channelFactory.Close();
                 return response;
@@ -98,13 +114,18 @@ namespace Galsavel.Milefen.Services.Proxy
             {
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
 
         public async Task<ContractProduct<Guid>> Add(ContractProduct<Guid> contract)
         {
+            ChannelFactory<IContractProduct> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 ContractProduct<Guid> response = await channelFactory.CreateChannel().Add(contract);
                 channelFactory.Close();
                 return response;
@@ -113,14 +134,19 @@ namespace Galsavel.Milefen.Services.Proxy
             {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
             
         }
 
         public async Task Update(ContractProduct<Guid> contract)
         {
+            ChannelFactory<IContractProduct> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 await channelFactory.CreateChannel().Update(contract);
                 channelFactory.Close();
 
@@ -129,13 +155,18 @@ namespace Galsavel.Milefen.Services.Proxy
             {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
 
         public async Task Delete(ContractProduct<Guid> contract)
         {
+            ChannelFactory<IContractProduct> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 await channelFactory.CreateChannel().Delete(contract);
                 channelFactory.Close();
 
@@ -143,6 +174,10 @@ namespace Galsavel.Milefen.Services.Proxy
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem", ex);
+            }
+            finally
+            {
+                channelFactory?.Abort();
             }
         }
         #endregion
@@ -207,9 +242,10 @@ namespace Galsavel.Milefen.Services.Proxy
         /// </summary>
         public async Task<DataResult<ContractProduct<Guid>>> CargueArchivo(int page, int size, List<XElement> xmlElements, Guid identifier)
         {
+            ChannelFactory<IContractProduct> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 // The page and size values travel with the uploaded rows, and the service returns
                 // a paged result for the given identifier.
                 DataResult<ContractProduct<Guid>> response = await channelFactory.CreateChannel().CargueArchivo(page, size, xmlElements, identifier);
@@ -220,6 +256,10 @@ namespace Galsavel.Milefen.Services.Proxy
             {
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
 
         /// <summary>
@@ -227,9 +267,10 @@ namespace Galsavel.Milefen.Services.Proxy
         /// </summary>
         public async Task InsertXLS(Guid Token, bool OverWrite)
         {
+            ChannelFactory<IContractProduct> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 // Token identifies an earlier upload, and OverWrite is passed through unchanged to
                 // the service.
                 await channelFactory.CreateChannel().InsertXLS(Token, OverWrite);
@@ -239,6 +280,10 @@ namespace Galsavel.Milefen.Services.Proxy
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem", ex);
+            }
+            finally
+            {
+                channelFactory?.Abort();
             }
         }
     }

@@ -30,9 +30,10 @@ namespace Galsavel.Milefen.Services.Proxy
         #region Public Methods
         public async Task<Contract<Guid>> Get(Guid id)
         {
+            ChannelFactory<IContract> channelFactory = null;
             try
             {
-                var channelFactory = this.GetFactory();
+                channelFactory = this.GetFactory();
                 Contract<Guid> response = await channelFactory.CreateChannel().Get(id);
                 channelFactory.Close();
                 return response;
@@ -43,13 +44,18 @@ namespace Galsavel.Milefen.Services.Proxy
                 // the inner exception for the real cause.
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
 
         public async Task<IEnumerable<Contract<Guid>>> GetList(int page, int size)
         {
+            ChannelFactory<IContract> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 IEnumerable<Contract<Guid>> response = await channelFactory.CreateChannel().GetList(page, size);
                 channelFactory.Close();
                 return response;
@@ -58,13 +64,18 @@ namespace Galsavel.Milefen.Services.Proxy
             {
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
 
         public async Task<DataResult<Contract<Guid>>> GetListParent(int page, int size, Guid id)
         {
+            ChannelFactory<IContract> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 DataResult<Contract<Guid>> response = await channelFactory.CreateChannel().GetListParent(page, size, id);
                 channelFactory.Close();
                 return response;
@@ -72,6 +83,10 @@ namespace Galsavel.Milefen.Services.Proxy
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem ", ex);
+            }
+            finally
+            {
+                channelFactory?.Abort();
             }
         }
 
@@ -81,9 +96,10 @@ namespace Galsavel.Milefen.Services.Proxy
         /// </summary>
         public async Task<DataResult<Contract<Guid>>> GetListPaging(int page, int size)
         {
+            ChannelFactory<IContract> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 DataResult<Contract<Guid>> response = await channelFactory.CreateChannel().GetListPaging(page, size);
                 channelFactory.Close();
                 return response;
@@ -92,13 +108,18 @@ namespace Galsavel.Milefen.Services.Proxy
             {
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
 
         public async Task<Contract<Guid>> Add(Contract<Guid> contract)
         {
+            ChannelFactory<IContract> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 Contract<Guid> response = await channelFactory.CreateChannel().Add(contract);
                 channelFactory.Close();
                 return response;
@@ -106,6 +127,10 @@ namespace Galsavel.Milefen.Services.Proxy
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem", ex);
+            }
+            finally
+            {
+                channelFactory?.Abort();
             }
         }
 
@@ -116,21 +141,33 @@ namespace Galsavel.Milefen.Services.Proxy
         public async Task Update(Contract<Guid> contract)
         {
             var channelFactory = GetFactory();
-            await channelFactory.CreateChannel().Update(contract);
-            channelFactory.Close();
+            try
+            {
+                await channelFactory.CreateChannel().Update(contract);
+                channelFactory.Close();
+            }
+            finally
+            {
+                channelFactory.Abort();
+            }
         }
 
         public async Task Delete(Contract<Guid> contract)
         {
+            ChannelFactory<IContract> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 await channelFactory.CreateChannel().Delete(contract);
                 channelFactory.Close();
             }
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem", ex);
+            }
+            finally
+            {
+                channelFactory?.Abort();
             }
         }
 

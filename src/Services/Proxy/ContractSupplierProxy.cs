@@ -12,7 +12,7 @@ namespace Galsavel.Milefen.Services.Proxy
 {
     /// <summary>
     /// Thin client for the contract supplier service. Each operation creates its own factory and
-    /// closes it only on success.
+    /// closes it on success, aborting it on failure.
     /// </summary>
     public class ContractSupplierProxy
     {
@@ -30,9 +30,10 @@ namespace Galsavel.Milefen.Services.Proxy
         #region Public Methods
         public async Task<ContractSupplier<Guid>> Get(Guid id)
         {
+            ChannelFactory<IContractSupplier> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 ContractSupplier<Guid> response = await channelFactory.CreateChannel().Get(id);
                 channelFactory.Close();
                 return response;
@@ -41,13 +42,18 @@ namespace Galsavel.Milefen.Services.Proxy
             {
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
 
         public async Task<IEnumerable<ContractSupplier<Guid>>> GetList(int page, int size)
         {
+            ChannelFactory<IContractSupplier> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 IEnumerable<ContractSupplier<Guid>> response = await channelFactory.CreateChannel().GetList(page, size);
                 channelFactory.Close();
                 return response;
@@ -56,13 +62,18 @@ namespace Galsavel.Milefen.Services.Proxy
             {
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
 
         public async Task<DataResult<ContractSupplier<Guid>>> GetListPaginadoById(int page, int size, Guid identifer)
         {
+            ChannelFactory<IContractSupplier> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 // The parameter name "identifer" is passed to the service as written.
                 DataResult<ContractSupplier<Guid>> response = await channelFactory.CreateChannel().GetListPaginadoById(page, size, identifer);
                 channelFactory.Close();
@@ -72,13 +83,18 @@ namespace Galsavel.Milefen.Services.Proxy
             {
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
 
         public async Task<DataResult<ContractSupplier<Guid>>> GetListParent(int page, int size, Guid identifer)
         {
+            ChannelFactory<IContractSupplier> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 DataResult<ContractSupplier<Guid>> response = await channelFactory.CreateChannel().GetListParent(page, size, identifer);
                 channelFactory.Close();
                 return response;
@@ -86,6 +102,10 @@ namespace Galsavel.Milefen.Services.Proxy
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem ", ex);
+            }
+            finally
+            {
+                channelFactory?.Abort();
             }
         }
 
@@ -96,9 +116,10 @@ namespace Galsavel.Milefen.Services.Proxy
         /// </summary>
         public async Task<DataResult<ContractSupplier<Guid>>> GetListParentOption2(int page, int size, Guid identifer)
         {
+            ChannelFactory<IContractSupplier> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 DataResult<ContractSupplier<Guid>> response = await channelFactory.CreateChannel().GetListParentOption2(page, size, identifer);
                 channelFactory.Close();
                 return response;
@@ -106,6 +127,10 @@ namespace Galsavel.Milefen.Services.Proxy
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem ", ex);
+            }
+            finally
+            {
+                channelFactory?.Abort();
             }
         }
 
@@ -116,9 +141,10 @@ namespace Galsavel.Milefen.Services.Proxy
         /// </summary>
         public async Task<DataResult<ContractSupplier<Guid>>> GetListParent(int page, int size, Guid id, Guid id3, string id2)
         {
+            ChannelFactory<IContractSupplier> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 DataResult<ContractSupplier<Guid>> response = await channelFactory.CreateChannel().GetListParent2(page, size, id, id3, id2);
                 channelFactory.Close();
                 return response;
@@ -126,6 +152,10 @@ namespace Galsavel.Milefen.Services.Proxy
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem ", ex);
+            }
+            finally
+            {
+                channelFactory?.Abort();
             }
         }
 
@@ -136,16 +166,24 @@ namespace Galsavel.Milefen.Services.Proxy
         public async Task<ContractSupplier<Guid>> Add(ContractSupplier<Guid> contract)
         {
             var channelFactory = GetFactory();
-            ContractSupplier<Guid> response = await channelFactory.CreateChannel().Add(contract);
-            channelFactory.Close();
-            return response;
+            try
+            {
+                ContractSupplier<Guid> response = await channelFactory.CreateChannel().Add(contract);
+                channelFactory.Close();
+                return response;
+            }
+            finally
+            {
+                channelFactory.Abort();
+            }
         }
 
         public async Task Update(ContractSupplier<Guid> contract)
         {
+            ChannelFactory<IContractSupplier> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 await channelFactory.CreateChannel().Update(contract);
                 channelFactory.Close();
             }
@@ -153,13 +191,18 @@ namespace Galsavel.Milefen.Services.Proxy
             {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
 
         public async Task Delete(ContractSupplier<Guid> contract)
         {
+            ChannelFactory<IContractSupplier> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 await channelFactory.CreateChannel().Delete(contract);
                 channelFactory.Close();
 
@@ -167,6 +210,10 @@ namespace Galsavel.Milefen.Services.Proxy
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem", ex);
+            }
+            finally
+            {
+                channelFactory?.Abort();
             }
         }
         #endregion
@@ -223,9 +270,10 @@ namespace Galsavel.Milefen.Services.Proxy
         /// </summary>
         public async Task CargueArchivo(List<XElement> xmlElements)
         {
+            ChannelFactory<IContractSupplier> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 // The whole row list goes in one message, so its size is bounded by the binding's
                 // message limits.
                 await channelFactory.CreateChannel().CargueArchivo(xmlElements);
@@ -236,6 +284,10 @@ namespace Galsavel.Milefen.Services.Proxy
             {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
 
         /// <summary>
@@ -243,9 +295,10 @@ namespace Galsavel.Milefen.Services.Proxy
         /// </summary>
         public async Task InsertXLS(Guid Token, bool OverWrite)
         {
+            ChannelFactory<IContractSupplier> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 await channelFactory.CreateChannel().InsertXLS(Token, OverWrite);
                 channelFactory.Close();
 
@@ -253,6 +306,10 @@ namespace Galsavel.Milefen.Services.Proxy
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem", ex);
+            }
+            finally
+            {
+                channelFactory?.Abort();
             }
         }
 

@@ -30,9 +30,10 @@ namespace Galsavel.Milefen.Services.Proxy
         #region Public Methods
         public async Task<GeographicalState<Guid>> Get(Guid id)
         {
+            ChannelFactory<IGeographicalState> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 GeographicalState<Guid> response = await channelFactory.CreateChannel().Get(id);
                 // Close is skipped when the call throws, because the catch below rethrows
                 // directly.
@@ -45,13 +46,18 @@ namespace Galsavel.Milefen.Services.Proxy
                 // operation itself.
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
 
         public async Task<IEnumerable<GeographicalState<Guid>>> GetList(int page, int size)
         {
+            ChannelFactory<IGeographicalState> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 IEnumerable<GeographicalState<Guid>> response = await channelFactory.CreateChannel().GetList(page, size);
                 channelFactory.Close();
                 return response;
@@ -60,13 +66,18 @@ namespace Galsavel.Milefen.Services.Proxy
             {
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
 
         public async Task<DataResult<GeographicalState<Guid>>> GetListParent(int page, int size, Guid id)
         {
+            ChannelFactory<IGeographicalState> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 DataResult<GeographicalState<Guid>> response = await channelFactory.CreateChannel().GetListParent(page, size, id);
                 channelFactory.Close();
                 return response;
@@ -74,6 +85,10 @@ namespace Galsavel.Milefen.Services.Proxy
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem ", ex);
+            }
+            finally
+            {
+                channelFactory?.Abort();
             }
         }
 
@@ -83,9 +98,10 @@ namespace Galsavel.Milefen.Services.Proxy
         /// </summary>
         public async Task<GeographicalState<Guid>> Add(GeographicalState<Guid> contract)
         {
+            ChannelFactory<IGeographicalState> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 GeographicalState<Guid> response = await channelFactory.CreateChannel().Add(contract);
                 channelFactory.Close();
                 return response;
@@ -94,19 +110,28 @@ namespace Galsavel.Milefen.Services.Proxy
             {
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
 
         public async Task Update(GeographicalState<Guid> contract)
         {
+            ChannelFactory<IGeographicalState> channelFactory = null;
             try
             {
-                var channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 await channelFactory.CreateChannel().Update(contract);
                 channelFactory.Close();
             }
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem", ex);
+            }
+            finally
+            {
+                channelFactory?.Abort();
             }
         }
 
@@ -117,8 +142,15 @@ namespace Galsavel.Milefen.Services.Proxy
         public async Task Delete(GeographicalState<Guid> contract)
         {
             var channelFactory = GetFactory();
-            await channelFactory.CreateChannel().Delete(contract);
-            channelFactory.Close();
+            try
+            {
+                await channelFactory.CreateChannel().Delete(contract);
+                channelFactory.Close();
+            }
+            finally
+            {
+                channelFactory.Abort();
+            }
         }
         #endregion
 

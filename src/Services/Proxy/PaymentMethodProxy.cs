@@ -26,9 +26,10 @@ namespace Galsavel.Milefen.Services.Proxy
 
         public async Task<PaymentMethod<Guid>> Get(Guid id)
         {
+            ChannelFactory<IPaymentMethod> channelFactory = null;
             try
             {
-                ChannelFactory<IPaymentMethod> channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 // The channel is created and used for exactly one operation. The factory is closed
                 // only after the await returns.
                 PaymentMethod<Guid> response = await channelFactory.CreateChannel().Get(id);
@@ -41,13 +42,18 @@ namespace Galsavel.Milefen.Services.Proxy
                 // and timeouts, not just endpoint setup.
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
 
         public async Task<IEnumerable<PaymentMethod<Guid>>> GetList(int page, int size)
         {
+            ChannelFactory<IPaymentMethod> channelFactory = null;
             try
             {
-                ChannelFactory<IPaymentMethod> channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 IEnumerable<PaymentMethod<Guid>> result = await channelFactory.CreateChannel().GetList(page, size);
                 channelFactory.Close();
                 return result;
@@ -55,6 +61,10 @@ namespace Galsavel.Milefen.Services.Proxy
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem ", ex);
+            }
+            finally
+            {
+                channelFactory?.Abort();
             }
         }
 
@@ -65,23 +75,44 @@ namespace Galsavel.Milefen.Services.Proxy
         public async Task<PaymentMethod<Guid>> Add(PaymentMethod<Guid> contract)
         {
             ChannelFactory<IPaymentMethod> channelFactory = GetFactory();
-            PaymentMethod<Guid> result = await channelFactory.CreateChannel().Add(contract);
-            channelFactory.Close();
-            return result;
+            try
+            {
+                PaymentMethod<Guid> result = await channelFactory.CreateChannel().Add(contract);
+                channelFactory.Close();
+                return result;
+            }
+            finally
+            {
+                channelFactory.Abort();
+            }
         }
 
         public async Task Update(PaymentMethod<Guid> contract)
         {
             ChannelFactory<IPaymentMethod> channelFactory = GetFactory();
-            await channelFactory.CreateChannel().Update(contract);
-            channelFactory.Close();
+            try
+            {
+                await channelFactory.CreateChannel().Update(contract);
+                channelFactory.Close();
+            }
+            finally
+            {
+                channelFactory.Abort();
+            }
         }
 
         public async Task Delete(PaymentMethod<Guid> contract)
         {
             ChannelFactory<IPaymentMethod> channelFactory = GetFactory();
-            await channelFactory.CreateChannel().Delete(contract);
-            channelFactory.Close();
+            try
+            {
+                await channelFactory.CreateChannel().Delete(contract);
+                channelFactory.Close();
+            }
+            finally
+            {
+                channelFactory.Abort();
+            }
         }
 
         /// <summary>

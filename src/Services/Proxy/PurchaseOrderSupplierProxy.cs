@@ -28,9 +28,10 @@ namespace Galsavel.Milefen.Services.Proxy
 
         public async Task<PurchaseOrderSupplier<Guid>> Get(Guid id)
         {
+            ChannelFactory<IPurchaseOrderSupplier> channelFactory = null;
             try
             {
-                ChannelFactory<IPurchaseOrderSupplier> channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 // The channel lives for one call only. Closing the factory after the await also
                 // closes channels it created.
                 PurchaseOrderSupplier<Guid> response = await channelFactory.CreateChannel().Get(id);
@@ -43,13 +44,18 @@ namespace Galsavel.Milefen.Services.Proxy
                 // real cause is in InnerException.
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
 
         public async Task<IEnumerable<PurchaseOrderSupplier<Guid>>> GetList(int page, int size)
         {
+            ChannelFactory<IPurchaseOrderSupplier> channelFactory = null;
             try
             {
-                ChannelFactory<IPurchaseOrderSupplier> channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 IEnumerable<PurchaseOrderSupplier<Guid>> response =
                     await channelFactory.CreateChannel().GetList(page, size);
                 channelFactory.Close();
@@ -59,6 +65,10 @@ namespace Galsavel.Milefen.Services.Proxy
             {
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
 
         /// <summary>
@@ -67,9 +77,10 @@ namespace Galsavel.Milefen.Services.Proxy
         /// </summary>
         public async Task<DataResult<PurchaseOrderSupplier<Guid>>> GetListParent(int page, int size, Guid identifer)
         {
+            ChannelFactory<IPurchaseOrderSupplier> channelFactory = null;
             try
             {
-                ChannelFactory<IPurchaseOrderSupplier> channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 DataResult<PurchaseOrderSupplier<Guid>> response = await channelFactory.CreateChannel().GetListParent(page, size, identifer);
                 channelFactory.Close();
                 return response;
@@ -78,12 +89,17 @@ namespace Galsavel.Milefen.Services.Proxy
             {
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
         public async Task<DataResult<PurchaseOrderSupplier<Guid>>> GetListParentOption2(int page, int size, Guid identifer)
         {
+            ChannelFactory<IPurchaseOrderSupplier> channelFactory = null;
             try
             {
-                ChannelFactory<IPurchaseOrderSupplier> channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 var response = await channelFactory.CreateChannel().GetListParentOption2(page, size, identifer);
                 channelFactory.Close();
                 return response;
@@ -92,6 +108,10 @@ namespace Galsavel.Milefen.Services.Proxy
             {
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
         /// <summary>
         /// This overload shares the name GetListParent but maps to the remote GetListParent2,
@@ -99,9 +119,10 @@ namespace Galsavel.Milefen.Services.Proxy
         /// </summary>
         public async Task<DataResult<PurchaseOrderSupplier<Guid>>> GetListParent(int page, int size, Guid id, Guid id3, string id2)
         {
+            ChannelFactory<IPurchaseOrderSupplier> channelFactory = null;
             try
             {
-                ChannelFactory<IPurchaseOrderSupplier> channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 DataResult<PurchaseOrderSupplier<Guid>> result =
                     await channelFactory.CreateChannel().GetListParent2(page, size, id, id3, id2);
                 channelFactory.Close();
@@ -110,6 +131,10 @@ namespace Galsavel.Milefen.Services.Proxy
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem ", ex);
+            }
+            finally
+            {
+                channelFactory?.Abort();
             }
         }
 
@@ -120,16 +145,24 @@ namespace Galsavel.Milefen.Services.Proxy
         public async Task<PurchaseOrderSupplier<Guid>> Add(PurchaseOrderSupplier<Guid> contract)
         {
             ChannelFactory<IPurchaseOrderSupplier> channelFactory = GetFactory();
-            PurchaseOrderSupplier<Guid> response = await channelFactory.CreateChannel().Add(contract);
-            channelFactory.Close();
-            return response;
+            try
+            {
+                PurchaseOrderSupplier<Guid> response = await channelFactory.CreateChannel().Add(contract);
+                channelFactory.Close();
+                return response;
+            }
+            finally
+            {
+                channelFactory.Abort();
+            }
         }
 
         public async Task Update(PurchaseOrderSupplier<Guid> contract)
         {
+            ChannelFactory<IPurchaseOrderSupplier> channelFactory = null;
             try
             {
-                ChannelFactory<IPurchaseOrderSupplier> channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 await channelFactory.CreateChannel().Update(contract);
                 channelFactory.Close();
             }
@@ -137,20 +170,29 @@ namespace Galsavel.Milefen.Services.Proxy
             {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
 
         }
 
         public async Task Delete(PurchaseOrderSupplier<Guid> contract)
         {
+            ChannelFactory<IPurchaseOrderSupplier> channelFactory = null;
             try
             {
-                ChannelFactory<IPurchaseOrderSupplier> channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 await channelFactory.CreateChannel().Delete(contract);
                 channelFactory.Close();
             }
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem", ex);
+            }
+            finally
+            {
+                channelFactory?.Abort();
             }
 
         }
@@ -187,9 +229,10 @@ namespace Galsavel.Milefen.Services.Proxy
         /// </summary>
         public async Task CargueArchivo(List<XElement> xmlElements)
         {
+            ChannelFactory<IPurchaseOrderSupplier> channelFactory = null;
             try
             {
-                ChannelFactory<IPurchaseOrderSupplier> channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 await channelFactory.CreateChannel().CargueArchivo(xmlElements);
                 channelFactory.Close();
             }
@@ -198,6 +241,10 @@ namespace Galsavel.Milefen.Services.Proxy
 
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
         /// <summary>
         /// Only the token and flag are sent, so the data itself has to be already known to the
@@ -205,9 +252,10 @@ namespace Galsavel.Milefen.Services.Proxy
         /// </summary>
         public async Task InsertXLS(Guid Token, bool OverWrite)
         {
+            ChannelFactory<IPurchaseOrderSupplier> channelFactory = null;
             try
             {
-                ChannelFactory<IPurchaseOrderSupplier> channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 await channelFactory.CreateChannel().InsertXLS(Token, OverWrite);
                 channelFactory.Close();
             }
@@ -215,6 +263,10 @@ namespace Galsavel.Milefen.Services.Proxy
             {
 
                 throw new Exception("The configuration of en point has problem", ex);
+            }
+            finally
+            {
+                channelFactory?.Abort();
             }
         }
 

@@ -26,9 +26,10 @@ namespace Galsavel.Milefen.Services.Proxy
 
         public async Task<SalesExperience<Guid>> Get(Guid id)
         {
+            ChannelFactory<ISalesExperience> channelFactory = null;
             try
             {
-                ChannelFactory<ISalesExperience> channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 // One channel per call. The factory is closed only when the call completes without
                 // throwing.
                 SalesExperience<Guid> response = await channelFactory.CreateChannel().Get(id);
@@ -41,13 +42,18 @@ namespace Galsavel.Milefen.Services.Proxy
                 // InnerException for the cause.
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
 
         public async Task<IEnumerable<SalesExperience<Guid>>> GetList(int page, int size)
         {
+            ChannelFactory<ISalesExperience> channelFactory = null;
             try
             {
-                ChannelFactory<ISalesExperience> channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 IEnumerable<SalesExperience<Guid>> result = await channelFactory.CreateChannel().GetList(page, size);
                 channelFactory.Close();
                 return result;
@@ -55,6 +61,10 @@ namespace Galsavel.Milefen.Services.Proxy
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem ", ex);
+            }
+            finally
+            {
+                channelFactory?.Abort();
             }
         }
 
@@ -64,23 +74,44 @@ namespace Galsavel.Milefen.Services.Proxy
         public async Task<SalesExperience<Guid>> Add(SalesExperience<Guid> contract)
         {
             ChannelFactory<ISalesExperience> channelFactory = GetFactory();
-            SalesExperience<Guid> result = await channelFactory.CreateChannel().Add(contract);
-            channelFactory.Close();
-            return result;
+            try
+            {
+                SalesExperience<Guid> result = await channelFactory.CreateChannel().Add(contract);
+                channelFactory.Close();
+                return result;
+            }
+            finally
+            {
+                channelFactory.Abort();
+            }
         }
 
         public async Task Update(SalesExperience<Guid> contract)
         {
             ChannelFactory<ISalesExperience> channelFactory = GetFactory();
-            await channelFactory.CreateChannel().Update(contract);
-            channelFactory.Close();
+            try
+            {
+                await channelFactory.CreateChannel().Update(contract);
+                channelFactory.Close();
+            }
+            finally
+            {
+                channelFactory.Abort();
+            }
         }
 
         public async Task Delete(SalesExperience<Guid> contract)
         {
             ChannelFactory<ISalesExperience> channelFactory = GetFactory();
-            await channelFactory.CreateChannel().Delete(contract);
-            channelFactory.Close();
+            try
+            {
+                await channelFactory.CreateChannel().Delete(contract);
+                channelFactory.Close();
+            }
+            finally
+            {
+                channelFactory.Abort();
+            }
         }
 
         /// <summary>

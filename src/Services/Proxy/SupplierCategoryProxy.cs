@@ -28,9 +28,10 @@ namespace Galsavel.Milefen.Services.Proxy
 
         public async Task<SupplierCategory<Guid>> Get(Guid id)
         {
+            ChannelFactory<ISupplierCategory> channelFactory = null;
             try
             {
-                ChannelFactory<ISupplierCategory> channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 // A single channel serves one call, and closing the factory afterwards releases
                 // it.
                 SupplierCategory<Guid> response = await channelFactory.CreateChannel().Get(id);
@@ -43,13 +44,18 @@ namespace Galsavel.Milefen.Services.Proxy
                 // InnerException.
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
 
         public async Task<IEnumerable<SupplierCategory<Guid>>> GetList(int page, int size)
         {
+            ChannelFactory<ISupplierCategory> channelFactory = null;
             try
             {
-                ChannelFactory<ISupplierCategory> channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 IEnumerable<SupplierCategory<Guid>> response = await channelFactory.CreateChannel().GetList(page, size);
                 channelFactory.Close();
                 return response;
@@ -57,6 +63,10 @@ namespace Galsavel.Milefen.Services.Proxy
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem ", ex);
+            }
+            finally
+            {
+                channelFactory?.Abort();
             }
         }
 
@@ -66,9 +76,10 @@ namespace Galsavel.Milefen.Services.Proxy
         /// </summary>
         public async Task<DataResult<SupplierCategory<Guid>>> GetListPaginadoById(int page, int size, Guid Id)
         {
+            ChannelFactory<ISupplierCategory> channelFactory = null;
             try
             {
-                ChannelFactory<ISupplierCategory> channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 DataResult<SupplierCategory<Guid>> response = await channelFactory.CreateChannel().GetListPaginadoById(page, size, Id);
                 channelFactory.Close();
                 return response;
@@ -77,6 +88,10 @@ namespace Galsavel.Milefen.Services.Proxy
             {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
 
         /// <summary>
@@ -84,9 +99,10 @@ namespace Galsavel.Milefen.Services.Proxy
         /// </summary>
         public async Task<DataResult<SupplierCategory<Guid>>> GetListParent(int page, int size, Guid identifer)
         {
+            ChannelFactory<ISupplierCategory> channelFactory = null;
             try
             {
-                ChannelFactory<ISupplierCategory> channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 DataResult<SupplierCategory<Guid>> response = await channelFactory.CreateChannel().GetListParent(page, size, identifer);
                 channelFactory.Close();
                 return response;
@@ -95,13 +111,18 @@ namespace Galsavel.Milefen.Services.Proxy
             {
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
 
         public async Task<DataResult<SupplierCategory<Guid>>> GetListParentOption2(int page, int size, Guid identifer)
         {
+            ChannelFactory<ISupplierCategory> channelFactory = null;
             try
             {
-                ChannelFactory<ISupplierCategory> channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 DataResult<SupplierCategory<Guid>> response = await channelFactory.CreateChannel().GetListParentOption2(page, size, identifer);
                 channelFactory.Close();
                 return response;
@@ -109,6 +130,10 @@ namespace Galsavel.Milefen.Services.Proxy
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem ", ex);
+            }
+            finally
+            {
+                channelFactory?.Abort();
             }
         }
 
@@ -119,16 +144,24 @@ namespace Galsavel.Milefen.Services.Proxy
         public async Task<SupplierCategory<Guid>> Add(SupplierCategory<Guid> contract)
         {
             ChannelFactory<ISupplierCategory> channelFactory = GetFactory();
-            SupplierCategory<Guid> response = await channelFactory.CreateChannel().Add(contract);
-            channelFactory.Close();
-            return response;
+            try
+            {
+                SupplierCategory<Guid> response = await channelFactory.CreateChannel().Add(contract);
+                channelFactory.Close();
+                return response;
+            }
+            finally
+            {
+                channelFactory.Abort();
+            }
         }
 
         public async Task Update(SupplierCategory<Guid> contract)
         {
+            ChannelFactory<ISupplierCategory> channelFactory = null;
             try
             {
-                ChannelFactory<ISupplierCategory> channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 await channelFactory.CreateChannel().Update(contract);
                 channelFactory.Close();
             }
@@ -136,20 +169,29 @@ namespace Galsavel.Milefen.Services.Proxy
             {
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
 
         }
 
         public async Task Delete(SupplierCategory<Guid> contract)
         {
+            ChannelFactory<ISupplierCategory> channelFactory = null;
             try
             {
-                ChannelFactory<ISupplierCategory> channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 await channelFactory.CreateChannel().Delete(contract);
                 channelFactory.Close();
             }
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem", ex);
+            }
+            finally
+            {
+                channelFactory?.Abort();
             }
 
         }
@@ -185,9 +227,10 @@ namespace Galsavel.Milefen.Services.Proxy
         /// </summary>
         public async Task CargueArchivo(List<XElement> xmlElements)
         {
+            ChannelFactory<ISupplierCategory> channelFactory = null;
             try
             {
-                ChannelFactory<ISupplierCategory> channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 await channelFactory.CreateChannel().CargueArchivo(xmlElements);
                 channelFactory.Close();
             }
@@ -196,6 +239,10 @@ namespace Galsavel.Milefen.Services.Proxy
 
                 throw new Exception("The configuration of en point has problem", ex);
             }
+            finally
+            {
+                channelFactory?.Abort();
+            }
         }
         /// <summary>
         /// Only the token and flag are sent. The service must already hold the data identified by
@@ -203,9 +250,10 @@ namespace Galsavel.Milefen.Services.Proxy
         /// </summary>
         public async Task InsertXLS(Guid Token, bool OverWrite)
         {
+            ChannelFactory<ISupplierCategory> channelFactory = null;
             try
             {
-                ChannelFactory<ISupplierCategory> channelFactory = GetFactory();
+                channelFactory = GetFactory();
                 await channelFactory.CreateChannel().InsertXLS(Token, OverWrite);
                 channelFactory.Close();
             }
@@ -213,6 +261,10 @@ namespace Galsavel.Milefen.Services.Proxy
             {
 
                 throw new Exception("The configuration of en point has problem", ex);
+            }
+            finally
+            {
+                channelFactory?.Abort();
             }
         }
 

@@ -30,11 +30,12 @@ namespace Galsavel.Milefen.Services.Proxy
 
         public async Task<Core.Domain.Supplier.SupplierCertification<Guid>> Get(Guid id)
         {
+            ChannelFactory<ISupplierCertification> get = null;
             try
             {
                 // The factory is closed only after the awaited reply arrives, so the channel stays
                 // usable for the whole call.
-                var get = GetFactory();
+                get = GetFactory();
                 var result = await get.CreateChannel().Get(id);
                 get.Close();
                 return result;
@@ -45,13 +46,18 @@ namespace Galsavel.Milefen.Services.Proxy
                 // message. The original exception is kept as InnerException.
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                get?.Abort();
+            }
         }
 
         public async Task<IEnumerable<Core.Domain.Supplier.SupplierCertification<Guid>>> GetList(int page, int size)
         {
+            ChannelFactory<ISupplierCertification> get = null;
             try
             {
-                var get = GetFactory();
+                get = GetFactory();
                 var result = await get.CreateChannel().GetList(page, size);
                 get.Close();
                 return result;
@@ -59,6 +65,10 @@ namespace Galsavel.Milefen.Services.Proxy
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem ", ex);
+            }
+            finally
+            {
+                get?.Abort();
             }
         }
 
@@ -70,9 +80,10 @@ namespace Galsavel.Milefen.Services.Proxy
         /// <param name="Id">Id del proveedor a entornar</param>
         public async Task<DataResult<Core.Domain.Supplier.SupplierCertification<Guid>>> GetListPaginadoById(int page, int size, Guid Id)
         {
+            ChannelFactory<ISupplierCertification> get = null;
             try
             {
-                var get = GetFactory();
+                get = GetFactory();
                 var result = await get.CreateChannel().GetListPaginadoById(page, size, Id);
                 get.Close();
                 return result;
@@ -81,14 +92,19 @@ namespace Galsavel.Milefen.Services.Proxy
             {
                 throw new Exception("The configuration of en point has problem" , ex);
             }
+            finally
+            {
+                get?.Abort();
+            }
 
         }
 
         public async Task<DataResult<Core.Domain.Supplier.SupplierCertification<Guid>>> GetListParent(int page, int size,Guid identifer)
         {
+            ChannelFactory<ISupplierCertification> get = null;
             try
             {
-                var get = GetFactory();
+                get = GetFactory();
                 var result = await get.CreateChannel().GetListParent(page, size, identifer);
                 get.Close();
                 return result;
@@ -97,14 +113,19 @@ namespace Galsavel.Milefen.Services.Proxy
             {
                 throw new Exception("The configuration of en point has problem ", ex);
             }
+            finally
+            {
+                get?.Abort();
+            }
 
         }
 
         public async Task<DataResult<Core.Domain.Supplier.SupplierCertification<Guid>>> GetListParentOption2(int page, int size, Guid identifer)
         {
+            ChannelFactory<ISupplierCertification> get = null;
             try
             {
-                var get = GetFactory();
+                get = GetFactory();
                 var result = await get.CreateChannel().GetListParentOption2(page, size, identifer);
                 get.Close();
                 return result;
@@ -112,6 +133,10 @@ namespace Galsavel.Milefen.Services.Proxy
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem ", ex);
+            }
+            finally
+            {
+                get?.Abort();
             }
         }
 
@@ -122,29 +147,48 @@ namespace Galsavel.Milefen.Services.Proxy
         public async Task<Core.Domain.Supplier.SupplierCertification<Guid>> Add(Core.Domain.Supplier.SupplierCertification<Guid> contract)
         {
             var add = GetFactory();
-            var result = await add.CreateChannel().Add(contract);
-            add.Close();
-            return result;
+            try
+            {
+                var result = await add.CreateChannel().Add(contract);
+                add.Close();
+                return result;
+            }
+            finally
+            {
+                add.Abort();
+            }
         }
 
         public async Task Update(Core.Domain.Supplier.SupplierCertification<Guid> contract)
         {
             var update = GetFactory();
-            await update.CreateChannel().Update(contract);
-            update.Close();
+            try
+            {
+                await update.CreateChannel().Update(contract);
+                update.Close();
+            }
+            finally
+            {
+                update.Abort();
+            }
         }
 
         public async Task Delete(Core.Domain.Supplier.SupplierCertification<Guid> contract)
         {
+            ChannelFactory<ISupplierCertification> delete = null;
             try
             {
-                var delete = GetFactory();
+                delete = GetFactory();
                 await delete.CreateChannel().Delete(contract);
                 delete.Close();
             }
             catch (Exception ex)
             {
                 throw new Exception("The configuration of en point has problem", ex);
+            }
+            finally
+            {
+                delete?.Abort();
             }
         }
 
@@ -201,9 +245,10 @@ namespace Galsavel.Milefen.Services.Proxy
         /// </summary>
         public async Task CargueArchivo(List<XElement> xmlElements)
         {
+            ChannelFactory<ISupplierCertification> cargue = null;
             try
             {
-                var cargue = GetFactory();
+                cargue = GetFactory();
                 await cargue.CreateChannel().CargueArchivo(xmlElements);
                 cargue.Close();
             }
@@ -211,6 +256,10 @@ namespace Galsavel.Milefen.Services.Proxy
             {
                 throw new Exception("The configuration of en point has problem", ex);
 
+            }
+            finally
+            {
+                cargue?.Abort();
             }
 
 
@@ -222,9 +271,10 @@ namespace Galsavel.Milefen.Services.Proxy
         /// </summary>
         public async Task InsertXLS(Guid Token, bool OverWrite)
         {
+            ChannelFactory<ISupplierCertification> insert = null;
             try
             {
-                var insert = this.GetFactory();
+                insert = this.GetFactory();
                 await insert.CreateChannel().InsertXLS(Token, OverWrite);
                 insert.Close();
             }
@@ -232,6 +282,10 @@ namespace Galsavel.Milefen.Services.Proxy
             {
                 throw new Exception("The configuration of en point has problem", ex);
 
+            }
+            finally
+            {
+                insert?.Abort();
             }
         }
 
