@@ -137,8 +137,7 @@ namespace Galsavel.Milefen.Services.Proxies
                 {
                     // Plain HTTP with no transport or message security.
                     var binding = new BasicHttpBinding(BasicHttpSecurityMode.None) { MaxReceivedMessageSize = MaxReceivedMessageSize };
-                    var factory = new ChannelFactory<ILogisticCompany>(binding, new EndpointAddress(EndPointService));
-                    return factory;
+                    return new ChannelFactory<ILogisticCompany>(binding, new EndpointAddress(EndPointService));
                 }
 
                 return new ChannelFactory<ILogisticCompany>(GetNameEndPoint);

@@ -135,8 +135,7 @@ namespace Galsavel.Milefen.Services.Proxies
                 {
                     // Unsecured basic HTTP; only MaxReceivedMessageSize is tuned.
                     var binding = new BasicHttpBinding(BasicHttpSecurityMode.None) { MaxReceivedMessageSize = MaxReceivedMessageSize };
-                    var factory = new ChannelFactory<IManufacturer>(binding, new EndpointAddress(EndPointService));
-                    return factory;
+                    return new ChannelFactory<IManufacturer>(binding, new EndpointAddress(EndPointService));
                 }
 
                 return new ChannelFactory<IManufacturer>(GetNameEndPoint);

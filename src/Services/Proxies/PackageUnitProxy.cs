@@ -135,8 +135,7 @@ namespace Galsavel.Milefen.Services.Proxies
                 {
                     // Basic HTTP without security, sized by MaxReceivedMessageSize.
                     var binding = new BasicHttpBinding(BasicHttpSecurityMode.None) { MaxReceivedMessageSize = MaxReceivedMessageSize };
-                    var factory = new ChannelFactory<IPackageUnit>(binding, new EndpointAddress(EndPointService));
-                    return factory;
+                    return new ChannelFactory<IPackageUnit>(binding, new EndpointAddress(EndPointService));
                 }
 
                 return new ChannelFactory<IPackageUnit>(GetNameEndPoint);

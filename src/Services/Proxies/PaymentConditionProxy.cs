@@ -134,8 +134,7 @@ namespace Galsavel.Milefen.Services.Proxies
                 {
                     // Unsecured basic HTTP binding, limited only by MaxReceivedMessageSize.
                     var binding = new BasicHttpBinding(BasicHttpSecurityMode.None) { MaxReceivedMessageSize = MaxReceivedMessageSize };
-                    var factory = new ChannelFactory<IPaymentCondition>(binding, new EndpointAddress(EndPointService));
-                    return factory;
+                    return new ChannelFactory<IPaymentCondition>(binding, new EndpointAddress(EndPointService));
                 }
 
                 return new ChannelFactory<IPaymentCondition>(GetNameEndPoint);

@@ -318,8 +318,7 @@ namespace Galsavel.Milefen.Services.Proxies
                         MaxBufferPoolSize = int.MaxValue,
                         MaxBufferSize = MaxReceivedMessageSize
                     };
-                    var factory = new ChannelFactory<IProduct>(binding, new EndpointAddress(EndPointService));
-                    return factory;
+                    return new ChannelFactory<IProduct>(binding, new EndpointAddress(EndPointService));
                 }
 
                 // None of the size or timeout settings above apply here; they come from the named

@@ -199,8 +199,7 @@ namespace Galsavel.Milefen.Services.Proxies
                     // surfaces wrapped in the generic Exception below, so EndPointService must be
                     // set before any call when isNetCore is true.
                     var myEndpoint = new EndpointAddress(this.EndPointService);
-                    var myChannelFactory = new ChannelFactory<ISupplierContact>(myBinding, myEndpoint);
-                    return myChannelFactory;
+                    return new ChannelFactory<ISupplierContact>(myBinding, myEndpoint);
                 }
                 else
                     return new ChannelFactory<global::Galsavel.Milefen.Core.Contracts.Supplier.Services.ISupplierContact>(GetNameEndPoint);

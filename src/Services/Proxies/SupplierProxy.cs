@@ -231,8 +231,7 @@ namespace Galsavel.Milefen.Services.Proxies
                     // Requires EndPointService to hold an absolute URI when isNetCore is true.
                     // Null or malformed values fail here and are rewrapped.
                     var myEndpoint = new EndpointAddress(this.EndPointService);
-                    var myChannelFactory = new ChannelFactory<ISupplier>(myBinding, myEndpoint);
-                    return myChannelFactory;
+                    return new ChannelFactory<ISupplier>(myBinding, myEndpoint);
                 }
                 else
                     return new ChannelFactory<global::Galsavel.Milefen.Core.Contracts.Supplier.Services.ISupplier>(GetNameEndPoint);

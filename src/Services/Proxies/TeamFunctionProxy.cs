@@ -163,8 +163,7 @@ namespace Galsavel.Milefen.Services.Proxies
                     // EndPointService must be set to a valid absolute URI before the first call on
                     // the isNetCore path.
                     var myEndpoint = new EndpointAddress(this.EndPointService);
-                    var myChannelFactory = new ChannelFactory<ITeamFunction>(myBinding, myEndpoint);
-                    return myChannelFactory;
+                    return new ChannelFactory<ITeamFunction>(myBinding, myEndpoint);
                 }
                 else
                     return new ChannelFactory<global::Galsavel.Milefen.Core.Contracts.IFF.Services.ITeamFunction>(GetNameEndPoint);

@@ -195,8 +195,7 @@ namespace Galsavel.Milefen.Services.Proxies
                     // Null or malformed EndPointService throws here. Set it before any call when
                     // isNetCore is true.
                     var myEndpoint = new EndpointAddress(this.EndPointService);
-                    var myChannelFactory = new ChannelFactory<ITeamMember>(myBinding, myEndpoint);
-                    return myChannelFactory;
+                    return new ChannelFactory<ITeamMember>(myBinding, myEndpoint);
                 }
                 else
                     return new ChannelFactory<global::Galsavel.Milefen.Core.Contracts.Team.Services.ITeamMember>(GetNameEndPoint);

@@ -164,8 +164,7 @@ namespace Galsavel.Milefen.Services.Proxies
                     };
                     // Requires EndPointService to be a valid absolute URI when isNetCore is true.
                     var myEndpoint = new EndpointAddress(this.EndPointService);
-                    var myChannelFactory = new ChannelFactory<ITeam>(myBinding, myEndpoint);
-                    return myChannelFactory;
+                    return new ChannelFactory<ITeam>(myBinding, myEndpoint);
                 }
                 else
                     return new ChannelFactory<global::Galsavel.Milefen.Core.Contracts.Team.Services.ITeam>(GetNameEndPoint);

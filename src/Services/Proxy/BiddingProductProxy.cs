@@ -255,8 +255,7 @@ namespace Galsavel.Milefen.Services.Proxy
                 using (ChannelFactory<IBiddingProduct> cf = GetFactory())
                 {
                     var channel = cf.CreateChannel();
-                    var result = await channel.CheckPublish(list, UserIdentifier);
-                    return result;
+                    return await channel.CheckPublish(list, UserIdentifier);
                 }
             }
             catch (Exception ex)
