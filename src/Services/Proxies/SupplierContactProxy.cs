@@ -202,7 +202,7 @@ namespace Galsavel.Milefen.Services.Proxies
                     return new ChannelFactory<ISupplierContact>(myBinding, myEndpoint);
                 }
                 else
-                    return new ChannelFactory<global::Galsavel.Milefen.Core.Contracts.Supplier.Services.ISupplierContact>(GetNameEndPoint);
+                    return new ChannelFactory<ISupplierContact>(GetNameEndPoint);
             }
             catch (Exception ex)
             {

@@ -234,7 +234,7 @@ namespace Galsavel.Milefen.Services.Proxies
                     return new ChannelFactory<ISupplier>(myBinding, myEndpoint);
                 }
                 else
-                    return new ChannelFactory<global::Galsavel.Milefen.Core.Contracts.Supplier.Services.ISupplier>(GetNameEndPoint);
+                    return new ChannelFactory<ISupplier>(GetNameEndPoint);
             }
             catch (Exception ex)
             {

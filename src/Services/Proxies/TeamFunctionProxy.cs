@@ -166,7 +166,7 @@ namespace Galsavel.Milefen.Services.Proxies
                     return new ChannelFactory<ITeamFunction>(myBinding, myEndpoint);
                 }
                 else
-                    return new ChannelFactory<global::Galsavel.Milefen.Core.Contracts.IFF.Services.ITeamFunction>(GetNameEndPoint);
+                    return new ChannelFactory<ITeamFunction>(GetNameEndPoint);
             }
             catch (Exception ex)
             {

@@ -198,7 +198,7 @@ namespace Galsavel.Milefen.Services.Proxies
                     return new ChannelFactory<ITeamMember>(myBinding, myEndpoint);
                 }
                 else
-                    return new ChannelFactory<global::Galsavel.Milefen.Core.Contracts.Team.Services.ITeamMember>(GetNameEndPoint);
+                    return new ChannelFactory<ITeamMember>(GetNameEndPoint);
             }
             catch (Exception ex)
             {

@@ -167,7 +167,7 @@ namespace Galsavel.Milefen.Services.Proxies
                     return new ChannelFactory<ITeam>(myBinding, myEndpoint);
                 }
                 else
-                    return new ChannelFactory<global::Galsavel.Milefen.Core.Contracts.Team.Services.ITeam>(GetNameEndPoint);
+                    return new ChannelFactory<ITeam>(GetNameEndPoint);
             }
             catch (Exception ex)
             {
