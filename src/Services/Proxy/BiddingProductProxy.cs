@@ -24,13 +24,13 @@ namespace Galsavel.Milefen.Services.Proxy
         #region Query methods
         public async System.Threading.Tasks.Task<BiddingProduct<Guid>> Get(Guid id)
         {
-            ChannelFactory<IBiddingProduct> BiddingFactory = null;
+            ChannelFactory<IBiddingProduct> biddingFactory = null;
             try
             {
-                BiddingFactory = GetFactory();
-                var channel = BiddingFactory.CreateChannel();
+                biddingFactory = GetFactory();
+                var channel = biddingFactory.CreateChannel();
                 var result = await channel.Get(id);
-                BiddingFactory.Close();
+                biddingFactory.Close();
                 return result;
             }
             catch (Exception ex)
@@ -39,20 +39,20 @@ namespace Galsavel.Milefen.Services.Proxy
             }
             finally
             {
-                BiddingFactory?.Abort();
+                biddingFactory?.Abort();
             }
         }
         public async System.Threading.Tasks.Task<IEnumerable<BiddingProduct<Guid>>> GetList(int page, int size)
         {
-            ChannelFactory<IBiddingProduct> BiddingFactory = null;
+            ChannelFactory<IBiddingProduct> biddingFactory = null;
             try
             {
-                BiddingFactory = GetFactory();
-                var channel = BiddingFactory.CreateChannel();
+                biddingFactory = GetFactory();
+                var channel = biddingFactory.CreateChannel();
                 // ConfigureAwait(true) resumes on the captured context, the same as an unqualified
                 // await.
                 var result = await channel.GetList(page, size).ConfigureAwait(true);
-                BiddingFactory.Close();
+                biddingFactory.Close();
                 return result;
             }
             catch (Exception ex)
@@ -61,19 +61,19 @@ namespace Galsavel.Milefen.Services.Proxy
             }
             finally
             {
-                BiddingFactory?.Abort();
+                biddingFactory?.Abort();
             }
         }
 
         public async System.Threading.Tasks.Task<DataResult<BiddingProduct<Guid>>> GetListParent(int page, int size, Guid id)
         {
-            ChannelFactory<IBiddingProduct> BiddingFactory = null;
+            ChannelFactory<IBiddingProduct> biddingFactory = null;
             try
             {
-                BiddingFactory = GetFactory();
-                var channel = BiddingFactory.CreateChannel();
+                biddingFactory = GetFactory();
+                var channel = biddingFactory.CreateChannel();
                 var result = await channel.GetListParent(page, size, id);
-                BiddingFactory.Close();
+                biddingFactory.Close();
                 return result;
             }
             catch (Exception ex)
@@ -82,19 +82,19 @@ namespace Galsavel.Milefen.Services.Proxy
             }
             finally
             {
-                BiddingFactory?.Abort();
+                biddingFactory?.Abort();
             }
         }
 
         public async System.Threading.Tasks.Task<DataResult<BiddingProduct<Guid>>> GetListParent(int page, int size, Guid id, Guid id3, string id2)
         {
-            ChannelFactory<IBiddingProduct> customerFactory = null;
+            ChannelFactory<IBiddingProduct> biddingFactory = null;
             try
             {
-                customerFactory = GetFactory();
-                var channel = customerFactory.CreateChannel();
+                biddingFactory = GetFactory();
+                var channel = biddingFactory.CreateChannel();
                 var result = await channel.GetListParent2(page, size, id, id3, id2);
-                customerFactory.Close();
+                biddingFactory.Close();
                 return result;
             }
             catch (Exception ex)
@@ -103,7 +103,7 @@ namespace Galsavel.Milefen.Services.Proxy
             }
             finally
             {
-                customerFactory?.Abort();
+                biddingFactory?.Abort();
             }
         }
         #endregion
@@ -111,17 +111,17 @@ namespace Galsavel.Milefen.Services.Proxy
         #region Command methods
         public async System.Threading.Tasks.Task<BiddingProduct<Guid>> Add(BiddingProduct<Guid> contract)
         {
-            var BiddingFactory = GetFactory();
+            var biddingFactory = GetFactory();
             try
             {
-                var channel = BiddingFactory.CreateChannel();
+                var channel = biddingFactory.CreateChannel();
                 var result = await channel.Add(contract);
-                BiddingFactory.Close();
+                biddingFactory.Close();
                 return result;
             }
             finally
             {
-                BiddingFactory.Abort();
+                biddingFactory.Abort();
             }
         }
 
@@ -131,16 +131,16 @@ namespace Galsavel.Milefen.Services.Proxy
         /// </summary>
         public async System.Threading.Tasks.Task Update(BiddingProduct<Guid> contract)
         {
-            var BiddingFactory = GetFactory();
+            var biddingFactory = GetFactory();
             try
             {
-                var channel = BiddingFactory.CreateChannel();
+                var channel = biddingFactory.CreateChannel();
                 await channel.Update(contract);
-                BiddingFactory.Close();
+                biddingFactory.Close();
             }
             finally
             {
-                BiddingFactory.Abort();
+                biddingFactory.Abort();
             }
         }
 
@@ -199,14 +199,14 @@ namespace Galsavel.Milefen.Services.Proxy
         /// </summary>
         public async System.Threading.Tasks.Task<DataResult<BiddingProduct<Guid>>> CargueArchivo(int page, int size, List<XElement> xmlElements, Guid identifier)
         {
-            ChannelFactory<IBiddingProduct> customerFactory = null;
+            ChannelFactory<IBiddingProduct> biddingFactory = null;
             try
             {
-                customerFactory = GetFactory();
+                biddingFactory = GetFactory();
 
-                var channel = customerFactory.CreateChannel();
+                var channel = biddingFactory.CreateChannel();
                 var result = await channel.CargueArchivo(page, size, xmlElements, identifier);
-                customerFactory.Close();
+                biddingFactory.Close();
                 return result;
             }
             catch (Exception ex)
@@ -215,20 +215,20 @@ namespace Galsavel.Milefen.Services.Proxy
             }
             finally
             {
-                customerFactory?.Abort();
+                biddingFactory?.Abort();
             }
         }
 
         public async System.Threading.Tasks.Task InsertXLS(Guid Token, bool OverWrite)
         {
-            ChannelFactory<IBiddingProduct> customerFactory = null;
+            ChannelFactory<IBiddingProduct> biddingFactory = null;
             try
             {
-                customerFactory = GetFactory();
+                biddingFactory = GetFactory();
 
-                var channel = customerFactory.CreateChannel();
+                var channel = biddingFactory.CreateChannel();
                 await channel.InsertXLS(Token, OverWrite);
-                customerFactory.Close();
+                biddingFactory.Close();
             }
             catch (Exception ex)
             {
@@ -236,7 +236,7 @@ namespace Galsavel.Milefen.Services.Proxy
             }
             finally
             {
-                customerFactory?.Abort();
+                biddingFactory?.Abort();
             }
         }
 

@@ -26,14 +26,14 @@ namespace Galsavel.Milefen.Services.Proxy
         #region Query methods
         public async System.Threading.Tasks.Task<Bidding<Guid>> Get(Guid id)
         {
-            ChannelFactory<IBidding> customerFactory = null;
+            ChannelFactory<IBidding> biddingFactory = null;
             try
             {
                 // A new factory is made per call, so property changes apply to the next request.
-                customerFactory = GetFactory();
-                var channel = customerFactory.CreateChannel();
+                biddingFactory = GetFactory();
+                var channel = biddingFactory.CreateChannel();
                 var result = await channel.Get(id);
-                customerFactory.Close();
+                biddingFactory.Close();
                 return result;
             }
             catch (Exception ex)
@@ -42,19 +42,19 @@ namespace Galsavel.Milefen.Services.Proxy
             }
             finally
             {
-                customerFactory?.Abort();
+                biddingFactory?.Abort();
             }
         }
         public async System.Threading.Tasks.Task<IEnumerable<Bidding<Guid>>> GetList(int page, int size)
         {
-            ChannelFactory<IBidding> customerFactory = null;
+            ChannelFactory<IBidding> biddingFactory = null;
             try
             {
-                customerFactory = GetFactory();
-                var channel = customerFactory.CreateChannel();
+                biddingFactory = GetFactory();
+                var channel = biddingFactory.CreateChannel();
                 // ConfigureAwait(true) keeps the captured context, like a plain await.
                 var result = await channel.GetList(page, size).ConfigureAwait(true);
-                customerFactory.Close();
+                biddingFactory.Close();
                 return result;
             }
             catch (Exception ex)
@@ -63,19 +63,19 @@ namespace Galsavel.Milefen.Services.Proxy
             }
             finally
             {
-                customerFactory?.Abort();
+                biddingFactory?.Abort();
             }
         }
 
         public async System.Threading.Tasks.Task<DataResult<Bidding<Guid>>> GetListParent(int page, int size, Guid identifer)
         {
-            ChannelFactory<IBidding> customerFactory = null;
+            ChannelFactory<IBidding> biddingFactory = null;
             try
             {
-                customerFactory = GetFactory();
-                var channel = customerFactory.CreateChannel();
+                biddingFactory = GetFactory();
+                var channel = biddingFactory.CreateChannel();
                 var result = await channel.GetListParent(page, size, identifer);
-                customerFactory.Close();
+                biddingFactory.Close();
                 return result;
             }
             catch (Exception ex)
@@ -84,7 +84,7 @@ namespace Galsavel.Milefen.Services.Proxy
             }
             finally
             {
-                customerFactory?.Abort();
+                biddingFactory?.Abort();
             }
         }
 
@@ -94,13 +94,13 @@ namespace Galsavel.Milefen.Services.Proxy
         /// </summary>
         public async System.Threading.Tasks.Task<DataResult<Bidding<Guid>>> GetListPaging(int page, int size)
         {
-            ChannelFactory<IBidding> customerFactory = null;
+            ChannelFactory<IBidding> biddingFactory = null;
             try
             {
-                customerFactory = GetFactory();
-                var channel = customerFactory.CreateChannel();
+                biddingFactory = GetFactory();
+                var channel = biddingFactory.CreateChannel();
                 var result = await channel.GetListPaging(page, size);
-                customerFactory.Close();
+                biddingFactory.Close();
                 return result;
             }
             catch (Exception ex)
@@ -109,20 +109,20 @@ namespace Galsavel.Milefen.Services.Proxy
             }
             finally
             {
-                customerFactory?.Abort();
+                biddingFactory?.Abort();
             }
         }
 
         public async System.Threading.Tasks.Task<DataResult<Bidding<Guid>>> GetListParent(int page, int size, Guid id, Guid id3, string id2)
         {
-            ChannelFactory<IBidding> customerFactory = null;
+            ChannelFactory<IBidding> biddingFactory = null;
             try
             {
-                customerFactory = GetFactory();
-                var channel = customerFactory.CreateChannel();
+                biddingFactory = GetFactory();
+                var channel = biddingFactory.CreateChannel();
                 // This overload calls the GetListParent2 operation on the service.
                 var result = await channel.GetListParent2(page, size, id, id3, id2);
-                customerFactory.Close();
+                biddingFactory.Close();
                 return result;
             }
             catch (Exception ex)
@@ -131,18 +131,18 @@ namespace Galsavel.Milefen.Services.Proxy
             }
             finally
             {
-                customerFactory?.Abort();
+                biddingFactory?.Abort();
             }
         }
         public async System.Threading.Tasks.Task<DataResult<Bidding<Guid>>> GetListParentOption2(int page, int size, Guid id)
         {
-            ChannelFactory<IBidding> customerFactory = null;
+            ChannelFactory<IBidding> biddingFactory = null;
             try
             {
-                customerFactory = GetFactory();
-                var channel = customerFactory.CreateChannel();
+                biddingFactory = GetFactory();
+                var channel = biddingFactory.CreateChannel();
                 var result = await channel.GetListParentOption2(page, size, id);
-                customerFactory.Close();
+                biddingFactory.Close();
                 return result;
             }
             catch (Exception ex)
@@ -151,7 +151,7 @@ namespace Galsavel.Milefen.Services.Proxy
             }
             finally
             {
-                customerFactory?.Abort();
+                biddingFactory?.Abort();
             }
         }
         #endregion
@@ -163,46 +163,46 @@ namespace Galsavel.Milefen.Services.Proxy
         /// </summary>
         public async System.Threading.Tasks.Task<Bidding<Guid>> Add(Bidding<Guid> contract)
         {
-            var customerFactory = GetFactory();
+            var biddingFactory = GetFactory();
             try
             {
-                var channel = customerFactory.CreateChannel();
+                var channel = biddingFactory.CreateChannel();
                 var result = await channel.Add(contract);
-                customerFactory.Close();
+                biddingFactory.Close();
                 return result;
             }
             finally
             {
-                customerFactory.Abort();
+                biddingFactory.Abort();
             }
         }
 
         public async System.Threading.Tasks.Task Update(Bidding<Guid> contract)
         {
             // If the call fails, Close is skipped and the finally block aborts the factory.
-            var customerFactory = GetFactory();
+            var biddingFactory = GetFactory();
             try
             {
-                var channel = customerFactory.CreateChannel();
+                var channel = biddingFactory.CreateChannel();
                 await channel.Update(contract);
-                customerFactory.Close();
+                biddingFactory.Close();
             }
             finally
             {
-                customerFactory.Abort();
+                biddingFactory.Abort();
             }
         }
 
 
         public async System.Threading.Tasks.Task Delete(Bidding<Guid> contract)
         {
-            ChannelFactory<IBidding> customerFactory = null;
+            ChannelFactory<IBidding> biddingFactory = null;
             try
             {
-                customerFactory = GetFactory();
-                var channel = customerFactory.CreateChannel();
+                biddingFactory = GetFactory();
+                var channel = biddingFactory.CreateChannel();
                 await channel.Delete(contract);
-                customerFactory.Close();
+                biddingFactory.Close();
             }
             catch (Exception ex)
             {
@@ -210,7 +210,7 @@ namespace Galsavel.Milefen.Services.Proxy
             }
             finally
             {
-                customerFactory?.Abort();
+                biddingFactory?.Abort();
             }
         }
 
