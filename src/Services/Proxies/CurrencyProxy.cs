@@ -23,12 +23,12 @@ namespace Galsavel.Milefen.Services.Proxies
 
         public async Task<Currency<Guid>> Get(Guid id)
         {
-            ChannelFactory<ICurrency> Currency = null;
+            ChannelFactory<ICurrency> currency = null;
             try
             {
-                Currency = GetFactory();
-                var request = await Currency.CreateChannel().Get(id);
-                Currency.Close(); 
+                currency = GetFactory();
+                var request = await currency.CreateChannel().Get(id);
+                currency.Close(); 
                 return request;
             }
             catch (Exception exception)
@@ -39,18 +39,18 @@ namespace Galsavel.Milefen.Services.Proxies
             }
             finally
             {
-                Currency?.Abort();
+                currency?.Abort();
             }
         }
 
         public async Task<IEnumerable<Currency<Guid>>> GetList(int page, int size)
         {
-            ChannelFactory<ICurrency> Currency = null;
+            ChannelFactory<ICurrency> currency = null;
             try
             {
-                Currency = GetFactory();
-                var request = await Currency.CreateChannel().GetList(page, size);
-                Currency.Close(); 
+                currency = GetFactory();
+                var request = await currency.CreateChannel().GetList(page, size);
+                currency.Close(); 
                 return request;
             }
             catch (Exception exception)
@@ -59,18 +59,18 @@ namespace Galsavel.Milefen.Services.Proxies
             }
             finally
             {
-                Currency?.Abort();
+                currency?.Abort();
             }
         }
 
         public async Task<Currency<Guid>> Add(Currency<Guid> contract)
         {
-            ChannelFactory<ICurrency> Currency = null;
+            ChannelFactory<ICurrency> currency = null;
             try
             {
-                Currency = GetFactory();
-                var request = await Currency.CreateChannel().Add(contract);
-                Currency.Close(); 
+                currency = GetFactory();
+                var request = await currency.CreateChannel().Add(contract);
+                currency.Close(); 
                 return request;
             }
             catch (Exception exception)
@@ -79,18 +79,18 @@ namespace Galsavel.Milefen.Services.Proxies
             }
             finally
             {
-                Currency?.Abort();
+                currency?.Abort();
             }
         }
 
         public async Task Update(Currency<Guid> contract)
         {
-            ChannelFactory<ICurrency> Currency = null;
+            ChannelFactory<ICurrency> currency = null;
             try
             {
-                Currency = GetFactory();
-                await Currency.CreateChannel().Update(contract);
-                Currency.Close(); 
+                currency = GetFactory();
+                await currency.CreateChannel().Update(contract);
+                currency.Close(); 
             }
             catch (Exception exception)
             {
@@ -98,22 +98,22 @@ namespace Galsavel.Milefen.Services.Proxies
             }
             finally
             {
-                Currency?.Abort();
+                currency?.Abort();
             }
         }
 
         public async Task Delete(Currency<Guid> contract)
         {
             // Delete skips the wrapping that the other calls use.
-            var Currency = GetFactory();
+            var currency = GetFactory();
             try
             {
-                await Currency.CreateChannel().Delete(contract);
-                Currency.Close(); 
+                await currency.CreateChannel().Delete(contract);
+                currency.Close(); 
             }
             finally
             {
-                Currency.Abort();
+                currency.Abort();
             }
         }
 
