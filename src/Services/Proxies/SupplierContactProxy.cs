@@ -115,8 +115,8 @@ namespace Galsavel.Milefen.Services.Proxies
             try
             {
                 factory = GetFactory();
-                var model = factory.CreateChannel();
-                var result = await model.Add(contract);
+                var channel = factory.CreateChannel();
+                var result = await channel.Add(contract);
                 factory.Close();
                 return result;
             }
@@ -138,8 +138,8 @@ namespace Galsavel.Milefen.Services.Proxies
             try
             {
                 factory = GetFactory();
-                var model = factory.CreateChannel();
-                await model.Update(contract);
+                var channel = factory.CreateChannel();
+                await channel.Update(contract);
                 factory.Close();
 
 
@@ -162,8 +162,8 @@ namespace Galsavel.Milefen.Services.Proxies
             try
             {
                 factory = GetFactory();
-                var model = factory.CreateChannel();
-                await model.Delete(contract);
+                var channel = factory.CreateChannel();
+                await channel.Delete(contract);
                 factory.Close();
             }
             catch (Exception ex)

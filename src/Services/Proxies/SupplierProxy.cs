@@ -128,8 +128,8 @@ namespace Galsavel.Milefen.Services.Proxies
             var factory = GetFactory();
             try
             {
-                var model = factory.CreateChannel();
-                var result = await model.Add(contract);
+                var channel = factory.CreateChannel();
+                var result = await channel.Add(contract);
                 // Reached only when Add succeeds. If the call fails, the finally block aborts this
                 // factory.
                 factory.Close();
@@ -148,8 +148,8 @@ namespace Galsavel.Milefen.Services.Proxies
             try
             {
                 factory = GetFactory();
-                var model = factory.CreateChannel();
-                await model.SupplierApprove(element);
+                var channel = factory.CreateChannel();
+                await channel.SupplierApprove(element);
                 factory.Close();
 
 
@@ -170,8 +170,8 @@ namespace Galsavel.Milefen.Services.Proxies
             try
             {
                 factory = GetFactory();
-                var model = factory.CreateChannel();
-                await model.Update(contract);
+                var channel = factory.CreateChannel();
+                await channel.Update(contract);
                 factory.Close();
 
 
@@ -194,8 +194,8 @@ namespace Galsavel.Milefen.Services.Proxies
             try
             {
                 factory = GetFactory();
-                var model = factory.CreateChannel();
-                await model.Delete(contract);
+                var channel = factory.CreateChannel();
+                await channel.Delete(contract);
                 factory.Close();
 
 
@@ -336,8 +336,8 @@ namespace Galsavel.Milefen.Services.Proxies
             try
             {
                 factory = GetFactory();
-                var model = factory.CreateChannel();
-                var result = await model.GetFormula();
+                var channel = factory.CreateChannel();
+                var result = await channel.GetFormula();
                 factory.Close();
                 return result;
             }
@@ -363,8 +363,8 @@ namespace Galsavel.Milefen.Services.Proxies
             try
             {
                 factory = GetFactory();
-                var model = factory.CreateChannel();
-                await model.SaveFormula(formula);
+                var channel = factory.CreateChannel();
+                await channel.SaveFormula(formula);
                 factory.Close();
 
 

@@ -81,8 +81,8 @@ namespace Galsavel.Milefen.Services.Proxies
             try
             {
                 factory = GetFactory();
-                var model = factory.CreateChannel();
-                var result = await model.Add(contract);
+                var channel = factory.CreateChannel();
+                var result = await channel.Add(contract);
                 factory.Close();
                 return result;
 
@@ -107,8 +107,8 @@ namespace Galsavel.Milefen.Services.Proxies
             try
             {
                 factory = GetFactory();
-                var model = factory.CreateChannel();
-                await model.Update(contract);
+                var channel = factory.CreateChannel();
+                await channel.Update(contract);
                 factory.Close();
 
 
@@ -134,8 +134,8 @@ namespace Galsavel.Milefen.Services.Proxies
             var factory = GetFactory();
             try
             {
-                var model = factory.CreateChannel();
-                await model.Delete(contract);
+                var channel = factory.CreateChannel();
+                await channel.Delete(contract);
                 factory.Close();
             }
             finally

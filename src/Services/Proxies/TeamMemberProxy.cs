@@ -113,8 +113,8 @@ namespace Galsavel.Milefen.Services.Proxies
             try
             {
                 factory = GetFactory();
-                var model = factory.CreateChannel();
-                var result = await model.Add(contract);
+                var channel = factory.CreateChannel();
+                var result = await channel.Add(contract);
                 factory.Close();
                 return result;
 
@@ -139,8 +139,8 @@ namespace Galsavel.Milefen.Services.Proxies
             try
             {
                 factory = GetFactory();
-                var model = factory.CreateChannel();
-                await model.Update(contract);
+                var channel = factory.CreateChannel();
+                await channel.Update(contract);
                 factory.Close();
 
 
@@ -166,8 +166,8 @@ namespace Galsavel.Milefen.Services.Proxies
             var factory = GetFactory();
             try
             {
-                var model = factory.CreateChannel();
-                await model.Delete(contract);
+                var channel = factory.CreateChannel();
+                await channel.Delete(contract);
                 factory.Close();
             }
             finally
