@@ -66,9 +66,9 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 factory = GetFactory();
                 var channel = factory.CreateChannel();
-                var resulset = await channel.GetList(page, size);
+                var result = await channel.GetList(page, size);
                 factory.Close();
-                return resulset;
+                return result;
 
 
             }
@@ -93,9 +93,9 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 factory = GetFactory();
                 var channel = factory.CreateChannel();
-                var resulset = await channel.GetListPaginadoById(page, size, Id);
+                var result = await channel.GetListPaginadoById(page, size, Id);
                 factory.Close();
-                return resulset;
+                return result;
 
 
             }

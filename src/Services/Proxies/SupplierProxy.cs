@@ -102,9 +102,9 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 factory = GetFactory();
                 var channel = factory.CreateChannel();
-                var resulset = await channel.GetList(page, size);
+                var result = await channel.GetList(page, size);
                 factory.Close();
-                return resulset;
+                return result;
 
 
             }
@@ -253,9 +253,9 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 factory = GetFactory();
                 var channel = factory.CreateChannel();
-                var resulset = await channel.GetListParent(page, size, identifier);
+                var result = await channel.GetListParent(page, size, identifier);
                 factory.Close();
-                return resulset;
+                return result;
 
 
             }
@@ -280,9 +280,9 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 factory = GetFactory();
                 var channel = factory.CreateChannel();
-                var resulset = await channel.GetListParent3(page, size, identifier, identifier3, identifier2);
+                var result = await channel.GetListParent3(page, size, identifier, identifier3, identifier2);
                 factory.Close();
-                return resulset;
+                return result;
 
 
             }

@@ -63,9 +63,9 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 factory = GetFactory();
                 var channel = factory.CreateChannel();
-                var resulset = await channel.GetListParent(page, size, identifer);
+                var result = await channel.GetListParent(page, size, identifer);
                 factory.Close();
-                return resulset;
+                return result;
 
 
             }
@@ -86,14 +86,14 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 factory = GetFactory();
                 var channel = factory.CreateChannel();
-                var resulset = await channel.GetList(page, size);
+                var result = await channel.GetList(page, size);
                 // The factory is closed only on the success path. An exception skips this line and
                 // the finally block aborts the factory.
                 factory.Close();
 
 
 
-                return resulset;
+                return result;
 
 
             }

@@ -58,12 +58,12 @@ namespace Galsavel.Milefen.Services.Proxies
             {
                 factory = GetFactory();
                 var channel = factory.CreateChannel();
-                var resulset = await channel.GetList(page, size);
+                var result = await channel.GetList(page, size);
                 factory.Close();
 
 
 
-                return resulset;
+                return result;
 
 
             }
