@@ -284,7 +284,7 @@ namespace Galsavel.Milefen.Services.Proxy
         }
         #endregion
 
-        #region httposts
+        #region Properties
         private bool IsNetCore { get; set; }
         public int MaxReceivedMessageSize { get; set; }
         public string EndPointService { get; set; }

@@ -243,7 +243,7 @@ namespace Galsavel.Milefen.Services.Proxy
 
 
 
-        #region httposts
+        #region Properties
         private bool IsNetCore { get; set; }
         public string EndPointService { get; set; }
         public int MaxReceivedMessageSize { get; set; }
