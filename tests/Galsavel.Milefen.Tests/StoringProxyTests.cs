@@ -10,7 +10,7 @@ namespace Galsavel.Milefen.Tests;
 /// One test a proxy that stores records: every call that the proxy has, against the stand-in.
 /// </summary>
 [Collection("AppServer")]
-public class ProxyJobTests(AppServerFixture server)
+public class StoringProxyTests(AppServerFixture server)
 {
     static readonly Type[] Proxies = typeof(CountryProxy).Assembly.GetTypes().Where(type => type.IsPublic && type.GetMethod("Add") != null).ToArray();
 
