@@ -63,11 +63,8 @@ namespace Galsavel.Milefen.Services.Proxies
                 {
                     var binding = new BasicHttpBinding(BasicHttpSecurityMode.None)
                     {
-                       MaxReceivedMessageSize = 10000000
+                       MaxReceivedMessageSize = MaxReceivedMessageSize
                     };
-                    // This assignment replaces the 10000000 set in the initializer, so the
-                    // constructor value, 1000000 by default, is the limit that applies.
-                    binding.MaxReceivedMessageSize = MaxReceivedMessageSize;
                     // EndPointService must be set before GetGraphic runs in the IsNetCore path.
                     var endpointAddress = new EndpointAddress(EndPointService);
                     return new ChannelFactory<IDashboard>(binding, endpointAddress);
